@@ -1,0 +1,12 @@
+using Common;
+
+namespace Ixdevex.Controller
+{
+    enum ItemListType : int
+    {
+        ControlList,
+        ItemList,
+        MenuList,
+        ToolbarItemList,
+    };
+}

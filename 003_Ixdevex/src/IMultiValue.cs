@@ -1,0 +1,9 @@
+namespace Ixdevex
+{
+  public interface IMultiValue
+  {
+    int Ordinal { get; }
+    bool IsCombinable { get; }
+    ISourcePair[] SourcePairs { get; }
+  }
+}

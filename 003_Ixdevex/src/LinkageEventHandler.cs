@@ -1,0 +1,4 @@
+namespace Ixdevex
+{
+  public delegate void LinkageEventHandler(object sender, LinkageEventArgs args);
+}

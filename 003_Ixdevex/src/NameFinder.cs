@@ -1,0 +1,4 @@
+namespace Ixdevex
+{
+  public delegate Persistent NameFinder(string name);
+}

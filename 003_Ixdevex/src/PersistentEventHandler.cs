@@ -1,0 +1,4 @@
+namespace Ixdevex
+{
+	public delegate void PersistentEventHandler(object sender, PersistentEventArgs args);
+}

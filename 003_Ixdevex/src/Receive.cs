@@ -1,0 +1,4 @@
+namespace Ixdevex
+{
+  public delegate Message Receive(Message request);
+}

@@ -1,0 +1,4 @@
+namespace Ixdevex
+{
+	public delegate void ResolveReferenceEventHandler(object sender, ResolveReferenceEventArgs e);
+}
