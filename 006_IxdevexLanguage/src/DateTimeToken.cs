@@ -4,6 +4,7 @@
  * just as no match does.
  */
 using System;
+using Ixdevex.Util;
 
 namespace Ixdevex.Language
 {

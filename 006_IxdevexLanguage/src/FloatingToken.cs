@@ -3,6 +3,8 @@
  * conversion succeeds, a decimal value. The pattern requires digits on both sides of the point, so
  * 42 is not matched here while 1.5 and -0.25e3 are.
  */
+using Ixdevex.Util;
+
 namespace Ixdevex.Language
 {
    public class FloatingToken : Token

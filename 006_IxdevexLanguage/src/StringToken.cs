@@ -3,6 +3,7 @@
  * the text without its enclosing quotes.
  */
 using System;
+using Ixdevex.Util;
 
 namespace Ixdevex.Language
 {
