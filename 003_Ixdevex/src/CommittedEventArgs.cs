@@ -3,7 +3,6 @@ namespace Ixdevex
     using System;
 
     using Ixdevex.Util;
-    using Ixdevex.Util.Desk;
 
     public class CommittedEventArgs : EventArgs
     {

@@ -10,7 +10,6 @@ namespace Ixdevex
     using TransactionException = System.Transactions.TransactionException;
 
     using Ixdevex.Util;
-    using Ixdevex.Util.Desk;
 
     public class DbaSession : Session
     {

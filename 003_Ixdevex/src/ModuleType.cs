@@ -9,7 +9,7 @@ using System.ComponentModel;
 using Ixdevex;
 using System;
 using Ixdevex.Util;
-using Ixdevex.Lang;
+using Ixdevex.Language;
 using Ixdevex.UI;
 
 namespace Ixdevex

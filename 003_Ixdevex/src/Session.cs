@@ -8,9 +8,6 @@ using MySql.Data.MySqlClient;
 using Ixdevex.Util;
 
 namespace Ixdevex {
-	public delegate void Work();
-	public delegate void Work<in T>(T parameter);
-	public delegate void Work<in T, in U>(T parameter1, U parameter2);
 
 	///<summary>Instances of Session represent user sessions with which the user 
 	///interacts. Instances of Session are invariably subclass instances.

@@ -11,7 +11,7 @@
 using Ixdevex.UI;
 using System.Data;
 using Ixdevex.Util;
-using Ixdevex.Lang;
+using Ixdevex.Language;
 
 namespace Ixdevex
 {
