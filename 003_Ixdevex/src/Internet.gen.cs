@@ -1,0 +1,339 @@
+// Generated members of Internet: slots, database rows, messages, slot switches and collections
+// in the pattern of the other model classes; its own logic is in Internet.cs.
+using System;
+using System.Data;
+using System.Collections.Generic;
+
+namespace Ixdevex
+{
+    public partial class Internet :
+        Persistent
+    {
+        #region Key Access Methods
+
+
+        #endregion
+
+        #region Slot Numbers and Column Names
+
+        private const int slotNum_name = 1;
+        private const int slotNum_localDomain = 2;
+
+        private const string dbColName_name = "Internet_name";
+        private const string dbColName_localDomain = "Internet_localDomain";
+
+        #endregion
+
+        #region Class MetaData
+
+        private static ObjectClass objClass = null;
+
+
+        public static void SetObjectClass(ObjectClass oc)
+        {
+            objClass = oc;
+        }
+
+        public override ObjectClass Class
+        {
+            get
+            {
+                // return object class of dynamic type
+                return objClass;
+            }
+        }
+
+        public static ObjectClass ItsObjectClass
+        {
+            get
+            {
+                return objClass;
+            }
+        }
+
+        #endregion
+
+        #region Constructors
+
+        public Internet() : this(true, true) { }
+
+        public Internet(bool initScalars, bool initCollections)
+            : base(false, false)
+        {
+
+            InitialiseMembers(initScalars, initCollections);
+        }
+
+        protected Internet(Reference thisObj, IReference parentObj)
+            : base(thisObj, parentObj) { }
+
+        #endregion
+
+        #region DbObject Implementations
+
+        public override FlagSet ClassFlags
+        {
+            get
+            {
+                return new FlagSet(1310720);
+            }
+        }
+
+        public static Internet CreateFromDatabase(Database db, IDataReader dr, Reference thisObj, Persistent parentObj)
+        {
+            // Create an instance of the class
+            Internet instance = new Internet(thisObj, parentObj);
+
+            // Fill its fields from the database
+            instance.FillFromDatabase(db, dr);
+
+            // Return the instance
+            return instance;
+        }
+
+        public override void FillFromDatabase(Database db__, IDataReader dr__)
+        {
+
+            base.FillFromDatabase(db__, dr__);
+
+            name = db__.ReadString(dr__, dbColName_name);
+            localDomain = db__.ReadIReference(dr__, dbColName_localDomain);
+        }
+
+        public override bool SaveToDatabase(Database db__, Reference id__, object context__)
+        {
+
+            // Set up the call to SaveObject
+            bool recorded;
+            do {
+
+                // Set all the parameters for the objects
+                db__.SetParameter("id", id__);
+                db__.SetParameter("parent", ParentReference);
+                db__.SetParameter("oldVersion",
+                    PreviousVersion == null ? VersionNumber - 1 : PreviousVersion.VersionNumber);
+                db__.SetParameter("newVersion", VersionNumber);
+                db__.SetParameter("Name", name);
+                db__.SetParameter("LocalDomain", localDomain);
+
+                // Save the object
+                if (!db__.SaveObject(context__, objClass, out recorded))
+                    return false;
+
+            } while (recorded);
+
+            return true;
+        }
+
+        #endregion
+
+        #region Serialisation Implementations
+
+        public static Internet CreateFromMessage(Message message,
+            Reference thisObj, IReference parentObj)
+        {
+            // Create an instance of the class
+            Internet instance = new Internet(thisObj, parentObj);
+
+            // Fill its fields from the message
+            instance.FillFromMessage(message);
+
+            // Return the instance
+            return instance;
+        }
+
+        protected override void SetMemberFromMessage(int slot__, int length__, Message message__)
+        {
+
+            switch (slot__)
+            {
+                // Set all the fields
+
+                case 1 : name = message__.ReadString(); break;
+                case 2 :
+                    localDomain = (IReference)message__.ReadIReference();
+                    break;
+
+                // Let parent class handle the rest
+                default : base.SetMemberFromMessage(slot__, length__, message__); break;
+            }
+        }
+
+        protected override void SaveToMessage(Message message__, bool topLevel__)
+        {
+
+            // Save any class/parent information
+            base.SaveToMessage(message__, false);
+
+            // Save each member or container
+            message__.Append(1, name);
+            message__.Append(2, localDomain);
+
+            if (topLevel__)
+                message__.Append(-1);
+        }
+
+        #endregion
+
+        #region Full Field Access
+
+        public override void InitialiseMembers(bool initScalars__, bool initCollections__)
+        {
+
+            base.InitialiseMembers(initScalars__, initCollections__);
+
+            if (initScalars__)
+            {
+                name = String.Empty;
+                LocalDomain = new Domain();
+            }
+
+            if (initCollections__)
+            {
+            }
+        }
+
+        public override void DePersist(object context__)
+        {
+
+            if (LocalDomain != null)
+                LocalDomain.DePersist(context__);
+
+            base.DePersist(context__);
+        }
+
+        public override bool CallTree(CallTreeData callTreeData__, int slot__)
+        {
+
+            // check the parent branch is OK
+            if (callTreeData__.RootFirst && !base.CallTree(callTreeData__, slot__))
+                return false;
+
+            if (LocalDomain != null)
+                LocalDomain.CallTree(callTreeData__, slotNum_localDomain);
+
+            // Finish processing slot number itself
+            if (!callTreeData__.RootFirst)
+                base.CallTree(callTreeData__, slot__);
+
+            return true;
+        }
+
+        public override object GetMemberValue(int slot__)
+        {
+
+            switch (slot__)
+            {
+                case slotNum_name : return Name;
+                case slotNum_localDomain : return LocalDomain;
+                default : return base.GetMemberValue(slot__);
+            }
+        }
+
+        public override void SetMemberValue(int slot__, object value__)
+        {
+
+            switch (slot__)
+            {
+                case slotNum_name : Name = ValueOf<string>(value__); break;
+                case slotNum_localDomain : LocalDomain = (Domain)value__; break;
+                default : base.SetMemberValue(slot__, value__); break;
+            }
+        }
+
+        public override object GetFieldValue(int slot__)
+        {
+
+            switch (slot__)
+            {
+                case slotNum_name : return name;
+                case slotNum_localDomain : return localDomain;
+                default : return base.GetFieldValue(slot__);
+            }
+        }
+
+        public override void SetFieldValue(int slot__, object value__)
+        {
+
+            switch (slot__)
+            {
+                case slotNum_name : name = ValueOf<string>(value__); break;
+                case slotNum_localDomain : localDomain = (IReference)value__; break;
+                default : base.SetFieldValue(slot__, value__); break;
+            }
+        }
+        #endregion
+
+        #region Collection Methods
+
+        public static IndexedList<Internet> Collection()
+        {
+            return new IndexedList<Internet>(ItsObjectClass, null, new FlagSet(1), 0, false, 0, -1);
+        }
+        public static IndexedList<Internet> Collection(Persistent parent,
+            FlagSet flags, int slot, bool getData)
+        {
+            return new IndexedList<Internet>(ItsObjectClass,
+                 parent, flags, slot, getData, 0, -1);
+        }
+        #endregion
+
+        #region Membership Associations
+
+        #endregion
+
+        #region Membership/Auxiliary Properties
+
+        private string name;
+
+        public string Name
+        {
+            get { return name; }
+            set
+            {
+                SetModified(); name = value; OnModified();
+            }
+        }
+
+        private IReference localDomain;
+
+        public Domain LocalDomain
+        {
+            get
+            {
+
+                // Resolve the member if required
+                if (!(localDomain is Domain) && localDomain != null)
+                    lock (locker) { localDomain = localDomain.DeReference(this); }
+
+                return (Domain)localDomain;
+            }
+            set
+            {
+                Adopt(value, ref localDomain, slotNum_localDomain);
+            }
+        }
+
+        #endregion
+
+        #region Key Access Methods
+
+        public override string NominativeText
+        {
+            get
+            {
+                return Utl.Join(AnnotationSeparator, base.NominativeText, Name);
+            }
+        }
+
+        public override string DiscriminativeText
+        {
+            get
+            {
+                return Utl.Join(AnnotationSeparator, base.DiscriminativeText, Name);
+            }
+        }
+
+        #endregion
+    }
+}
