@@ -35,7 +35,7 @@ namespace Ixdevex
         private bool overwriteScalarObjects;
         private bool includeMemberName;
         private IndexedList<ObjectClass> objectClasses = null;
-        private static readonly FlagSet ObjectClassesFlagSet = FlagSet.OwnedCollFlags;
+        private static readonly FlagSet ObjectClassesFlagSet = FlagSet.MultipleObject;
         private System.Random random = new Random();
         public CreateTestDataParameterSet(bool initScalars, bool initCollections)
             : base(false, false)
@@ -233,7 +233,7 @@ namespace Ixdevex
         }
         public static IndexedList<CreateTestDataParameterSet> Collection()
         {
-            return new IndexedList<CreateTestDataParameterSet>(ItsObjectClass, null, FlagSet.Persistent, 0, false, 0, -1);
+            return new IndexedList<CreateTestDataParameterSet>(ItsObjectClass, null, FlagSet.Associated, 0, false, 0, -1);
         }
         public static IndexedList<CreateTestDataParameterSet> Collection(Persistent parent, FlagSet flags, int slot, bool getData)
         {

@@ -138,12 +138,12 @@ namespace Ixdevex {
 			switch (actionType) {
 				case LinkActionType.AddCollectionLink:
 				case LinkActionType.RemoveCollectionLink:
-					linkDemanded = list.Flags.AllSet(FlagSet.SessionTracked);
+					linkDemanded = list.Flags.AllSet(FlagSet.UseLinkTable);
 					break;
 					
 				case LinkActionType.AddScalarLink:
 				case LinkActionType.RemoveScalarLink:
-					linkDemanded = child.Class.ClassFlagSet.AllSet(FlagSet.DirectLink);
+					linkDemanded = child.Class.ClassFlagSet.AllSet(FlagSet.LogAssociations);
 					break;
 			}
 			if (linkDemanded) {	

@@ -1053,7 +1053,7 @@ namespace Ixdevex
             }
             // Filter out objects that are only used internally to Ixdevex itself
             else
-                return target.Class.ClassFlagSet.AllSet(FlagSet.Configurative);
+                return target.Class.ClassFlagSet.AllSet(FlagSet.SaveInConfiguration);
         }
 
         internal void DeserialiseConfigurativeTree(Message message, Environment target, bool usePreviousNodeMap)
@@ -1374,7 +1374,7 @@ namespace Ixdevex
             {
                 ObjectClass oc = pc as ObjectClass;
                 if (oc != null
-                && oc.ClassFlagSet.AllSet(FlagSet.Singleton | FlagSet.Configurative))
+                && oc.ClassFlagSet.AllSet(FlagSet.Singleton | FlagSet.SaveInConfiguration))
                     roots.Add(oc);
             }
 

@@ -313,7 +313,7 @@ namespace Ixdevex
 			get { return versionNumber; }
 			internal set
 			{
-				if (ClassFlags.AllClear(BuilderFlagSets.SaveOldVersionOnEdit))
+				if (ClassFlags.AllClear(FlagSet.CloneOnMutate))
 					throw new InvalidOperationException("Manual set of version number not allowed unless object has 'clone on mutate' function");
 				versionNumber = value;
 			}
@@ -428,7 +428,7 @@ namespace Ixdevex
         /// </summary>
         public static IndexedList<Persistent> Collection()
         {
-            return new IndexedList<Persistent>(ItsObjectClass, null, FlagSet.LinkListIsNotPrimary | (FlagSet)1024, 0, false, 0, -1);
+            return new IndexedList<Persistent>(ItsObjectClass, null, FlagSet.Associated | (FlagSet)1024, 0, false, 0, -1);
         }
 
 		/// <summary>
@@ -586,7 +586,7 @@ namespace Ixdevex
 			if (fromListLevel)
 			{
 				IIxdevexList list = target as IIxdevexList;
-				if (list.Flags.AllClear(FlagSet.LastFillIncomplete))
+				if (list.Flags.AllClear(FlagSet.MultipleMany))
 					list.Refresh();
 			}
 			else
@@ -698,7 +698,7 @@ namespace Ixdevex
 			if (child.Parent != null)
 				throw new InvalidOperationException("Attempt to adopt a child object which already has a parent");
 			if (child.IsAttached &&
-				(child.flags.AllClear(FlagSet.IgnoreSingleParentRule) ||
+				(child.flags.AllClear(FlagSet.Orphan) ||
 				!IsAttached))
 				throw new InvalidOperationException("Cannot adopt this attached object");
             child.parent = this;
@@ -728,14 +728,14 @@ namespace Ixdevex
                 if (previous != null)
                 {
                     member = null;
-                    if (IsAttached && previous.Class.ClassFlagSet.AllSet(FlagSet.ObjectLogging))
+                    if (IsAttached && previous.Class.ClassFlagSet.AllSet(FlagSet.LogAssociations))
                         LinkAction.Create(this, previous, slot, LinkActionType.RemoveScalarLink);
                     previous.OnDissociated(this, null, slot);
                 }
                 member = child;
                 if (child != null)
                 {
-                    if (IsAttached && child.Class.ClassFlagSet.AllSet(FlagSet.ObjectLogging))
+                    if (IsAttached && child.Class.ClassFlagSet.AllSet(FlagSet.LogAssociations))
                         LinkAction.Create(this, child, slot, LinkActionType.AddScalarLink);
                     child.OnAssociated(this, null, slot);
                 }
@@ -800,7 +800,7 @@ namespace Ixdevex
 				throw new ArgumentException("If index supplied, destination must be a collection", "index");
 
 			SetModified();
-			flags.Set(FlagSet.IgnoreSingleParentRule);
+			flags.Set(FlagSet.Orphan);
 
 			// 2 set member in old location null
 			IIxdevexList list;
@@ -824,7 +824,7 @@ namespace Ixdevex
 			else
 				newLocation.SetMemberValueFor(newParent, this);
 
-			flags.Clear(FlagSet.IgnoreSingleParentRule);
+			flags.Clear(FlagSet.Orphan);
 		}
 
 
@@ -844,7 +844,7 @@ namespace Ixdevex
 
 			if (!sessionThreadContext.ActiveSession.Undoing && Parent != null)
 			{
-				if (flags.AllClear(FlagSet.IgnoreSingleParentRule))
+				if (flags.AllClear(FlagSet.Orphan))
 				{
 					if (IsPersisted)
 					{
@@ -1009,7 +1009,7 @@ namespace Ixdevex
                 if (IsPersisted)
                 {
                     sessionThreadContext.ActiveExecution.AddModified(this);
-                    if (ClassFlags.AllSet(BuilderFlagSets.SaveOldVersionOnEdit))
+                    if (ClassFlags.AllSet(FlagSet.CloneOnMutate))
                         previousVersion = (Persistent)Clone();
                     versionNumber++;
                 }
@@ -1128,7 +1128,7 @@ namespace Ixdevex
 
 		internal void SetAttached(Execution execution, IIxdevexList list)
 		{
-            if (Class.ClassFlagSet.AllSet(FlagSet.NeverPersisted))
+            if (Class.ClassFlagSet.AllSet(FlagSet.Volatile))
                 return;
             if (list != null) 
                 LinkAction.Create(list, this, LinkActionType.AddCollectionLink);
@@ -1191,7 +1191,7 @@ namespace Ixdevex
 				po = target as Persistent;
 				Member mth = associator.Class.FindMember(slot);
 				ObjectClass oc = mth.MemberObjectClass;
-				if (oc.ClassFlagSet.AllSet(FlagSet.ObjectLogging))
+				if (oc.ClassFlagSet.AllSet(FlagSet.LogAssociations))
 				{
 					LinkAction.Create(associator, po, mth.Slot, LinkActionType.AddScalarLink);
 				}
@@ -1308,7 +1308,7 @@ namespace Ixdevex
 		public void DePersistFrom(IIxdevexList list, object context)
 		{
 			LinkAction.Create(list, this, LinkActionType.RemoveCollectionLink);
-			if (list.Flags.AllClear(FlagSet.LinkListIsNotPrimary))
+			if (list.Flags.AllClear(FlagSet.Associated))
 				DePersist(context);
 		}
 
@@ -1353,7 +1353,7 @@ namespace Ixdevex
 
 		public IndexedList<Persistent> GetAssociators()
 		{
-			if (ClassFlags.AllClear(FlagSet.ObjectLogging))
+			if (ClassFlags.AllClear(FlagSet.LogAssociations))
 				throw new InvalidOperationException("Object is not logged");
 
 			if (IsProvisional)
@@ -1365,7 +1365,7 @@ namespace Ixdevex
 
 		public IndexedList<T> GetAssociators<T>() where T : Persistent
 		{
-            if (ClassFlags.AllClear(FlagSet.ObjectLogging))
+            if (ClassFlags.AllClear(FlagSet.LogAssociations))
 				throw new InvalidOperationException("Object is not logged");
 
 			if (IsProvisional)
@@ -1413,7 +1413,7 @@ namespace Ixdevex
 				foreach (Member mem in oc.Members)
 				{
 					int slot = mem.Slot;
-					if (mem is Property && mem.ActualQuantity == Quantity.Scalar &&
+					if (mem is Property && mem.ActualQuantity == ItemQuantity.One &&
 						(!mem.IsObjectMember || mem.IsAssociated || copyActuals)
 						&& !mem.IsReadOnly)
 					{
@@ -1540,7 +1540,7 @@ namespace Ixdevex
 						continue;
 					switch (prop.ActualQuantity)
 					{
-						case Quantity.Scalar:
+						case ItemQuantity.One:
 							Persistent subObj = prop.GetMemberSingleValueFor(this);
 							if (subObj == null)
 							{
@@ -1552,7 +1552,7 @@ namespace Ixdevex
 								if (parameters.OverwriteScalarObjects)
 									subObj.WriteTestData(this, -1, parameters);
 							break;
-						case Quantity.Several:
+						case ItemQuantity.Several:
 							IIxdevexList plist = prop.GetMemberCollectionValueFor(this);
 							if (plist.Count == 0)
 							{
@@ -1565,7 +1565,7 @@ namespace Ixdevex
 								}
 							}
 							break;
-						case Quantity.Many:
+						case ItemQuantity.Many:
 							plist = prop.GetMemberCollectionValueFor(this);
 							{
 								int qty = parameters.GetManyQuantity();
@@ -1605,7 +1605,7 @@ namespace Ixdevex
 
             IIxdevexList list = (IIxdevexList)Traverse(prop.FromClauseAccessString);
             int qty = list.Count;
-            if (qty == 0 && list.Flags.AllSet(FlagSet.LastFillIncomplete))
+            if (qty == 0 && list.Flags.AllSet(FlagSet.MultipleMany))
             {
                 list.RefreshMany();
                 qty = list.Count;
@@ -1616,12 +1616,12 @@ namespace Ixdevex
 
             switch (prop.ActualQuantity)
             {
-                case Quantity.Scalar:
+                case ItemQuantity.One:
                     if (target == null)
                         SetMemberValue(slot, list[rand.Next(qty)]);
                     break;
-                case Quantity.Several:
-                case Quantity.Many:
+                case ItemQuantity.Several:
+                case ItemQuantity.Many:
                     IIxdevexList tlist = (IIxdevexList)target;
                     // Only add any if the target list is empty
                     if (tlist.Count == 0)
