@@ -249,7 +249,7 @@ namespace Ixdevex.Language {
       //conditions, just add the token to the array that was not found and 
       //when it is encountered return a ProductionToken instead of an 
       //ErrorToken, since no error actually occurred.
-      int  eoiSectionStart     = sourceTokens[sourceTokens.Count-1].Section.End+1;
+      int  eoiSectionStart     = sourceTokens.Count == 0 ? 0 : sourceTokens[sourceTokens.Count-1].Section.End+1;
       Section endSection = new Section(eoiSectionStart, eoiSectionStart);
       SymbolToken endToken = new SymbolToken(Element.EndOfInput, endSection);
       sourceTokens.Add(endToken);
@@ -308,8 +308,8 @@ namespace Ixdevex.Language {
             return root;
           else {
 
-            //Pop states off the stack while the next token yields an accept.
-            while (parseStack.Count > 0 && this[parseStack.Peek().ParseState, sourceTokens[tokenIndex]] == 0)
+            //Pop states off the stack while the next token is an error in them, keeping the start state.
+            while (parseStack.Count > 1 && this[parseStack.Peek().ParseState, sourceTokens[tokenIndex]] == SyntaxError)
               parseStack.Pop();
 
           }

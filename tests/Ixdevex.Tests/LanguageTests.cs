@@ -99,11 +99,20 @@ namespace Ixdevex.Tests
 
             Token result = parser.Parse("a = 1 ; b = ; c = 3 ;", ";");
 
-            ErrorToken errors = Assert.IsType<ErrorToken>(result);
-            ErrorToken first = errors.First();
-            Assert.StartsWith("Token unexpected in this context: Symbol: ;", first.Value);
-            Assert.Equal(12, first.Section.Start);
-            Assert.Equal(reported.Count, errors.Count);
+            // One mistake gives one error: the parser restarts after the ';' and takes "c = 3 ;".
+            ErrorToken error = Assert.Single(Assert.IsType<ErrorToken>(result));
+            Assert.StartsWith("Token unexpected in this context: Symbol: ;", error.Value);
+            Assert.Equal(12, error.Section.Start);
+            Assert.Single(reported);
+        }
+
+        [Fact]
+        public void EmptyTextComesBackAsEndOfTextError()
+        {
+            SyntaxParser parser = Generate(AssignmentGrammar, new AssignmentGenerator());
+
+            ErrorToken error = Assert.Single(Assert.IsType<ErrorToken>(parser.Parse("", ";")));
+            Assert.Equal("Missing token(s) at end of source text.", error.Value);
         }
 
         [Fact]
