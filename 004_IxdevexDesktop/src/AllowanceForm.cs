@@ -68,7 +68,7 @@ namespace Ixdevex.Desktop
             this.txtAccessString.CaptionDistance = 5;
             this.txtAccessString.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtAccessString.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtAccessString.CaptionPosition = ((CaptionPosition)(CaptionPosition.Left));
+            this.txtAccessString.CaptionPosition = ((CaptionPosition)(CaptionPosition.CloseAligned));
             this.txtAccessString.CaptionText = "Access String";
             this.txtAccessString.DataPropertyName = "AccessString";
             this.txtAccessString.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -81,7 +81,7 @@ namespace Ixdevex.Desktop
             // 
             // grdOperations
             // 
-            this.grdOperations.BorderType = ((BorderType)(BorderType.RaisedControl));
+            this.grdOperations.BorderType = ((BorderType)(BorderType.ThreeD));
             this.grdOperations.BoundToMasterGrid = false;
             this.grdOperations.ContainerLayout = null;
             this.grdOperations.DataPropertyName = "Operations";
@@ -93,11 +93,11 @@ namespace Ixdevex.Desktop
             this.grdOperations.TitleBackColor = System.Drawing.SystemColors.Control;
             this.grdOperations.TitleFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.grdOperations.TitleForeColor = System.Drawing.SystemColors.ControlText;
-            this.grdOperations.TitleVisibility = ((TitleVisibility)(TitleVisibility.VisibleWhenBlurred));
+            this.grdOperations.TitleVisibility = ((TitleVisibility)(TitleVisibility.WhenNotTabbed));
             // 
             // grdLayouts
             // 
-            this.grdLayouts.BorderType = ((BorderType)(BorderType.RaisedControl));
+            this.grdLayouts.BorderType = ((BorderType)(BorderType.ThreeD));
             this.grdLayouts.BoundToMasterGrid = false;
             this.grdLayouts.ContainerLayout = null;
             this.grdLayouts.DataPropertyName = "Layouts";
@@ -109,7 +109,7 @@ namespace Ixdevex.Desktop
             this.grdLayouts.TitleBackColor = System.Drawing.SystemColors.Control;
             this.grdLayouts.TitleFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.grdLayouts.TitleForeColor = System.Drawing.SystemColors.ControlText;
-            this.grdLayouts.TitleVisibility = ((TitleVisibility)(TitleVisibility.VisibleWhenBlurred));
+            this.grdLayouts.TitleVisibility = ((TitleVisibility)(TitleVisibility.WhenNotTabbed));
             // 
             // cboRecursionType
             // 
@@ -117,7 +117,7 @@ namespace Ixdevex.Desktop
             this.cboRecursionType.CaptionDistance = 5;
             this.cboRecursionType.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.cboRecursionType.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.cboRecursionType.CaptionPosition = ((CaptionPosition)(CaptionPosition.Left));
+            this.cboRecursionType.CaptionPosition = ((CaptionPosition)(CaptionPosition.CloseAligned));
             this.cboRecursionType.CaptionText = "Recursion Type";
             this.cboRecursionType.DataPropertyName = "RecursionType";
             this.cboRecursionType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;

@@ -167,8 +167,8 @@ namespace Ixdevex.Desktop
             this.Size = new System.Drawing.Size(576, 200);
             this.TitleBackColor = System.Drawing.SystemColors.GradientActiveCaption;
             this.TitleFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.BorderType = BorderType.Etched;
-            this.TitleVisibility = TitleVisibility.Show;
+            this.BorderType = BorderType.ThreeD;
+            this.TitleVisibility = TitleVisibility.AlwaysVisible;
             this.contentPanel.ResumeLayout(false);
             this.contentPanel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.ixdevexGrid)).EndInit();

@@ -138,7 +138,7 @@ namespace Ixdevex.Desktop
             this.Title = "";
             this.TitleBackColor = System.Drawing.SystemColors.GradientActiveCaption;
             this.TitleFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.TitleVisibility = Ixdevex.UI.Desktop.TitleVisibility.Hide;
+            this.TitleVisibility = Ixdevex.TitleVisibility.NotVisible;
             this.contentPanel.ResumeLayout(false);
             this.contentPanel.PerformLayout();
             this.ResumeLayout(false);

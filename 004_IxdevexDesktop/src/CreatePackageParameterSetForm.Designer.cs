@@ -68,7 +68,7 @@ namespace Ixdevex.Desktop {
 			this.txtPackageName.CaptionDistance = 5;
 			this.txtPackageName.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.txtPackageName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.txtPackageName.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.txtPackageName.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.txtPackageName.CaptionText = "Package Name";
 			this.txtPackageName.DataPropertyName = "PackageName";
 			this.txtPackageName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -87,7 +87,7 @@ namespace Ixdevex.Desktop {
 			this.cboFramework.CaptionDistance = 5;
 			this.cboFramework.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.cboFramework.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.cboFramework.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.cboFramework.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.cboFramework.CaptionText = "Framework";
 			this.cboFramework.DataPropertyName = "";
 			this.cboFramework.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -104,7 +104,7 @@ namespace Ixdevex.Desktop {
 			this.cboHoldingDatabase.CaptionDistance = 5;
 			this.cboHoldingDatabase.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.cboHoldingDatabase.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.cboHoldingDatabase.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.cboHoldingDatabase.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.cboHoldingDatabase.CaptionText = "Holding Database";
 			this.cboHoldingDatabase.DataPropertyName = "HoldingDatabase";
 			this.cboHoldingDatabase.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -162,7 +162,7 @@ namespace Ixdevex.Desktop {
 			this.fpkDefinitionFile.CaptionDistance = 5;
 			this.fpkDefinitionFile.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.fpkDefinitionFile.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.fpkDefinitionFile.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.fpkDefinitionFile.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.fpkDefinitionFile.CaptionText = "Definition File";
 			this.fpkDefinitionFile.DataPropertyName = "DefinitionFile";
 			this.fpkDefinitionFile.DialogFilter = "Ixdevex Definition Files (*.per)|*.per|All Files|*.*";
@@ -185,7 +185,7 @@ namespace Ixdevex.Desktop {
 			this.fpkSolutionFolder.CaptionDistance = 5;
 			this.fpkSolutionFolder.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.fpkSolutionFolder.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.fpkSolutionFolder.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.fpkSolutionFolder.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.fpkSolutionFolder.CaptionText = "Create Solution In";
 			this.fpkSolutionFolder.DataPropertyName = "SolutionFolder";
 			this.fpkSolutionFolder.DialogText = "Select the folder that you want the solution files to be placed in.";
@@ -206,7 +206,7 @@ namespace Ixdevex.Desktop {
 			this.cboDefaultLayoutStyle.CaptionDistance = 5;
 			this.cboDefaultLayoutStyle.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.cboDefaultLayoutStyle.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.cboDefaultLayoutStyle.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.cboDefaultLayoutStyle.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.cboDefaultLayoutStyle.CaptionText = "Default Layout Style";
 			this.cboDefaultLayoutStyle.DataPropertyName = "DefaultLayoutStyle";
 			this.cboDefaultLayoutStyle.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -223,7 +223,7 @@ namespace Ixdevex.Desktop {
 			this.txtPackageDisplayName.CaptionDistance = 5;
 			this.txtPackageDisplayName.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.txtPackageDisplayName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.txtPackageDisplayName.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.txtPackageDisplayName.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.txtPackageDisplayName.CaptionText = "Package Display Name";
 			this.txtPackageDisplayName.DataPropertyName = "PackageDisplayName";
 			this.txtPackageDisplayName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -242,7 +242,7 @@ namespace Ixdevex.Desktop {
 			this.Size = new System.Drawing.Size(578, 270);
 			this.TitleBackColor = System.Drawing.SystemColors.GradientActiveCaption;
 			this.TitleFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.TitleVisibility = Ixdevex.UI.Desktop.TitleVisibility.Caption;
+			this.TitleVisibility = Ixdevex.TitleVisibility.AlwaysVisible;
 			this.Load += new System.EventHandler(this.CreatePackageParameterSetForm_Load);
 			this.contentPanel.ResumeLayout(false);
 			this.contentPanel.PerformLayout();

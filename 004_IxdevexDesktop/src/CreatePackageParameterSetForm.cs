@@ -63,6 +63,7 @@ namespace Ixdevex.Desktop {
 
 		private void txtPackageDisplayName_Validated(object sender, EventArgs e) {
 			txtPackageName.Text = Utl.PascalCase(txtPackageDisplayName.Text);
+			((CreatePackageParameterSet)DataSource).PackageName = txtPackageName.Text;
 		}
 	}
 }

@@ -79,7 +79,7 @@ namespace Ixdevex.Desktop
             this.nomPackage.CaptionDistance = 5;
             this.nomPackage.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.nomPackage.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.nomPackage.CaptionPosition = ((Ixdevex.UI.Desktop.CaptionPosition)(Ixdevex.UI.Desktop.CaptionPosition.Left));
+            this.nomPackage.CaptionPosition = ((Ixdevex.CaptionPosition)(Ixdevex.CaptionPosition.CloseAligned));
             this.nomPackage.CaptionText = "Package";
             this.nomPackage.DataPropertyName = "Package";
             this.nomPackage.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -96,7 +96,7 @@ namespace Ixdevex.Desktop
             this.numMinimumForSeveral.CaptionDistance = 5;
             this.numMinimumForSeveral.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numMinimumForSeveral.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.numMinimumForSeveral.CaptionPosition = ((Ixdevex.UI.Desktop.CaptionPosition)(Ixdevex.UI.Desktop.CaptionPosition.Left));
+            this.numMinimumForSeveral.CaptionPosition = ((Ixdevex.CaptionPosition)(Ixdevex.CaptionPosition.CloseAligned));
             this.numMinimumForSeveral.CaptionText = "Minimum For Several";
             this.numMinimumForSeveral.DataPropertyName = "MinimumForSeveral";
             this.numMinimumForSeveral.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -113,7 +113,7 @@ namespace Ixdevex.Desktop
             this.numRangeForSeveral.CaptionDistance = 5;
             this.numRangeForSeveral.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numRangeForSeveral.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.numRangeForSeveral.CaptionPosition = ((Ixdevex.UI.Desktop.CaptionPosition)(Ixdevex.UI.Desktop.CaptionPosition.Left));
+            this.numRangeForSeveral.CaptionPosition = ((Ixdevex.CaptionPosition)(Ixdevex.CaptionPosition.CloseAligned));
             this.numRangeForSeveral.CaptionText = "Range For Several";
             this.numRangeForSeveral.DataPropertyName = "RangeForSeveral";
             this.numRangeForSeveral.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -130,7 +130,7 @@ namespace Ixdevex.Desktop
             this.numMinimumForMany.CaptionDistance = 5;
             this.numMinimumForMany.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numMinimumForMany.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.numMinimumForMany.CaptionPosition = ((Ixdevex.UI.Desktop.CaptionPosition)(Ixdevex.UI.Desktop.CaptionPosition.Left));
+            this.numMinimumForMany.CaptionPosition = ((Ixdevex.CaptionPosition)(Ixdevex.CaptionPosition.CloseAligned));
             this.numMinimumForMany.CaptionText = "Minimum For Many";
             this.numMinimumForMany.DataPropertyName = "MinimumForMany";
             this.numMinimumForMany.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -147,7 +147,7 @@ namespace Ixdevex.Desktop
             this.numRangeForMany.CaptionDistance = 5;
             this.numRangeForMany.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numRangeForMany.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.numRangeForMany.CaptionPosition = ((Ixdevex.UI.Desktop.CaptionPosition)(Ixdevex.UI.Desktop.CaptionPosition.Left));
+            this.numRangeForMany.CaptionPosition = ((Ixdevex.CaptionPosition)(Ixdevex.CaptionPosition.CloseAligned));
             this.numRangeForMany.CaptionText = "Range For Many";
             this.numRangeForMany.DataPropertyName = "RangeForMany";
             this.numRangeForMany.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -186,7 +186,7 @@ namespace Ixdevex.Desktop
             // 
             // grdObjectClasses
             // 
-            this.grdObjectClasses.BorderType = ((Ixdevex.UI.Desktop.BorderType)(Ixdevex.UI.Desktop.BorderType.RaisedControl));
+            this.grdObjectClasses.BorderType = ((Ixdevex.BorderType)(Ixdevex.BorderType.ThreeD));
             this.grdObjectClasses.DataPropertyName = "ObjectClasses";
             this.grdObjectClasses.Location = new System.Drawing.Point(80, 218);
             this.grdObjectClasses.Name = "grdObjectClasses";
@@ -208,7 +208,7 @@ namespace Ixdevex.Desktop
             this.TitleFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.TitleForeColor = System.Drawing.SystemColors.InactiveCaptionText;
             this.Size = new System.Drawing.Size(425, 530);
-            this.TitleVisibility = ((Ixdevex.UI.Desktop.TitleVisibility)(Ixdevex.UI.Desktop.TitleVisibility.VisibleAlways));
+            this.TitleVisibility = ((Ixdevex.TitleVisibility)(Ixdevex.TitleVisibility.AlwaysVisible));
             this.contentPanel.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -111,7 +111,7 @@ namespace Ixdevex.Desktop {
             this.txtName.CaptionDistance = 5;
             this.txtName.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtName.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.TopLeft;
+            this.txtName.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.txtName.CaptionText = "Name";
             this.txtName.DataPropertyName = "Name";
             this.txtName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -130,7 +130,7 @@ namespace Ixdevex.Desktop {
             this.txtFriendlyName.CaptionDistance = 5;
             this.txtFriendlyName.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtFriendlyName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtFriendlyName.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.TopLeft;
+            this.txtFriendlyName.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.txtFriendlyName.CaptionText = "Friendly Name";
             this.txtFriendlyName.DataPropertyName = "FriendlyName";
             this.txtFriendlyName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -149,7 +149,7 @@ namespace Ixdevex.Desktop {
             this.txtPlural.CaptionDistance = 5;
             this.txtPlural.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtPlural.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtPlural.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.TopLeft;
+            this.txtPlural.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.txtPlural.CaptionText = "Plural";
             this.txtPlural.DataPropertyName = "Plural";
             this.txtPlural.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -168,7 +168,7 @@ namespace Ixdevex.Desktop {
             this.txtBaseDataType.CaptionDistance = 5;
             this.txtBaseDataType.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtBaseDataType.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtBaseDataType.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.TopLeft;
+            this.txtBaseDataType.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.txtBaseDataType.CaptionText = "Base Data Type";
             this.txtBaseDataType.DataPropertyName = "BaseDataType";
             this.txtBaseDataType.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -187,7 +187,7 @@ namespace Ixdevex.Desktop {
             this.numLength.CaptionDistance = 5;
             this.numLength.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numLength.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.numLength.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.TopLeft;
+            this.numLength.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.numLength.CaptionText = "Length";
             this.numLength.DataPropertyName = "Length";
             this.numLength.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -205,7 +205,7 @@ namespace Ixdevex.Desktop {
             this.numTypicalLength.CaptionDistance = 5;
             this.numTypicalLength.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numTypicalLength.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.numTypicalLength.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.TopLeft;
+            this.numTypicalLength.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.numTypicalLength.CaptionText = "Typical Length";
             this.numTypicalLength.DataPropertyName = "TypicalLength";
             this.numTypicalLength.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -223,7 +223,7 @@ namespace Ixdevex.Desktop {
             this.numScale.CaptionDistance = 5;
             this.numScale.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numScale.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.numScale.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.TopLeft;
+            this.numScale.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.numScale.CaptionText = "Scale";
             this.numScale.DataPropertyName = "Scale";
             this.numScale.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -255,7 +255,7 @@ namespace Ixdevex.Desktop {
             this.numLowIntegral.CaptionDistance = 5;
             this.numLowIntegral.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numLowIntegral.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.numLowIntegral.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.TopLeft;
+            this.numLowIntegral.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.numLowIntegral.CaptionText = "Low Integral";
             this.numLowIntegral.DataPropertyName = "LowIntegral";
             this.numLowIntegral.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -273,7 +273,7 @@ namespace Ixdevex.Desktop {
             this.numHighIntegral.CaptionDistance = 5;
             this.numHighIntegral.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numHighIntegral.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.numHighIntegral.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.TopLeft;
+            this.numHighIntegral.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.numHighIntegral.CaptionText = "High Integral";
             this.numHighIntegral.DataPropertyName = "HighIntegral";
             this.numHighIntegral.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -291,7 +291,7 @@ namespace Ixdevex.Desktop {
             this.numLowFloating.CaptionDistance = 5;
             this.numLowFloating.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numLowFloating.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.numLowFloating.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.TopLeft;
+            this.numLowFloating.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.numLowFloating.CaptionText = "Low Floating";
             this.numLowFloating.DataPropertyName = "LowFloating";
             this.numLowFloating.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -309,7 +309,7 @@ namespace Ixdevex.Desktop {
             this.numHighFloating.CaptionDistance = 5;
             this.numHighFloating.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numHighFloating.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.numHighFloating.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.TopLeft;
+            this.numHighFloating.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.numHighFloating.CaptionText = "High Floating";
             this.numHighFloating.DataPropertyName = "HighFloating";
             this.numHighFloating.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -327,7 +327,7 @@ namespace Ixdevex.Desktop {
             this.numLowFixed.CaptionDistance = 5;
             this.numLowFixed.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numLowFixed.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.numLowFixed.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.TopLeft;
+            this.numLowFixed.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.numLowFixed.CaptionText = "Low Fixed";
             this.numLowFixed.DataPropertyName = "LowFixed";
             this.numLowFixed.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -345,7 +345,7 @@ namespace Ixdevex.Desktop {
             this.numHighFixed.CaptionDistance = 5;
             this.numHighFixed.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numHighFixed.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.numHighFixed.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.TopLeft;
+            this.numHighFixed.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.numHighFixed.CaptionText = "High Fixed";
             this.numHighFixed.DataPropertyName = "HighFixed";
             this.numHighFixed.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -362,7 +362,7 @@ namespace Ixdevex.Desktop {
             this.datLowDatetime.CaptionDistance = 5;
             this.datLowDatetime.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.datLowDatetime.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.datLowDatetime.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.TopLeft;
+            this.datLowDatetime.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.datLowDatetime.CaptionText = "Low Datetime";
             this.datLowDatetime.DataPropertyName = "LowDatetime";
             this.datLowDatetime.Location = new System.Drawing.Point(98, 263);
@@ -377,7 +377,7 @@ namespace Ixdevex.Desktop {
             this.datHighDatetime.CaptionDistance = 5;
             this.datHighDatetime.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.datHighDatetime.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.datHighDatetime.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.TopLeft;
+            this.datHighDatetime.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.datHighDatetime.CaptionText = "High Datetime";
             this.datHighDatetime.DataPropertyName = "HighDatetime";
             this.datHighDatetime.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -389,7 +389,7 @@ namespace Ixdevex.Desktop {
             // 
             // grdDataValues
             // 
-            this.grdDataValues.BorderType = Ixdevex.UI.Desktop.BorderType.All;
+            this.grdDataValues.BorderType = Ixdevex.BorderType.Single;
             this.grdDataValues.BoundToMasterGrid = false;
             this.grdDataValues.ContainerLayout = null;
             this.grdDataValues.DataPropertyName = "DataValues";
@@ -401,7 +401,7 @@ namespace Ixdevex.Desktop {
             this.grdDataValues.TitleBackColor = System.Drawing.SystemColors.Control;
             this.grdDataValues.TitleFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.grdDataValues.TitleForeColor = System.Drawing.SystemColors.ControlText;
-            this.grdDataValues.TitleVisibility = Ixdevex.UI.Desktop.TitleVisibility.Both;
+            this.grdDataValues.TitleVisibility = Ixdevex.TitleVisibility.AlwaysVisible;
             // 
             // DataClassForm
             // 

@@ -80,7 +80,7 @@ namespace Ixdevex.Desktop
             this.txtName.CaptionDistance = 5;
             this.txtName.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtName.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.txtName.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.txtName.CaptionText = "Name";
             this.txtName.DataPropertyName = "Name";
             this.txtName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -98,7 +98,7 @@ namespace Ixdevex.Desktop
             this.txtConnectString.CaptionDistance = 5;
             this.txtConnectString.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtConnectString.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtConnectString.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.txtConnectString.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.txtConnectString.CaptionText = "Connect String";
             this.txtConnectString.DataPropertyName = "ConnectString";
             this.txtConnectString.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -116,7 +116,7 @@ namespace Ixdevex.Desktop
             this.cboDatabaseType.CaptionDistance = 5;
             this.cboDatabaseType.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.cboDatabaseType.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.cboDatabaseType.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.cboDatabaseType.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.cboDatabaseType.CaptionText = "Database Type";
             this.cboDatabaseType.DataPropertyName = "DatabaseType";
             this.cboDatabaseType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -148,7 +148,7 @@ namespace Ixdevex.Desktop
             this.numQueryTimeout.CaptionDistance = 5;
             this.numQueryTimeout.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numQueryTimeout.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.numQueryTimeout.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.numQueryTimeout.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.numQueryTimeout.CaptionText = "Query Timeout";
             this.numQueryTimeout.DataPropertyName = "QueryTimeout";
             this.numQueryTimeout.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -165,7 +165,7 @@ namespace Ixdevex.Desktop
             this.numLockingQueryTimeout.CaptionDistance = 5;
             this.numLockingQueryTimeout.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numLockingQueryTimeout.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.numLockingQueryTimeout.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.numLockingQueryTimeout.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.numLockingQueryTimeout.CaptionText = "Locking Query Timeout";
             this.numLockingQueryTimeout.DataPropertyName = "LockingQueryTimeout";
             this.numLockingQueryTimeout.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -182,7 +182,7 @@ namespace Ixdevex.Desktop
             this.numQueryRetries.CaptionDistance = 5;
             this.numQueryRetries.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numQueryRetries.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.numQueryRetries.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.numQueryRetries.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.numQueryRetries.CaptionText = "Query Retries";
             this.numQueryRetries.DataPropertyName = "QueryRetries";
             this.numQueryRetries.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -199,7 +199,7 @@ namespace Ixdevex.Desktop
             this.numLockingQueryRetries.CaptionDistance = 5;
             this.numLockingQueryRetries.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numLockingQueryRetries.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.numLockingQueryRetries.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.numLockingQueryRetries.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.numLockingQueryRetries.CaptionText = "Locking Query Retries";
             this.numLockingQueryRetries.DataPropertyName = "LockingQueryRetries";
             this.numLockingQueryRetries.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -212,7 +212,7 @@ namespace Ixdevex.Desktop
             // 
             // grdSupportedPackages
             // 
-            this.grdSupportedPackages.BorderType = Ixdevex.UI.Desktop.BorderType.Flat;
+            this.grdSupportedPackages.BorderType = Ixdevex.BorderType.Single;
             this.grdSupportedPackages.BoundToMasterGrid = false;
             this.grdSupportedPackages.ContainerLayout = null;
             this.grdSupportedPackages.DataPropertyName = "SupportedPackages";
@@ -225,7 +225,7 @@ namespace Ixdevex.Desktop
             this.grdSupportedPackages.TitleBackColor = System.Drawing.SystemColors.Control;
             this.grdSupportedPackages.TitleFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.grdSupportedPackages.TitleForeColor = System.Drawing.SystemColors.ControlText;
-            this.grdSupportedPackages.TitleVisibility = Ixdevex.UI.Desktop.TitleVisibility.Show;
+            this.grdSupportedPackages.TitleVisibility = Ixdevex.TitleVisibility.AlwaysVisible;
             // 
             // DatabaseForm
             // 

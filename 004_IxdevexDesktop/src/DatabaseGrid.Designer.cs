@@ -124,7 +124,7 @@ namespace Ixdevex.Desktop {
 
             //bindingSource
 
-            this.bindingSource.DataSource = typeof(Ixdevex.Desktop.Database);
+            this.bindingSource.DataSource = typeof(Ixdevex.Database);
 
             //DatabaseGrid
 

@@ -150,7 +150,7 @@ namespace Ixdevex.Desktop
       TitleBackColor = SystemColors.GradientActiveCaption;
       TitleFont = new Font("Arial", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
       BorderType = BorderType.None;
-      TitleVisibility = TitleVisibility.Always;
+      TitleVisibility = TitleVisibility.AlwaysVisible;
       contentPanel.ResumeLayout(false);
       contentPanel.PerformLayout();
       ((ISupportInitialize)ixdevexGrid).EndInit();

@@ -68,7 +68,7 @@ namespace Ixdevex.Desktop
 			this.txtName.CaptionDistance = 5;
 			this.txtName.CaptionFont = new System.Drawing.Font( "Arial", 8.25F );
 			this.txtName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.txtName.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+			this.txtName.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
 			this.txtName.CaptionText = "Name";
 			this.txtName.DataPropertyName = "Name";
 			this.txtName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -87,7 +87,7 @@ namespace Ixdevex.Desktop
 			this.nomHoldingDatabase.CaptionDistance = 5;
 			this.nomHoldingDatabase.CaptionFont = new System.Drawing.Font( "Arial", 8.25F );
 			this.nomHoldingDatabase.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.nomHoldingDatabase.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+			this.nomHoldingDatabase.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
 			this.nomHoldingDatabase.CaptionText = "Holding Database";
 			this.nomHoldingDatabase.DataPropertyName = "HoldingDatabase";
 			this.nomHoldingDatabase.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -101,7 +101,7 @@ namespace Ixdevex.Desktop
 			// 
 			// grdProductPackages
 			// 
-			this.grdProductPackages.BorderType = Ixdevex.UI.Desktop.BorderType.Etched;
+			this.grdProductPackages.BorderType = Ixdevex.BorderType.ThreeD;
 			this.grdProductPackages.BoundToMasterGrid = false;
 			this.grdProductPackages.ContainerLayout = null;
 			this.grdProductPackages.DataPropertyName = "ProductPackages";
@@ -114,11 +114,11 @@ namespace Ixdevex.Desktop
 			this.grdProductPackages.TitleBackColor = System.Drawing.SystemColors.Control;
 			this.grdProductPackages.TitleFont = new System.Drawing.Font( "Arial", 8.25F );
 			this.grdProductPackages.TitleForeColor = System.Drawing.SystemColors.ControlText;
-			this.grdProductPackages.TitleVisibility = Ixdevex.UI.Desktop.TitleVisibility.Default;
+			this.grdProductPackages.TitleVisibility = Ixdevex.TitleVisibility.WhenNotTabbed;
 			// 
 			// grdAvailablePackages
 			// 
-			this.grdAvailablePackages.BorderType = Ixdevex.UI.Desktop.BorderType.Etched;
+			this.grdAvailablePackages.BorderType = Ixdevex.BorderType.ThreeD;
 			this.grdAvailablePackages.BoundToMasterGrid = false;
 			this.grdAvailablePackages.ContainerLayout = null;
 			this.grdAvailablePackages.DataPropertyName = "AvailablePackages";
@@ -131,7 +131,7 @@ namespace Ixdevex.Desktop
 			this.grdAvailablePackages.TitleBackColor = System.Drawing.SystemColors.Control;
 			this.grdAvailablePackages.TitleFont = new System.Drawing.Font( "Arial", 8.25F );
 			this.grdAvailablePackages.TitleForeColor = System.Drawing.SystemColors.ControlText;
-			this.grdAvailablePackages.TitleVisibility = Ixdevex.UI.Desktop.TitleVisibility.Default;
+			this.grdAvailablePackages.TitleVisibility = Ixdevex.TitleVisibility.WhenNotTabbed;
 			// 
 			// btnPermits
 			// 
@@ -142,7 +142,7 @@ namespace Ixdevex.Desktop
 			this.btnPermits.Margin = new System.Windows.Forms.Padding( 10 );
 			this.btnPermits.Name = "btnPermits";
 			this.btnPermits.PaneName = null;
-			this.btnPermits.ShouldResize = Ixdevex.UI.Desktop.ShouldResize.WidthOnly;
+			this.btnPermits.ShouldResize = Ixdevex.UI.Desktop.ShouldResize.Horizontal;
 			this.btnPermits.Size = new System.Drawing.Size( 57, 25 );
 			this.btnPermits.TabIndex = 3;
 			this.btnPermits.Text = "Permits";

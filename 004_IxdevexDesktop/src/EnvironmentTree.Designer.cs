@@ -77,8 +77,8 @@ namespace Ixdevex.Desktop {
             this.Size = new System.Drawing.Size(200, 400);
             this.TitleBackColor = System.Drawing.SystemColors.GradientActiveCaption;
             this.TitleFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold);
-            this.BorderType = Ixdevex.UI.Desktop.BorderType.None;
-            this.TitleVisibility = Ixdevex.UI.Desktop.TitleVisibility.Visible;
+            this.BorderType = Ixdevex.BorderType.None;
+            this.TitleVisibility = Ixdevex.TitleVisibility.AlwaysVisible;
             ((System.Windows.Forms.Control)(this.contentPanel)).ResumeLayout(false);
             this.ResumeLayout(false);
         }

@@ -295,7 +295,7 @@ namespace Ixdevex.Desktop
             // 
             // grdImplementations
             // 
-            this.grdImplementations.BorderType = BorderType.Flat;
+            this.grdImplementations.BorderType = BorderType.Single;
             this.grdImplementations.BoundToMasterGrid = false;
             this.grdImplementations.ContainerLayout = null;
             this.grdImplementations.DataPropertyName = "Implementations";
@@ -307,7 +307,7 @@ namespace Ixdevex.Desktop
             this.grdImplementations.TitleBackColor = System.Drawing.SystemColors.Control;
             this.grdImplementations.TitleFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.grdImplementations.TitleForeColor = System.Drawing.SystemColors.ControlText;
-            this.grdImplementations.TitleVisibility = TitleVisibility.Private;
+            this.grdImplementations.TitleVisibility = TitleVisibility.NotVisible;
             // 
             // FormatForm
             // 

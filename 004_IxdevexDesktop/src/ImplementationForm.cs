@@ -68,7 +68,7 @@ namespace Ixdevex.Desktop
             this.cboModuleType.CaptionDistance = 5;
             this.cboModuleType.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.cboModuleType.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.cboModuleType.CaptionPosition = ((CaptionPosition)(CaptionPosition.Left));
+            this.cboModuleType.CaptionPosition = ((CaptionPosition)(CaptionPosition.CloseAligned));
             this.cboModuleType.CaptionText = "Module Type";
             this.cboModuleType.DataPropertyName = "ModuleType";
             this.cboModuleType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -86,7 +86,7 @@ namespace Ixdevex.Desktop
             this.txtTypeName.CaptionDistance = 5;
             this.txtTypeName.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtTypeName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtTypeName.CaptionPosition = ((CaptionPosition)(CaptionPosition.Left));
+            this.txtTypeName.CaptionPosition = ((CaptionPosition)(CaptionPosition.CloseAligned));
             this.txtTypeName.CaptionText = "Type Name";
             this.txtTypeName.DataPropertyName = "TypeName";
             this.txtTypeName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -104,7 +104,7 @@ namespace Ixdevex.Desktop
             this.txtNamePrefix.CaptionDistance = 5;
             this.txtNamePrefix.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtNamePrefix.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtNamePrefix.CaptionPosition = ((CaptionPosition)(CaptionPosition.Left));
+            this.txtNamePrefix.CaptionPosition = ((CaptionPosition)(CaptionPosition.CloseAligned));
             this.txtNamePrefix.CaptionText = "Name Prefix";
             this.txtNamePrefix.DataPropertyName = "NamePrefix";
             this.txtNamePrefix.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -118,7 +118,7 @@ namespace Ixdevex.Desktop
             // 
             // grdControlProperties
             // 
-            this.grdControlProperties.BorderType = ((BorderType)(BorderType.RaisedControl));
+            this.grdControlProperties.BorderType = ((BorderType)(BorderType.ThreeD));
             this.grdControlProperties.BoundToMasterGrid = false;
             this.grdControlProperties.ContainerLayout = null;
             this.grdControlProperties.DataPropertyName = "ControlProperties";
@@ -130,7 +130,7 @@ namespace Ixdevex.Desktop
             this.grdControlProperties.TitleBackColor = System.Drawing.SystemColors.Control;
             this.grdControlProperties.TitleFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.grdControlProperties.TitleForeColor = System.Drawing.SystemColors.ControlText;
-            this.grdControlProperties.TitleVisibility = ((TitleVisibility)(TitleVisibility.VisibleWhenBlurred));
+            this.grdControlProperties.TitleVisibility = ((TitleVisibility)(TitleVisibility.WhenNotTabbed));
             // 
             // ImplementationForm
             // 

@@ -1,8 +1,8 @@
 /*
  * Startup begins when the static constructor registers this assembly in AssemblyCache as
- * Fundamental, which happens once before the class is first used. InitUserInterface then runs the
+ * DesktopUi, which happens once before the class is first used. InitUserInterface then runs the
  * Login operation with the current user's credentials and exits the UI with the result's message
- * unless the result is Valid. After a valid login it registers resource images, creates a window
+ * unless the result is Commit. After a valid login it registers resource images, creates a window
  * and fills its navigation, content, controls and status bar panes before showing it.
  */
 using System.Reflection;
@@ -14,7 +14,7 @@ namespace Ixdevex.Desktop
     {
         static InitialiseUserInterface()
         {
-            AssemblyCache.Add(Assembly.GetExecutingAssembly(), ModuleType.Fundamental);
+            AssemblyCache.Add(Assembly.GetExecutingAssembly(), ModuleType.DesktopUi);
         }
 
         public static void InitUserInterface(DesktopUserInterface ui, string title)
@@ -22,8 +22,8 @@ namespace Ixdevex.Desktop
             Operation loginOperation = Ixdevex.Operation.Login;
             ExecutionResult loginResult = loginOperation.Execute(null, null, new object[] { Credentials.CurrentUserCredentials() });
             
-            // Any result action other than Valid ends startup here, so no window is ever created.
-            if (loginResult.ResultAction != ResultAction.Valid)
+            // Any result action other than Commit ends startup here, so no window is ever created.
+            if (loginResult.ResultAction != ResultAction.Commit)
             {
                 ui.Exit(loginResult.SimpleMessage);
                 return;

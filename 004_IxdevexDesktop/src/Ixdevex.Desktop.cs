@@ -166,7 +166,7 @@ namespace Ixdevex.Desktop {
 			// 
 			// bindingSource
 			// 
-			this.bindingSource.DataSource = typeof(global::Ixdevex.Desktop.ControlProperty);
+			this.bindingSource.DataSource = typeof(global::Ixdevex.ControlProperty);
 			// 
 			// ControlPropertyGrid
 			// 
@@ -174,8 +174,8 @@ namespace Ixdevex.Desktop {
 			this.Size = new System.Drawing.Size(600, 200);
 			this.TitleBackColor = System.Drawing.SystemColors.GradientActiveCaption;
 			this.TitleFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold);
-			this.BorderType = global::Ixdevex.UI.BorderType.FixedSingle;
-			this.TitleVisibility = global::Ixdevex.UI.TitleVisibility.Fixed;
+			this.BorderType = global::Ixdevex.BorderType.Single;
+			this.TitleVisibility = global::Ixdevex.TitleVisibility.AlwaysVisible;
 			this.TitleForeColor = System.Drawing.SystemColors.InactiveCaptionText;
 			this.contentPanel.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.ixdevexGrid)).EndInit();
@@ -193,8 +193,8 @@ namespace Ixdevex.Desktop {
 	public static class ServiceOperations {
 		
 		// Operation method presences
-		public static global::Ixdevex.UI.OperationPresence StartServicePresence(global::Ixdevex.Session session, global::Ixdevex.Persistent target, global::Ixdevex.IIxdevexList collection) {
-			global::Ixdevex.Desktop.Server _server = target as global::Ixdevex.Desktop.Server;
+		public static global::Ixdevex.OperationPresence StartServicePresence(global::Ixdevex.Session session, global::Ixdevex.Persistent target, global::Ixdevex.IIxdevexList collection) {
+			global::Ixdevex.Server _server = target as global::Ixdevex.Server;
 			string _error = null;
 			if ((_server == null)) {
 				_error = "Disabled as no server is selected";
@@ -205,14 +205,14 @@ namespace Ixdevex.Desktop {
 				}
 			}
 			if ((_error == null)) {
-				return global::Ixdevex.UI.OperationPresence.Enabled("Start the Ixdevex service on this server");
+				return global::Ixdevex.OperationPresence.Enabled("Start the Ixdevex service on this server");
 			}
 			else {
-				return global::Ixdevex.UI.OperationPresence.Disabled(_error);
+				return global::Ixdevex.OperationPresence.Disabled(_error);
 			}
 		}
-		public static global::Ixdevex.UI.OperationPresence StopServicePresence(global::Ixdevex.Session session, global::Ixdevex.Persistent target, global::Ixdevex.IIxdevexList collection) {
-			global::Ixdevex.Desktop.Server _server = target as global::Ixdevex.Desktop.Server;
+		public static global::Ixdevex.OperationPresence StopServicePresence(global::Ixdevex.Session session, global::Ixdevex.Persistent target, global::Ixdevex.IIxdevexList collection) {
+			global::Ixdevex.Server _server = target as global::Ixdevex.Server;
 			string _error = null;
 			if ((_server == null)) {
 				_error = "Disabled as no server is selected";
@@ -223,10 +223,10 @@ namespace Ixdevex.Desktop {
 				}
 			}
 			if ((_error == null)) {
-				return global::Ixdevex.UI.OperationPresence.Enabled("Stop the Ixdevex service on this server");
+				return global::Ixdevex.OperationPresence.Enabled("Stop the Ixdevex service on this server");
 			}
 			else {
-				return global::Ixdevex.UI.OperationPresence.Disabled(_error);
+				return global::Ixdevex.OperationPresence.Disabled(_error);
 			}
 		}
 	}
@@ -236,18 +236,18 @@ namespace Ixdevex.Desktop {
 		
 		// System maintained types
 		private static System.Type[] systemMaintained = new System.Type[] {
-				typeof(global::Ixdevex.Desktop.EntryPoint),
-				typeof(global::Ixdevex.Desktop.TargetLanguage),
-				typeof(global::Ixdevex.Desktop.PersistentClass),
-				typeof(global::Ixdevex.Desktop.ClassCategory),
-				typeof(global::Ixdevex.Desktop.Module),
-				typeof(global::Ixdevex.Desktop.Member),
-				typeof(global::Ixdevex.Desktop.Operation),
-				typeof(global::Ixdevex.Desktop.DataValue),
-				typeof(global::Ixdevex.Desktop.Session),
-				typeof(global::Ixdevex.Desktop.ViewNode),
-				typeof(global::Ixdevex.Desktop.Placement),
-				typeof(global::Ixdevex.Desktop.Pane)};
+				typeof(global::Ixdevex.EntryPoint),
+				typeof(global::Ixdevex.TargetLanguage),
+				typeof(global::Ixdevex.PersistentClass),
+				typeof(global::Ixdevex.ClassCategory),
+				typeof(global::Ixdevex.Module),
+				typeof(global::Ixdevex.Member),
+				typeof(global::Ixdevex.Operation),
+				typeof(global::Ixdevex.DataValue),
+				typeof(global::Ixdevex.Session),
+				typeof(global::Ixdevex.ViewNode),
+				typeof(global::Ixdevex.Placement),
+				typeof(global::Ixdevex.Pane)};
 		
 		// Test if a type is system maintained
 		private static bool IsSystemMaintained(System.Type targetType) {
@@ -260,87 +260,87 @@ namespace Ixdevex.Desktop {
 		}
 		
 		// Operation method presences
-		public static global::Ixdevex.UI.OperationPresence DeletePresence(global::Ixdevex.Session session, global::Ixdevex.Persistent target, global::Ixdevex.IIxdevexList collection) {
-			if ((target is global::Ixdevex.Desktop.Choice)) {
-				target = (target as global::Ixdevex.Desktop.Choice).Target;
+		public static global::Ixdevex.OperationPresence DeletePresence(global::Ixdevex.Session session, global::Ixdevex.Persistent target, global::Ixdevex.IIxdevexList collection) {
+			if ((target is global::Ixdevex.Choice)) {
+				target = (target as global::Ixdevex.Choice).Target;
 			}
-			global::Ixdevex.UI.OperationPresence _presence = global::Ixdevex.UI.StandardOperations.DeletePresence(session, target, collection);
+			global::Ixdevex.OperationPresence _presence = global::Ixdevex.StandardOperations.DeletePresence(session, target, collection);
 			if ((_presence.IsVisible == false)) {
 				return _presence;
 			}
 			if (((target != null 
 						&& (IsSystemMaintained(target.GetType()) == true)) 
-						|| ((target is global::Ixdevex.Desktop.Layout) 
-						&& (global::Ixdevex.UI.Desktop.ExecutionContext.IsAddIn == false)))) {
-				return global::Ixdevex.UI.OperationPresence.Invisible;
+						|| ((target is global::Ixdevex.Layout) 
+						&& (global::Ixdevex.ExecutionContext.IsAddIn == false)))) {
+				return global::Ixdevex.OperationPresence.Invisible;
 			}
-			if ((target == global::Ixdevex.Desktop.The.Domain.IxdevexPackage)) {
-				return global::Ixdevex.UI.OperationPresence.Disabled("Disabled - you cannot delete the Ixdevex package");
+			if ((target == global::Ixdevex.The.Domain.IxdevexPackage)) {
+				return global::Ixdevex.OperationPresence.Disabled("Disabled - you cannot delete the Ixdevex package");
 			}
-			if (((target is global::Ixdevex.Desktop.Server) 
-						&& ((int)(System.ServiceProcess.ServiceControllerStatus)((target as global::Ixdevex.Desktop.Server).ServiceControllerStatus) > (int)(System.ServiceProcess.ServiceControllerStatus.Stopped)))) {
-				return global::Ixdevex.UI.OperationPresence.Disabled("Disabled - you cannot delete a server unless it is stopped or unavailable");
+			if (((target is global::Ixdevex.Server) 
+						&& ((int)(System.ServiceProcess.ServiceControllerStatus)((target as global::Ixdevex.Server).ServiceControllerStatus) > (int)(System.ServiceProcess.ServiceControllerStatus.Stopped)))) {
+				return global::Ixdevex.OperationPresence.Disabled("Disabled - you cannot delete a server unless it is stopped or unavailable");
 			}
 			return _presence;
 		}
-		public static global::Ixdevex.UI.OperationPresence RemovePresence(global::Ixdevex.Session session, global::Ixdevex.Persistent target, global::Ixdevex.IIxdevexList collection) {
-			return global::Ixdevex.UI.StandardOperations.RemovePresence(session, target, collection);
+		public static global::Ixdevex.OperationPresence RemovePresence(global::Ixdevex.Session session, global::Ixdevex.Persistent target, global::Ixdevex.IIxdevexList collection) {
+			return global::Ixdevex.StandardOperations.RemovePresence(session, target, collection);
 		}
-		public static global::Ixdevex.UI.OperationPresence RefreshAllPresence(global::Ixdevex.Session session, global::Ixdevex.Persistent target, global::Ixdevex.IIxdevexList collection) {
-			return global::Ixdevex.UI.StandardOperations.RefreshAllPresence(session, target, collection);
+		public static global::Ixdevex.OperationPresence RefreshAllPresence(global::Ixdevex.Session session, global::Ixdevex.Persistent target, global::Ixdevex.IIxdevexList collection) {
+			return global::Ixdevex.StandardOperations.RefreshAllPresence(session, target, collection);
 		}
-		public static global::Ixdevex.UI.OperationPresence NewPresence(global::Ixdevex.Session session, global::Ixdevex.Persistent target, global::Ixdevex.IIxdevexList collection) {
-			global::Ixdevex.UI.OperationPresence _presence = global::Ixdevex.UI.StandardOperations.NewPresence(session, target, collection);
+		public static global::Ixdevex.OperationPresence NewPresence(global::Ixdevex.Session session, global::Ixdevex.Persistent target, global::Ixdevex.IIxdevexList collection) {
+			global::Ixdevex.OperationPresence _presence = global::Ixdevex.StandardOperations.NewPresence(session, target, collection);
 			if ((_presence.IsVisible == false)) {
 				return _presence;
 			}
-			System.Type _type = ((global::Ixdevex.Desktop.PersistentClass)(collection.Class)).TargetType;
+			System.Type _type = ((global::Ixdevex.PersistentClass)(collection.Class)).TargetType;
 			if (((IsSystemMaintained(_type) == true) 
-						|| _type == typeof(global::Ixdevex.Desktop.Workspace))) {
-				return global::Ixdevex.UI.OperationPresence.Invisible;
+						|| _type == typeof(global::Ixdevex.Workspace))) {
+				return global::Ixdevex.OperationPresence.Invisible;
 			}
-			if ((_type == typeof(global::Ixdevex.Desktop.Package) 
-						|| _type == typeof(global::Ixdevex.Desktop.Layout))) {
-				if ((global::Ixdevex.UI.Desktop.ExecutionContext.IsAddIn == false)) {
-					return global::Ixdevex.UI.OperationPresence.Invisible;
+			if ((_type == typeof(global::Ixdevex.Package) 
+						|| _type == typeof(global::Ixdevex.Layout))) {
+				if ((global::Ixdevex.ExecutionContext.IsAddIn == false)) {
+					return global::Ixdevex.OperationPresence.Invisible;
 				}
-				if (((collection.Parent.ContainingEnvironment == global::Ixdevex.Desktop.The.Domain.SystemEnvironment) 
+				if (((collection.Parent.ContainingEnvironment == global::Ixdevex.The.Domain.SystemEnvironment) 
 							&& (session.RunningPackage.IsIxdevexInDevelopment == false))) {
-					return global::Ixdevex.UI.OperationPresence.Disabled("Disabled - not permitted in the system environment");
+					return global::Ixdevex.OperationPresence.Disabled("Disabled - not permitted in the system environment");
 				}
 			}
 			return _presence;
 		}
-		public static global::Ixdevex.UI.OperationPresence AddPresence(global::Ixdevex.Session session, global::Ixdevex.Persistent target, global::Ixdevex.IIxdevexList collection) {
-			return global::Ixdevex.UI.StandardOperations.AddPresence(session, target, collection);
+		public static global::Ixdevex.OperationPresence AddPresence(global::Ixdevex.Session session, global::Ixdevex.Persistent target, global::Ixdevex.IIxdevexList collection) {
+			return global::Ixdevex.StandardOperations.AddPresence(session, target, collection);
 		}
-		public static global::Ixdevex.UI.OperationPresence MoveUpPresence(global::Ixdevex.Session session, global::Ixdevex.Persistent target, global::Ixdevex.IIxdevexList collection) {
-			global::Ixdevex.UI.OperationPresence _presence = global::Ixdevex.UI.StandardOperations.MoveUpPresence(session, target, collection);
-			if (((((target is global::Ixdevex.Desktop.Placement) 
-						|| (target is global::Ixdevex.Desktop.Operation)) 
-						&& (global::Ixdevex.UI.Desktop.ExecutionContext.IsAddIn == true)) == false)) {
-				_presence = global::Ixdevex.UI.OperationPresence.Invisible;
+		public static global::Ixdevex.OperationPresence MoveUpPresence(global::Ixdevex.Session session, global::Ixdevex.Persistent target, global::Ixdevex.IIxdevexList collection) {
+			global::Ixdevex.OperationPresence _presence = global::Ixdevex.StandardOperations.MoveUpPresence(session, target, collection);
+			if (((((target is global::Ixdevex.Placement) 
+						|| (target is global::Ixdevex.Operation)) 
+						&& (global::Ixdevex.ExecutionContext.IsAddIn == true)) == false)) {
+				_presence = global::Ixdevex.OperationPresence.Invisible;
 			}
 			return _presence;
 		}
-		public static global::Ixdevex.UI.OperationPresence MoveDownPresence(global::Ixdevex.Session session, global::Ixdevex.Persistent target, global::Ixdevex.IIxdevexList collection) {
-			global::Ixdevex.UI.OperationPresence _presence = global::Ixdevex.UI.StandardOperations.MoveDownPresence(session, target, collection);
-			if (((((target is global::Ixdevex.Desktop.Placement) 
-						|| (target is global::Ixdevex.Desktop.Operation)) 
-						&& (global::Ixdevex.UI.Desktop.ExecutionContext.IsAddIn == true)) == false)) {
-				_presence = global::Ixdevex.UI.OperationPresence.Invisible;
+		public static global::Ixdevex.OperationPresence MoveDownPresence(global::Ixdevex.Session session, global::Ixdevex.Persistent target, global::Ixdevex.IIxdevexList collection) {
+			global::Ixdevex.OperationPresence _presence = global::Ixdevex.StandardOperations.MoveDownPresence(session, target, collection);
+			if (((((target is global::Ixdevex.Placement) 
+						|| (target is global::Ixdevex.Operation)) 
+						&& (global::Ixdevex.ExecutionContext.IsAddIn == true)) == false)) {
+				_presence = global::Ixdevex.OperationPresence.Invisible;
 			}
 			return _presence;
 		}
-		public static global::Ixdevex.UI.OperationPresence InsertPresence(global::Ixdevex.Session session, global::Ixdevex.Persistent target, global::Ixdevex.IIxdevexList collection) {
-			global::Ixdevex.UI.OperationPresence _presence = global::Ixdevex.UI.StandardOperations.InsertPresence(session, target, collection);
+		public static global::Ixdevex.OperationPresence InsertPresence(global::Ixdevex.Session session, global::Ixdevex.Persistent target, global::Ixdevex.IIxdevexList collection) {
+			global::Ixdevex.OperationPresence _presence = global::Ixdevex.StandardOperations.InsertPresence(session, target, collection);
 			if ((_presence.IsVisible == false)) {
 				return _presence;
 			}
 			if ((target != null 
 						&& (IsSystemMaintained(target.GetType()) == true 
-						|| target is global::Ixdevex.Desktop.Database))) {
-				return global::Ixdevex.UI.OperationPresence.Invisible;
+						|| target is global::Ixdevex.Database))) {
+				return global::Ixdevex.OperationPresence.Invisible;
 			}
 			return _presence;
 		}

@@ -67,7 +67,7 @@ namespace Ixdevex.Desktop {
             this.txtFriendlyName.CaptionDistance      = 5;
             this.txtFriendlyName.CaptionFont          = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtFriendlyName.CaptionForeColor     = System.Drawing.SystemColors.ControlText;
-            this.txtFriendlyName.CaptionPosition      = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.txtFriendlyName.CaptionPosition      = Ixdevex.CaptionPosition.CloseAligned;
             this.txtFriendlyName.CaptionText          = "Friendly Name";
             this.txtFriendlyName.DataPropertyName     = "FriendlyName";
             this.txtFriendlyName.ForeColor            = System.Drawing.SystemColors.WindowText;
@@ -85,7 +85,7 @@ namespace Ixdevex.Desktop {
             this.txtName.CaptionDistance              = 5;
             this.txtName.CaptionFont                  = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtName.CaptionForeColor             = System.Drawing.SystemColors.ControlText;
-            this.txtName.CaptionPosition              = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.txtName.CaptionPosition              = Ixdevex.CaptionPosition.CloseAligned;
             this.txtName.CaptionText                  = "Name";
             this.txtName.DataPropertyName             = "Name";
             this.txtName.ForeColor                    = System.Drawing.SystemColors.WindowText;
@@ -103,7 +103,7 @@ namespace Ixdevex.Desktop {
             this.txtLayoutType.CaptionDistance        = 5;
             this.txtLayoutType.CaptionFont            = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtLayoutType.CaptionForeColor       = System.Drawing.SystemColors.ControlText;
-            this.txtLayoutType.CaptionPosition        = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.txtLayoutType.CaptionPosition        = Ixdevex.CaptionPosition.CloseAligned;
             this.txtLayoutType.CaptionText            = "Layout Type";
             this.txtLayoutType.DataPropertyName       = "LayoutType";
             this.txtLayoutType.ForeColor              = System.Drawing.SystemColors.WindowText;
@@ -122,7 +122,7 @@ namespace Ixdevex.Desktop {
             this.cboLayoutStyle.CaptionDistance       = 5;
             this.cboLayoutStyle.CaptionFont           = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.cboLayoutStyle.CaptionForeColor      = System.Drawing.SystemColors.ControlText;
-            this.cboLayoutStyle.CaptionPosition       = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.cboLayoutStyle.CaptionPosition       = Ixdevex.CaptionPosition.CloseAligned;
             this.cboLayoutStyle.CaptionText           = "Layout Style";
             this.cboLayoutStyle.DataPropertyName      = "LayoutStyle";
             this.cboLayoutStyle.DropDownStyle         = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -152,7 +152,7 @@ namespace Ixdevex.Desktop {
             this.numDefaultWidth.CaptionDistance      = 5;
             this.numDefaultWidth.CaptionFont          = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numDefaultWidth.CaptionForeColor     = System.Drawing.SystemColors.ControlText;
-            this.numDefaultWidth.CaptionPosition      = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.numDefaultWidth.CaptionPosition      = Ixdevex.CaptionPosition.CloseAligned;
             this.numDefaultWidth.CaptionText          = "Default Width";
             this.numDefaultWidth.DataPropertyName     = "DefaultWidth";
             this.numDefaultWidth.ForeColor            = System.Drawing.SystemColors.WindowText;
@@ -169,7 +169,7 @@ namespace Ixdevex.Desktop {
             this.numDefaultHeight.CaptionDistance     = 5;
             this.numDefaultHeight.CaptionFont         = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numDefaultHeight.CaptionForeColor    = System.Drawing.SystemColors.ControlText;
-            this.numDefaultHeight.CaptionPosition     = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.numDefaultHeight.CaptionPosition     = Ixdevex.CaptionPosition.CloseAligned;
             this.numDefaultHeight.CaptionText         = "Default Height";
             this.numDefaultHeight.DataPropertyName    = "DefaultHeight";
             this.numDefaultHeight.ForeColor           = System.Drawing.SystemColors.WindowText;
@@ -182,7 +182,7 @@ namespace Ixdevex.Desktop {
             //
             // grdPlacements
             //
-            this.grdPlacements.BorderType             = Ixdevex.UI.Desktop.BorderType.Sunken;
+            this.grdPlacements.BorderType             = Ixdevex.BorderType.ThreeD;
             this.grdPlacements.BoundToMasterGrid      = false;
             this.grdPlacements.ContainerLayout        = null;
             this.grdPlacements.DataPropertyName       = "Placements";
@@ -194,7 +194,7 @@ namespace Ixdevex.Desktop {
             this.grdPlacements.TitleBackColor         = System.Drawing.SystemColors.Control;
             this.grdPlacements.TitleFont              = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.grdPlacements.TitleForeColor         = System.Drawing.SystemColors.ControlText;
-            this.grdPlacements.TitleVisibility        = Ixdevex.UI.Desktop.TitleVisibility.Always;
+            this.grdPlacements.TitleVisibility        = Ixdevex.TitleVisibility.AlwaysVisible;
             //
             // chkUseForNew
             //

@@ -152,8 +152,8 @@ namespace Ixdevex.Desktop {
             this.Size = new System.Drawing.Size( 600, 200 );
             this.TitleBackColor = System.Drawing.SystemColors.GradientActiveCaption;
             this.TitleFont = new System.Drawing.Font( "Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)) );
-            this.BorderType = Ixdevex.UI.Desktop.BorderType.Etched;
-            this.TitleVisibility = Ixdevex.UI.Desktop.TitleVisibility.Region;
+            this.BorderType = Ixdevex.BorderType.ThreeD;
+            this.TitleVisibility = Ixdevex.TitleVisibility.AlwaysVisible;
             this.contentPanel.ResumeLayout( false );
             this.contentPanel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.ixdevexGrid)).EndInit();

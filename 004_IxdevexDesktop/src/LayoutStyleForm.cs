@@ -163,7 +163,7 @@ namespace Ixdevex.Desktop
 			this.txtName.CaptionDistance = 5;
 			this.txtName.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.txtName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.txtName.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.txtName.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.txtName.CaptionText = "Name";
 			this.txtName.DataPropertyName = "Name";
 			this.txtName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -181,7 +181,7 @@ namespace Ixdevex.Desktop
 			this.cboComboBoxFlatStyle.CaptionDistance = 5;
 			this.cboComboBoxFlatStyle.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.cboComboBoxFlatStyle.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.cboComboBoxFlatStyle.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.cboComboBoxFlatStyle.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.cboComboBoxFlatStyle.CaptionText = "Combo Box Flat Style";
 			this.cboComboBoxFlatStyle.DataPropertyName = "ComboBoxFlatStyle";
 			this.cboComboBoxFlatStyle.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -198,7 +198,7 @@ namespace Ixdevex.Desktop
 			this.numBoxWidthMultiplier.CaptionDistance = 5;
 			this.numBoxWidthMultiplier.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.numBoxWidthMultiplier.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.numBoxWidthMultiplier.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.numBoxWidthMultiplier.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.numBoxWidthMultiplier.CaptionText = "Box Width Multiplier";
 			this.numBoxWidthMultiplier.DataPropertyName = "BoxWidthMultiplier";
 			this.numBoxWidthMultiplier.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -215,7 +215,7 @@ namespace Ixdevex.Desktop
 			this.numSplitterWidth.CaptionDistance = 5;
 			this.numSplitterWidth.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.numSplitterWidth.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.numSplitterWidth.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.numSplitterWidth.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.numSplitterWidth.CaptionText = "Splitter Width";
 			this.numSplitterWidth.DataPropertyName = "SplitterWidth";
 			this.numSplitterWidth.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -232,7 +232,7 @@ namespace Ixdevex.Desktop
 			this.cboSubformBorderType.CaptionDistance = 5;
 			this.cboSubformBorderType.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.cboSubformBorderType.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.cboSubformBorderType.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.cboSubformBorderType.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.cboSubformBorderType.CaptionText = "Subform Border Type";
 			this.cboSubformBorderType.DataPropertyName = "SubformBorderType";
 			this.cboSubformBorderType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -249,7 +249,7 @@ namespace Ixdevex.Desktop
 			this.cboDefaultCaptionPosition.CaptionDistance = 5;
 			this.cboDefaultCaptionPosition.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.cboDefaultCaptionPosition.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.cboDefaultCaptionPosition.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.cboDefaultCaptionPosition.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.cboDefaultCaptionPosition.CaptionText = "Default Caption Position";
 			this.cboDefaultCaptionPosition.DataPropertyName = "DefaultCaptionPosition";
 			this.cboDefaultCaptionPosition.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -266,7 +266,7 @@ namespace Ixdevex.Desktop
 			this.numControlVerticalSeparation.CaptionDistance = 5;
 			this.numControlVerticalSeparation.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.numControlVerticalSeparation.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.numControlVerticalSeparation.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.numControlVerticalSeparation.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.numControlVerticalSeparation.CaptionText = "Control Vertical Separation";
 			this.numControlVerticalSeparation.DataPropertyName = "ControlVerticalSeparation";
 			this.numControlVerticalSeparation.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -283,7 +283,7 @@ namespace Ixdevex.Desktop
 			this.cboButtonFlatStyle.CaptionDistance = 5;
 			this.cboButtonFlatStyle.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.cboButtonFlatStyle.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.cboButtonFlatStyle.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.cboButtonFlatStyle.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.cboButtonFlatStyle.CaptionText = "Button Flat Style";
 			this.cboButtonFlatStyle.DataPropertyName = "ButtonFlatStyle";
 			this.cboButtonFlatStyle.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -300,7 +300,7 @@ namespace Ixdevex.Desktop
 			this.numBoxWidthQuantum.CaptionDistance = 5;
 			this.numBoxWidthQuantum.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.numBoxWidthQuantum.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.numBoxWidthQuantum.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.numBoxWidthQuantum.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.numBoxWidthQuantum.CaptionText = "Box Width Quantum";
 			this.numBoxWidthQuantum.DataPropertyName = "BoxWidthQuantum";
 			this.numBoxWidthQuantum.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -317,7 +317,7 @@ namespace Ixdevex.Desktop
 			this.cpkSplitterColour.CaptionDistance = 5;
 			this.cpkSplitterColour.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.cpkSplitterColour.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.cpkSplitterColour.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.cpkSplitterColour.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.cpkSplitterColour.CaptionText = "Splitter Colour";
 			this.cpkSplitterColour.DataPropertyName = "SplitterColour";
 			this.cpkSplitterColour.Location = new System.Drawing.Point(502, 271);
@@ -334,7 +334,7 @@ namespace Ixdevex.Desktop
 			this.numControlHorizontalSeparation.CaptionDistance = 5;
 			this.numControlHorizontalSeparation.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.numControlHorizontalSeparation.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.numControlHorizontalSeparation.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.numControlHorizontalSeparation.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.numControlHorizontalSeparation.CaptionText = "Control Horizontal Separation";
 			this.numControlHorizontalSeparation.DataPropertyName = "ControlHorizontalSeparation";
 			this.numControlHorizontalSeparation.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -351,7 +351,7 @@ namespace Ixdevex.Desktop
 			this.numDefaultCaptionDistance.CaptionDistance = 5;
 			this.numDefaultCaptionDistance.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.numDefaultCaptionDistance.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.numDefaultCaptionDistance.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.numDefaultCaptionDistance.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.numDefaultCaptionDistance.CaptionText = "Default Caption Distance";
 			this.numDefaultCaptionDistance.DataPropertyName = "DefaultCaptionDistance";
 			this.numDefaultCaptionDistance.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -368,7 +368,7 @@ namespace Ixdevex.Desktop
 			this.cboTitleVisibility.CaptionDistance = 5;
 			this.cboTitleVisibility.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.cboTitleVisibility.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.cboTitleVisibility.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.cboTitleVisibility.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.cboTitleVisibility.CaptionText = "Title Visibility";
 			this.cboTitleVisibility.DataPropertyName = "TitleVisibility";
 			this.cboTitleVisibility.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -404,7 +404,7 @@ namespace Ixdevex.Desktop
 			// frmFormTextStyle
 			// 
 			this.frmFormTextStyle.BackColor = System.Drawing.SystemColors.Control;
-			this.frmFormTextStyle.BorderType = Ixdevex.UI.Desktop.BorderType.FixedDouble;
+			this.frmFormTextStyle.BorderType = Ixdevex.BorderType.Single;
 			this.frmFormTextStyle.BoundToMasterGrid = false;
 			this.frmFormTextStyle.ContainerLayout = null;
 			this.frmFormTextStyle.DataPropertyName = "FormTextStyle";
@@ -419,12 +419,12 @@ namespace Ixdevex.Desktop
 			this.frmFormTextStyle.TitleBackColor = System.Drawing.SystemColors.Control;
 			this.frmFormTextStyle.TitleFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.frmFormTextStyle.TitleForeColor = System.Drawing.SystemColors.ControlText;
-			this.frmFormTextStyle.TitleVisibility = Ixdevex.UI.Desktop.TitleVisibility.BandCaptionsOnly;
+			this.frmFormTextStyle.TitleVisibility = Ixdevex.TitleVisibility.AlwaysVisible;
 			// 
 			// frmMenuTextStyle
 			// 
 			this.frmMenuTextStyle.BackColor = System.Drawing.SystemColors.Control;
-			this.frmMenuTextStyle.BorderType = Ixdevex.UI.Desktop.BorderType.FixedDouble;
+			this.frmMenuTextStyle.BorderType = Ixdevex.BorderType.Single;
 			this.frmMenuTextStyle.BoundToMasterGrid = false;
 			this.frmMenuTextStyle.ContainerLayout = null;
 			this.frmMenuTextStyle.DataPropertyName = "MenuTextStyle";
@@ -439,12 +439,12 @@ namespace Ixdevex.Desktop
 			this.frmMenuTextStyle.TitleBackColor = System.Drawing.SystemColors.Control;
 			this.frmMenuTextStyle.TitleFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.frmMenuTextStyle.TitleForeColor = System.Drawing.SystemColors.ControlText;
-			this.frmMenuTextStyle.TitleVisibility = Ixdevex.UI.Desktop.TitleVisibility.BandCaptionsOnly;
+			this.frmMenuTextStyle.TitleVisibility = Ixdevex.TitleVisibility.AlwaysVisible;
 			// 
 			// frmTitleTextStyle
 			// 
 			this.frmTitleTextStyle.BackColor = System.Drawing.SystemColors.Control;
-			this.frmTitleTextStyle.BorderType = Ixdevex.UI.Desktop.BorderType.FixedDouble;
+			this.frmTitleTextStyle.BorderType = Ixdevex.BorderType.Single;
 			this.frmTitleTextStyle.BoundToMasterGrid = false;
 			this.frmTitleTextStyle.ContainerLayout = null;
 			this.frmTitleTextStyle.DataPropertyName = "TitleTextStyle";
@@ -459,12 +459,12 @@ namespace Ixdevex.Desktop
 			this.frmTitleTextStyle.TitleBackColor = System.Drawing.SystemColors.Control;
 			this.frmTitleTextStyle.TitleFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.frmTitleTextStyle.TitleForeColor = System.Drawing.SystemColors.ControlText;
-			this.frmTitleTextStyle.TitleVisibility = Ixdevex.UI.Desktop.TitleVisibility.BandCaptionsOnly;
+			this.frmTitleTextStyle.TitleVisibility = Ixdevex.TitleVisibility.AlwaysVisible;
 			// 
 			// frmDataTextStyle
 			// 
 			this.frmDataTextStyle.BackColor = System.Drawing.SystemColors.Control;
-			this.frmDataTextStyle.BorderType = Ixdevex.UI.Desktop.BorderType.FixedDouble;
+			this.frmDataTextStyle.BorderType = Ixdevex.BorderType.Single;
 			this.frmDataTextStyle.BoundToMasterGrid = false;
 			this.frmDataTextStyle.ContainerLayout = null;
 			this.frmDataTextStyle.DataPropertyName = "DataTextStyle";
@@ -479,7 +479,7 @@ namespace Ixdevex.Desktop
 			this.frmDataTextStyle.TitleBackColor = System.Drawing.SystemColors.Control;
 			this.frmDataTextStyle.TitleFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.frmDataTextStyle.TitleForeColor = System.Drawing.SystemColors.ControlText;
-			this.frmDataTextStyle.TitleVisibility = Ixdevex.UI.Desktop.TitleVisibility.BandCaptionsOnly;
+			this.frmDataTextStyle.TitleVisibility = Ixdevex.TitleVisibility.AlwaysVisible;
 			// 
 			// LayoutStyleForm
 			// 

@@ -134,7 +134,7 @@ namespace Ixdevex.Desktop
 			this.TitleBackColor = SystemColors.GradientActiveCaption;
 			this.TitleFont = new Font("Arial", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
 			this.BorderType = BorderType.Single;
-			this.TitleVisibility = TitleVisibility.Visible;
+			this.TitleVisibility = TitleVisibility.AlwaysVisible;
 			this.contentPanel.ResumeLayout(false);
 			this.contentPanel.PerformLayout();
 			((ISupportInitialize)(this.ixdevexGrid)).EndInit();

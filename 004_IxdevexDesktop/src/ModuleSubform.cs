@@ -65,7 +65,7 @@ namespace Ixdevex.Desktop
             this.txtName.CaptionDistance = 5;
             this.txtName.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtName.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.West;
+            this.txtName.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.txtName.CaptionText = "Name";
             this.txtName.DataPropertyName = "Name";
             this.txtName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -84,7 +84,7 @@ namespace Ixdevex.Desktop
             this.cboModuleType.CaptionDistance = 5;
             this.cboModuleType.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.cboModuleType.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.cboModuleType.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.West;
+            this.cboModuleType.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.cboModuleType.CaptionText = "Module Type";
             this.cboModuleType.DataPropertyName = "ModuleType";
             this.cboModuleType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -102,7 +102,7 @@ namespace Ixdevex.Desktop
             this.txtProjectFolderPath.CaptionDistance = 5;
             this.txtProjectFolderPath.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtProjectFolderPath.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtProjectFolderPath.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.West;
+            this.txtProjectFolderPath.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.txtProjectFolderPath.CaptionText = "Project Folder Path";
             this.txtProjectFolderPath.DataPropertyName = "ProjectFolderPath";
             this.txtProjectFolderPath.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -121,8 +121,8 @@ namespace Ixdevex.Desktop
             this.Size = new System.Drawing.Size(494, 122);
             this.TitleBackColor = System.Drawing.SystemColors.GradientActiveCaption;
             this.TitleFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.BorderType = Ixdevex.UI.Desktop.BorderType.FixedSingle;
-            this.TitleVisibility = Ixdevex.UI.Desktop.TitleVisibility.TitleBar;
+            this.BorderType = Ixdevex.BorderType.Single;
+            this.TitleVisibility = Ixdevex.TitleVisibility.AlwaysVisible;
             this.contentPanel.ResumeLayout(false);
             this.contentPanel.PerformLayout();
             this.ResumeLayout(false);

@@ -48,7 +48,7 @@ namespace Ixdevex.Desktop
 			this.txtName.CaptionDistance = 5;
 			this.txtName.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.txtName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.txtName.CaptionPosition = ((Ixdevex.UI.CaptionPosition)(1));
+			this.txtName.CaptionPosition = ((Ixdevex.CaptionPosition)(1));
 			this.txtName.CaptionText = "Name";
 			this.txtName.DataPropertyName = "Name";
 			this.txtName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -66,7 +66,7 @@ namespace Ixdevex.Desktop
 			this.txtConnectString.CaptionDistance = 5;
 			this.txtConnectString.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.txtConnectString.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.txtConnectString.CaptionPosition = ((Ixdevex.UI.CaptionPosition)(1));
+			this.txtConnectString.CaptionPosition = ((Ixdevex.CaptionPosition)(1));
 			this.txtConnectString.CaptionText = "Connect String";
 			this.txtConnectString.DataPropertyName = "ConnectString";
 			this.txtConnectString.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -84,7 +84,7 @@ namespace Ixdevex.Desktop
 			this.cboDatabaseType.CaptionDistance = 5;
 			this.cboDatabaseType.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.cboDatabaseType.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.cboDatabaseType.CaptionPosition = ((Ixdevex.UI.CaptionPosition)(1));
+			this.cboDatabaseType.CaptionPosition = ((Ixdevex.CaptionPosition)(1));
 			this.cboDatabaseType.CaptionText = "Database Type";
 			this.cboDatabaseType.DataPropertyName = "DatabaseType";
 			this.cboDatabaseType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;

@@ -57,7 +57,7 @@ namespace Ixdevex.Desktop
             this.txtName.CaptionDistance = 5;
             this.txtName.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtName.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.txtName.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.txtName.CaptionText = "Name";
             this.txtName.DataPropertyName = "Name";
             this.txtName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -75,7 +75,7 @@ namespace Ixdevex.Desktop
             this.cboHoldingDatabase.CaptionDistance = 5;
             this.cboHoldingDatabase.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.cboHoldingDatabase.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.cboHoldingDatabase.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.cboHoldingDatabase.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.cboHoldingDatabase.CaptionText = "Holding Database";
             this.cboHoldingDatabase.DataPropertyName = "HoldingDatabase";
             this.cboHoldingDatabase.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;

@@ -53,7 +53,7 @@ namespace Ixdevex.Desktop
 			this.txtFriendlyName.CaptionDistance = 5;
 			this.txtFriendlyName.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.txtFriendlyName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.txtFriendlyName.CaptionPosition = ((Ixdevex.UI.CaptionPosition)(1));
+			this.txtFriendlyName.CaptionPosition = ((Ixdevex.CaptionPosition)(1));
 			this.txtFriendlyName.CaptionText = "Display Name";
 			this.txtFriendlyName.DataPropertyName = "FriendlyName";
 			this.txtFriendlyName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -72,7 +72,7 @@ namespace Ixdevex.Desktop
 			this.txtName.CaptionDistance = 5;
 			this.txtName.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.txtName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.txtName.CaptionPosition = ((Ixdevex.UI.CaptionPosition)(1));
+			this.txtName.CaptionPosition = ((Ixdevex.CaptionPosition)(1));
 			this.txtName.CaptionText = "Name";
 			this.txtName.DataPropertyName = "Name";
 			this.txtName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -91,7 +91,7 @@ namespace Ixdevex.Desktop
 			this.cboLayoutType.CaptionDistance = 5;
 			this.cboLayoutType.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.cboLayoutType.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.cboLayoutType.CaptionPosition = ((Ixdevex.UI.CaptionPosition)(1));
+			this.cboLayoutType.CaptionPosition = ((Ixdevex.CaptionPosition)(1));
 			this.cboLayoutType.CaptionText = "Layout Type";
 			this.cboLayoutType.DataPropertyName = "LayoutType";
 			this.cboLayoutType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -108,7 +108,7 @@ namespace Ixdevex.Desktop
 			this.cboLayoutStyle.CaptionDistance = 5;
 			this.cboLayoutStyle.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.cboLayoutStyle.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.cboLayoutStyle.CaptionPosition = ((Ixdevex.UI.CaptionPosition)(1));
+			this.cboLayoutStyle.CaptionPosition = ((Ixdevex.CaptionPosition)(1));
 			this.cboLayoutStyle.CaptionText = "Layout Style";
 			this.cboLayoutStyle.DataPropertyName = "LayoutStyle";
 			this.cboLayoutStyle.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;

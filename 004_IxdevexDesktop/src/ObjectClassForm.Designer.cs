@@ -92,7 +92,7 @@ namespace Ixdevex.Desktop
             this.txtName.CaptionDistance = 5;
             this.txtName.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtName.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.txtName.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.txtName.CaptionText = "Name";
             this.txtName.DataPropertyName = "Name";
             this.txtName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -111,7 +111,7 @@ namespace Ixdevex.Desktop
             this.txtFriendlyName.CaptionDistance = 5;
             this.txtFriendlyName.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtFriendlyName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtFriendlyName.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.txtFriendlyName.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.txtFriendlyName.CaptionText = "Friendly Name";
             this.txtFriendlyName.DataPropertyName = "FriendlyName";
             this.txtFriendlyName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -130,7 +130,7 @@ namespace Ixdevex.Desktop
             this.txtPlural.CaptionDistance = 5;
             this.txtPlural.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtPlural.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtPlural.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.txtPlural.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.txtPlural.CaptionText = "Plural";
             this.txtPlural.DataPropertyName = "Plural";
             this.txtPlural.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -149,7 +149,7 @@ namespace Ixdevex.Desktop
             this.nomBaseObjectClass.CaptionDistance = 5;
             this.nomBaseObjectClass.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.nomBaseObjectClass.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.nomBaseObjectClass.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.nomBaseObjectClass.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.nomBaseObjectClass.CaptionText = "Base Object Class";
             this.nomBaseObjectClass.DataPropertyName = "BaseObjectClass";
             this.nomBaseObjectClass.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -167,7 +167,7 @@ namespace Ixdevex.Desktop
             this.nomClassOfParent.CaptionDistance = 5;
             this.nomClassOfParent.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.nomClassOfParent.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.nomClassOfParent.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.nomClassOfParent.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.nomClassOfParent.CaptionText = "Class Of Parent";
             this.nomClassOfParent.DataPropertyName = "ClassOfParent";
             this.nomClassOfParent.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -185,7 +185,7 @@ namespace Ixdevex.Desktop
             this.numFieldCount.CaptionDistance = 5;
             this.numFieldCount.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numFieldCount.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.numFieldCount.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.numFieldCount.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.numFieldCount.CaptionText = "Field Count";
             this.numFieldCount.DataPropertyName = "FieldCount";
             this.numFieldCount.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -203,7 +203,7 @@ namespace Ixdevex.Desktop
             this.numDiscrimCount.CaptionDistance = 5;
             this.numDiscrimCount.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numDiscrimCount.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.numDiscrimCount.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.numDiscrimCount.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.numDiscrimCount.CaptionText = "Discrim Count";
             this.numDiscrimCount.DataPropertyName = "DiscrimCount";
             this.numDiscrimCount.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -217,7 +217,7 @@ namespace Ixdevex.Desktop
             // 
             // grdMembers
             // 
-            this.grdMembers.BorderType = Ixdevex.UI.Desktop.BorderType.Outset;
+            this.grdMembers.BorderType = Ixdevex.BorderType.ThreeD;
             this.grdMembers.BoundToMasterGrid = false;
             this.grdMembers.ContainerLayout = null;
             this.grdMembers.DataPropertyName = "Members";
@@ -229,7 +229,7 @@ namespace Ixdevex.Desktop
             this.grdMembers.TitleBackColor = System.Drawing.SystemColors.Control;
             this.grdMembers.TitleFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.grdMembers.TitleForeColor = System.Drawing.SystemColors.ControlText;
-            this.grdMembers.TitleVisibility = Ixdevex.UI.Desktop.TitleVisibility.Visible;
+            this.grdMembers.TitleVisibility = Ixdevex.TitleVisibility.AlwaysVisible;
             // 
             // btnLayouts
             // 

@@ -103,7 +103,7 @@ namespace Ixdevex.Desktop
             // 
             // bindingSource
             // 
-            this.bindingSource.DataSource = typeof(Persistent.Object.Operation);
+            this.bindingSource.DataSource = typeof(Ixdevex.Operation);
             // 
             // opColShow
             // 

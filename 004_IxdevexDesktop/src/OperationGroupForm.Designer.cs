@@ -69,7 +69,7 @@ namespace Ixdevex.Desktop
             this.txtName.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular,
                 System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtName.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.txtName.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.txtName.CaptionText = "Name";
             this.txtName.DataPropertyName = "Name";
             this.txtName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -89,7 +89,7 @@ namespace Ixdevex.Desktop
             this.txtFriendlyName.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular,
                 System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtFriendlyName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtFriendlyName.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.txtFriendlyName.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.txtFriendlyName.CaptionText = "Friendly Name";
             this.txtFriendlyName.DataPropertyName = "FriendlyName";
             this.txtFriendlyName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -109,7 +109,7 @@ namespace Ixdevex.Desktop
             this.numSlot.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular,
                 System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.numSlot.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.numSlot.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.numSlot.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.numSlot.CaptionText = "Slot";
             this.numSlot.DataPropertyName = "Slot";
             this.numSlot.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -128,7 +128,7 @@ namespace Ixdevex.Desktop
             this.txtSummary.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular,
                 System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtSummary.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtSummary.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Top;
+            this.txtSummary.CaptionPosition = Ixdevex.CaptionPosition.Above;
             this.txtSummary.CaptionText = "Summary";
             this.txtSummary.DataPropertyName = "Summary";
             this.txtSummary.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -139,7 +139,7 @@ namespace Ixdevex.Desktop
             this.txtSummary.Multiline = true;
             this.txtSummary.Name = "txtSummary";
             this.txtSummary.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-            this.txtSummary.ShouldResize = Ixdevex.UI.Desktop.ShouldResize.Height;
+            this.txtSummary.ShouldResize = Ixdevex.UI.Desktop.ShouldResize.Vertical;
             this.txtSummary.Size = new System.Drawing.Size(557, 57);
             this.txtSummary.TabIndex = 6;
             // 
@@ -150,7 +150,7 @@ namespace Ixdevex.Desktop
             this.txtRemarks.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular,
                 System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtRemarks.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtRemarks.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Top;
+            this.txtRemarks.CaptionPosition = Ixdevex.CaptionPosition.Above;
             this.txtRemarks.CaptionText = "Remarks";
             this.txtRemarks.DataPropertyName = "Remarks";
             this.txtRemarks.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -161,13 +161,13 @@ namespace Ixdevex.Desktop
             this.txtRemarks.Multiline = true;
             this.txtRemarks.Name = "txtRemarks";
             this.txtRemarks.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-            this.txtRemarks.ShouldResize = Ixdevex.UI.Desktop.ShouldResize.Height;
+            this.txtRemarks.ShouldResize = Ixdevex.UI.Desktop.ShouldResize.Vertical;
             this.txtRemarks.Size = new System.Drawing.Size(557, 99);
             this.txtRemarks.TabIndex = 7;
             // 
             // grdOperations
             // 
-            this.grdOperations.BorderType = Ixdevex.UI.Desktop.BorderType.RaisedThin;
+            this.grdOperations.BorderType = Ixdevex.BorderType.ThreeD;
             this.grdOperations.BoundToMasterGrid = false;
             this.grdOperations.ContainerLayout = null;
             this.grdOperations.DataPropertyName = "Operations";
@@ -181,11 +181,11 @@ namespace Ixdevex.Desktop
             this.grdOperations.TitleFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular,
                 System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.grdOperations.TitleForeColor = System.Drawing.SystemColors.ControlText;
-            this.grdOperations.TitleVisibility = Ixdevex.UI.Desktop.TitleVisibility.TitleAndCounter;
+            this.grdOperations.TitleVisibility = Ixdevex.TitleVisibility.AlwaysVisible;
             // 
             // grdOperationGroups
             // 
-            this.grdOperationGroups.BorderType = Ixdevex.UI.Desktop.BorderType.RaisedThin;
+            this.grdOperationGroups.BorderType = Ixdevex.BorderType.ThreeD;
             this.grdOperationGroups.BoundToMasterGrid = false;
             this.grdOperationGroups.ContainerLayout = null;
             this.grdOperationGroups.DataPropertyName = "OperationGroups";
@@ -199,7 +199,7 @@ namespace Ixdevex.Desktop
             this.grdOperationGroups.TitleFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular,
                 System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.grdOperationGroups.TitleForeColor = System.Drawing.SystemColors.ControlText;
-            this.grdOperationGroups.TitleVisibility = Ixdevex.UI.Desktop.TitleVisibility.TitleAndCounter;
+            this.grdOperationGroups.TitleVisibility = Ixdevex.TitleVisibility.AlwaysVisible;
             // 
             // txtFlagSet
             // 
@@ -208,7 +208,7 @@ namespace Ixdevex.Desktop
             this.txtFlagSet.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular,
                 System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtFlagSet.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtFlagSet.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.txtFlagSet.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.txtFlagSet.CaptionText = "Flag Set";
             this.txtFlagSet.DataPropertyName = "FlagSet";
             this.txtFlagSet.ForeColor = System.Drawing.SystemColors.WindowText;

@@ -100,7 +100,7 @@ namespace Ixdevex.Desktop
             this.txtName.CaptionDistance = 5;
             this.txtName.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtName.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.txtName.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.txtName.CaptionText = "Name";
             this.txtName.DataPropertyName = "Name";
             this.txtName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -118,7 +118,7 @@ namespace Ixdevex.Desktop
             this.txtFriendlyName.CaptionDistance = 5;
             this.txtFriendlyName.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtFriendlyName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtFriendlyName.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.txtFriendlyName.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.txtFriendlyName.CaptionText = "Friendly Name";
             this.txtFriendlyName.DataPropertyName = "FriendlyName";
             this.txtFriendlyName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -135,7 +135,7 @@ namespace Ixdevex.Desktop
             this.nomTargetLanguage.CaptionDistance = 5;
             this.nomTargetLanguage.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.nomTargetLanguage.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.nomTargetLanguage.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.nomTargetLanguage.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.nomTargetLanguage.CaptionText = "Target Language";
             this.nomTargetLanguage.DataPropertyName = "TargetLanguage";
             this.nomTargetLanguage.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -152,7 +152,7 @@ namespace Ixdevex.Desktop
             this.nomHoldingDatabase.CaptionDistance = 5;
             this.nomHoldingDatabase.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.nomHoldingDatabase.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.nomHoldingDatabase.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.nomHoldingDatabase.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.nomHoldingDatabase.CaptionText = "Holding Database";
             this.nomHoldingDatabase.DataPropertyName = "HoldingDatabase";
             this.nomHoldingDatabase.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -202,7 +202,7 @@ namespace Ixdevex.Desktop
             this.nacModel.CaptionDistance = 5;
             this.nacModel.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.nacModel.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.nacModel.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.nacModel.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.nacModel.CaptionText = "Model";
             this.nacModel.DataPropertyName = "Model";
             this.nacModel.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -218,7 +218,7 @@ namespace Ixdevex.Desktop
             this.nacController.CaptionDistance = 5;
             this.nacController.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.nacController.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.nacController.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.nacController.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.nacController.CaptionText = "Controller";
             this.nacController.DataPropertyName = "Controller";
             this.nacController.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -267,7 +267,7 @@ namespace Ixdevex.Desktop
             this.nacStartUp.CaptionDistance = 5;
             this.nacStartUp.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.nacStartUp.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.nacStartUp.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.nacStartUp.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.nacStartUp.CaptionText = "Start Up";
             this.nacStartUp.DataPropertyName = "StartUp";
             this.nacStartUp.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -283,7 +283,7 @@ namespace Ixdevex.Desktop
             this.cboDefaultLayoutStyle.CaptionDistance = 5;
             this.cboDefaultLayoutStyle.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.cboDefaultLayoutStyle.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.cboDefaultLayoutStyle.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.cboDefaultLayoutStyle.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.cboDefaultLayoutStyle.CaptionText = "Default Layout Style";
             this.cboDefaultLayoutStyle.DataPropertyName = "DefaultLayoutStyle";
             this.cboDefaultLayoutStyle.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -313,7 +313,7 @@ namespace Ixdevex.Desktop
             this.txtFrameworkVersion.CaptionDistance = 5;
             this.txtFrameworkVersion.CaptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtFrameworkVersion.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtFrameworkVersion.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.txtFrameworkVersion.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.txtFrameworkVersion.CaptionText = "Framework Version";
             this.txtFrameworkVersion.DataPropertyName = "FrameworkVersion";
             this.txtFrameworkVersion.ForeColor = System.Drawing.SystemColors.WindowText;

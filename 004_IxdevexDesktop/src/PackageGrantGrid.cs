@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Ixdevex.Persistent;
+using Ixdevex;
 using Ixdevex.UI;
 using Ixdevex.UI.Desktop;
 
@@ -93,7 +93,7 @@ namespace Ixdevex.Desktop
             // 
             // bindingSource
             // 
-            this.bindingSource.DataSource = typeof(global::Ixdevex.Persistent.PackageGrant);
+            this.bindingSource.DataSource = typeof(global::Ixdevex.PackageGrant);
             // 
             // cboColEnvironment
             // 

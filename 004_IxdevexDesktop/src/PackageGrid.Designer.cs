@@ -176,7 +176,7 @@ namespace Ixdevex.Desktop
             // 
             // bindingSource
             // 
-            this.bindingSource.DataSource = typeof(Ixdevex.Desktop.Package);
+            this.bindingSource.DataSource = typeof(Ixdevex.Package);
             // 
             // PackageGrid
             // 
@@ -184,8 +184,8 @@ namespace Ixdevex.Desktop
             this.Size = new System.Drawing.Size(600, 200);
             this.TitleBackColor = System.Drawing.SystemColors.GradientActiveCaption;
             this.TitleFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.BorderType = Ixdevex.UI.Desktop.BorderType.Inset;
-            this.TitleVisibility = Ixdevex.UI.Desktop.TitleVisibility.Visible;
+            this.BorderType = Ixdevex.BorderType.ThreeD;
+            this.TitleVisibility = Ixdevex.TitleVisibility.AlwaysVisible;
             this.contentPanel.ResumeLayout(false);
             this.contentPanel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.ixdevexGrid)).EndInit();

@@ -51,7 +51,7 @@ namespace Ixdevex.Desktop
       this.txtName.CaptionDistance = 5;
       this.txtName.CaptionFont = new System.Drawing.Font("Segoe UI", 9F);
       this.txtName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-      this.txtName.CaptionPosition = Ixdevex.CaptionPosition.West;
+      this.txtName.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
       this.txtName.CaptionText = "Name";
       this.txtName.DataPropertyName = "Name";
       this.txtName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -67,7 +67,7 @@ namespace Ixdevex.Desktop
       this.cboPaneType.CaptionDistance = 5;
       this.cboPaneType.CaptionFont = new System.Drawing.Font("Segoe UI", 9F);
       this.cboPaneType.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-      this.cboPaneType.CaptionPosition = Ixdevex.CaptionPosition.West;
+      this.cboPaneType.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
       this.cboPaneType.CaptionText = "Pane Type";
       this.cboPaneType.DataPropertyName = "PaneType";
       this.cboPaneType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -82,7 +82,7 @@ namespace Ixdevex.Desktop
       this.numPaneSize.CaptionDistance = 5;
       this.numPaneSize.CaptionFont = new System.Drawing.Font("Segoe UI", 9F);
       this.numPaneSize.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-      this.numPaneSize.CaptionPosition = Ixdevex.CaptionPosition.West;
+      this.numPaneSize.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
       this.numPaneSize.CaptionText = "Pane Size";
       this.numPaneSize.DataPropertyName = "PaneSize";
       this.numPaneSize.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -163,7 +163,7 @@ namespace Ixdevex.Desktop
       this.nomShowsType.CaptionDistance = 5;
       this.nomShowsType.CaptionFont = new System.Drawing.Font("Segoe UI", 9F);
       this.nomShowsType.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-      this.nomShowsType.CaptionPosition = Ixdevex.CaptionPosition.West;
+      this.nomShowsType.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
       this.nomShowsType.CaptionText = "Shows Type";
       this.nomShowsType.DataPropertyName = "ShowsType";
       this.nomShowsType.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -178,7 +178,7 @@ namespace Ixdevex.Desktop
       this.txtLayoutType.CaptionDistance = 5;
       this.txtLayoutType.CaptionFont = new System.Drawing.Font("Segoe UI", 9F);
       this.txtLayoutType.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-      this.txtLayoutType.CaptionPosition = Ixdevex.CaptionPosition.West;
+      this.txtLayoutType.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
       this.txtLayoutType.CaptionText = "Layout Type";
       this.txtLayoutType.DataPropertyName = "LayoutType";
       this.txtLayoutType.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -194,7 +194,7 @@ namespace Ixdevex.Desktop
       this.nomLayout.CaptionDistance = 5;
       this.nomLayout.CaptionFont = new System.Drawing.Font("Segoe UI", 9F);
       this.nomLayout.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-      this.nomLayout.CaptionPosition = Ixdevex.CaptionPosition.West;
+      this.nomLayout.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
       this.nomLayout.CaptionText = "Layout";
       this.nomLayout.DataPropertyName = "Layout";
       this.nomLayout.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -205,7 +205,7 @@ namespace Ixdevex.Desktop
       this.nomLayout.ReadOnly = true;
       this.nomLayout.Size = new System.Drawing.Size(160, 23);
       this.nomLayout.TabIndex = 3;
-      this.grdPanes.BorderType = Ixdevex.BorderType.WideLower;
+      this.grdPanes.BorderType = Ixdevex.BorderType.ThreeD;
       this.grdPanes.BoundToMasterGrid = false;
       this.grdPanes.ContainerLayout = null;
       this.grdPanes.DataPropertyName = "Panes";
@@ -218,7 +218,7 @@ namespace Ixdevex.Desktop
       this.grdPanes.TitleBackColor = System.Drawing.SystemColors.Control;
       this.grdPanes.TitleFont = new System.Drawing.Font("Segoe UI", 9F);
       this.grdPanes.TitleForeColor = System.Drawing.SystemColors.ControlText;
-      this.grdPanes.TitleVisibility = Ixdevex.TitleVisibility.Visible;
+      this.grdPanes.TitleVisibility = Ixdevex.TitleVisibility.AlwaysVisible;
       this.BackColor = System.Drawing.SystemColors.Control;
       this.Font = new System.Drawing.Font("Segoe UI", 9F);
       this.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -227,7 +227,7 @@ namespace Ixdevex.Desktop
       this.TitleFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold);
       this.TitleForeColor = System.Drawing.SystemColors.InactiveCaptionText;
       this.Size = new System.Drawing.Size(528, 511);
-      this.TitleVisibility = Ixdevex.TitleVisibility.Visible;
+      this.TitleVisibility = Ixdevex.TitleVisibility.AlwaysVisible;
       this.contentPanel.ResumeLayout(false);
       this.ResumeLayout(false);
       this.PerformLayout();

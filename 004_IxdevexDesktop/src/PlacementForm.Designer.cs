@@ -69,7 +69,7 @@ namespace Ixdevex.Desktop
 			this.nomMember.CaptionDistance = 5;
 			this.nomMember.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.nomMember.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.nomMember.CaptionPosition = CaptionPosition.LeftOfControl;
+			this.nomMember.CaptionPosition = CaptionPosition.CloseAligned;
 			this.nomMember.CaptionText = "Member";
 			this.nomMember.DataPropertyName = "Member";
 			this.nomMember.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -87,7 +87,7 @@ namespace Ixdevex.Desktop
 			this.txtCaption.CaptionDistance = 5;
 			this.txtCaption.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.txtCaption.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.txtCaption.CaptionPosition = CaptionPosition.LeftOfControl;
+			this.txtCaption.CaptionPosition = CaptionPosition.CloseAligned;
 			this.txtCaption.CaptionText = "Caption";
 			this.txtCaption.DataPropertyName = "Caption";
 			this.txtCaption.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -130,7 +130,7 @@ namespace Ixdevex.Desktop
 			this.cboFormat.CaptionDistance = 5;
 			this.cboFormat.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.cboFormat.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.cboFormat.CaptionPosition = CaptionPosition.LeftOfControl;
+			this.cboFormat.CaptionPosition = CaptionPosition.CloseAligned;
 			this.cboFormat.CaptionText = "Format";
 			this.cboFormat.DataPropertyName = "Format";
 			this.cboFormat.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -147,7 +147,7 @@ namespace Ixdevex.Desktop
 			this.cboSubLayout.CaptionDistance = 5;
 			this.cboSubLayout.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.cboSubLayout.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.cboSubLayout.CaptionPosition = CaptionPosition.LeftOfControl;
+			this.cboSubLayout.CaptionPosition = CaptionPosition.CloseAligned;
 			this.cboSubLayout.CaptionText = "Sub Layout";
 			this.cboSubLayout.DataPropertyName = "SubLayout";
 			this.cboSubLayout.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -164,7 +164,7 @@ namespace Ixdevex.Desktop
 			this.nomGeneratedFormat.CaptionDistance = 5;
 			this.nomGeneratedFormat.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.nomGeneratedFormat.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.nomGeneratedFormat.CaptionPosition = CaptionPosition.LeftOfControl;
+			this.nomGeneratedFormat.CaptionPosition = CaptionPosition.CloseAligned;
 			this.nomGeneratedFormat.CaptionText = "Generated Format";
 			this.nomGeneratedFormat.DataPropertyName = "GeneratedFormat";
 			this.nomGeneratedFormat.ForeColor = System.Drawing.SystemColors.WindowText;

@@ -55,7 +55,7 @@ namespace Ixdevex.Desktop
             this.txtIdentification.CaptionDistance = 5;
             this.txtIdentification.CaptionFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtIdentification.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtIdentification.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.txtIdentification.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.txtIdentification.CaptionText = "Identification";
             this.txtIdentification.DataPropertyName = "Identification";
             this.txtIdentification.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -82,7 +82,7 @@ namespace Ixdevex.Desktop
             // 
             // grdPackageGrants
             // 
-            this.grdPackageGrants.BorderType = Ixdevex.UI.Desktop.BorderType.GroupBox;
+            this.grdPackageGrants.BorderType = Ixdevex.BorderType.SingleContent;
             this.grdPackageGrants.BoundToMasterGrid = false;
             this.grdPackageGrants.ContainerLayout = null;
             this.grdPackageGrants.DataPropertyName = "PackageGrants";
@@ -95,11 +95,11 @@ namespace Ixdevex.Desktop
             this.grdPackageGrants.TitleBackColor = System.Drawing.SystemColors.Control;
             this.grdPackageGrants.TitleFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.grdPackageGrants.TitleForeColor = System.Drawing.SystemColors.ControlText;
-            this.grdPackageGrants.TitleVisibility = Ixdevex.UI.Desktop.TitleVisibility.OnBorder;
+            this.grdPackageGrants.TitleVisibility = Ixdevex.TitleVisibility.AlwaysVisible;
             // 
             // grdWorkspaces
             // 
-            this.grdWorkspaces.BorderType = Ixdevex.UI.Desktop.BorderType.GroupBox;
+            this.grdWorkspaces.BorderType = Ixdevex.BorderType.SingleContent;
             this.grdWorkspaces.BoundToMasterGrid = false;
             this.grdWorkspaces.ContainerLayout = null;
             this.grdWorkspaces.DataPropertyName = "Workspaces";
@@ -112,7 +112,7 @@ namespace Ixdevex.Desktop
             this.grdWorkspaces.TitleBackColor = System.Drawing.SystemColors.Control;
             this.grdWorkspaces.TitleFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.grdWorkspaces.TitleForeColor = System.Drawing.SystemColors.ControlText;
-            this.grdWorkspaces.TitleVisibility = Ixdevex.UI.Desktop.TitleVisibility.OnBorder;
+            this.grdWorkspaces.TitleVisibility = Ixdevex.TitleVisibility.AlwaysVisible;
             // 
             // PrincipalForm
             // 

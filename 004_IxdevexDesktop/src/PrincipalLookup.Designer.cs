@@ -59,7 +59,7 @@ namespace Ixdevex.Desktop {
             this.txtIdentification.CaptionDistance = 5;
             this.txtIdentification.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular);
             this.txtIdentification.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtIdentification.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.txtIdentification.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.txtIdentification.CaptionText = "Identification";
             this.txtIdentification.DataPropertyName = "*/E*/PIxdevex/PPrincipal/Identification";
             ((System.Windows.Forms.Control)(this.txtIdentification)).ForeColor = System.Drawing.SystemColors.WindowText;

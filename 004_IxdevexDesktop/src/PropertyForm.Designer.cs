@@ -64,7 +64,7 @@ namespace Ixdevex.Desktop {
 			this.txtName.CaptionDistance = 5;
 			this.txtName.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.txtName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.txtName.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+			this.txtName.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
 			this.txtName.CaptionText = "Name";
 			this.txtName.DataPropertyName = "Name";
 			this.txtName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -83,7 +83,7 @@ namespace Ixdevex.Desktop {
 			this.txtFriendlyName.CaptionDistance = 5;
 			this.txtFriendlyName.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.txtFriendlyName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.txtFriendlyName.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+			this.txtFriendlyName.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
 			this.txtFriendlyName.CaptionText = "Friendly Name";
 			this.txtFriendlyName.DataPropertyName = "FriendlyName";
 			this.txtFriendlyName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -102,7 +102,7 @@ namespace Ixdevex.Desktop {
 			this.txtFieldName.CaptionDistance = 5;
 			this.txtFieldName.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.txtFieldName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.txtFieldName.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+			this.txtFieldName.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
 			this.txtFieldName.CaptionText = "Field Name";
 			this.txtFieldName.DataPropertyName = "FieldName";
 			this.txtFieldName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -121,7 +121,7 @@ namespace Ixdevex.Desktop {
 			this.txtSingularName.CaptionDistance = 5;
 			this.txtSingularName.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.txtSingularName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.txtSingularName.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+			this.txtSingularName.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
 			this.txtSingularName.CaptionText = "Singular Name";
 			this.txtSingularName.DataPropertyName = "SingularName";
 			this.txtSingularName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -140,7 +140,7 @@ namespace Ixdevex.Desktop {
 			this.txtSourceName.CaptionDistance = 5;
 			this.txtSourceName.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.txtSourceName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.txtSourceName.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+			this.txtSourceName.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
 			this.txtSourceName.CaptionText = "Source Name";
 			this.txtSourceName.DataPropertyName = "SourceName";
 			this.txtSourceName.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -159,7 +159,7 @@ namespace Ixdevex.Desktop {
 			this.txtSource.CaptionDistance = 5;
 			this.txtSource.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.txtSource.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.txtSource.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+			this.txtSource.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
 			this.txtSource.CaptionText = "Source";
 			this.txtSource.DataPropertyName = "Source";
 			this.txtSource.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -178,7 +178,7 @@ namespace Ixdevex.Desktop {
 			this.cboActualQuantity.CaptionDistance = 5;
 			this.cboActualQuantity.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.cboActualQuantity.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.cboActualQuantity.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+			this.cboActualQuantity.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
 			this.cboActualQuantity.CaptionText = "Actual Quantity";
 			this.cboActualQuantity.DataPropertyName = "ActualQuantity";
 			this.cboActualQuantity.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -196,7 +196,7 @@ namespace Ixdevex.Desktop {
 			this.nomMemberClass.CaptionDistance = 5;
 			this.nomMemberClass.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.nomMemberClass.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.nomMemberClass.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+			this.nomMemberClass.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
 			this.nomMemberClass.CaptionText = "Member Class";
 			this.nomMemberClass.DataPropertyName = "MemberClass";
 			this.nomMemberClass.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -214,7 +214,7 @@ namespace Ixdevex.Desktop {
 			this.numSlot.CaptionDistance = 5;
 			this.numSlot.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.numSlot.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.numSlot.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+			this.numSlot.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
 			this.numSlot.CaptionText = "Slot";
 			this.numSlot.DataPropertyName = "Slot";
 			this.numSlot.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -232,7 +232,7 @@ namespace Ixdevex.Desktop {
 			this.txtCalculation.CaptionDistance = 5;
 			this.txtCalculation.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.txtCalculation.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.txtCalculation.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+			this.txtCalculation.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
 			this.txtCalculation.CaptionText = "Calculation";
 			this.txtCalculation.DataPropertyName = "Calculation";
 			this.txtCalculation.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -251,7 +251,7 @@ namespace Ixdevex.Desktop {
 			this.txtFromClause.CaptionDistance = 5;
 			this.txtFromClause.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.txtFromClause.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.txtFromClause.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+			this.txtFromClause.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
 			this.txtFromClause.CaptionText = "From Clause";
 			this.txtFromClause.DataPropertyName = "FromClause";
 			this.txtFromClause.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -270,7 +270,7 @@ namespace Ixdevex.Desktop {
 			this.txtFromClauseAccessString.CaptionDistance = 5;
 			this.txtFromClauseAccessString.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.txtFromClauseAccessString.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.txtFromClauseAccessString.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+			this.txtFromClauseAccessString.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
 			this.txtFromClauseAccessString.CaptionText = "From Clause Access String";
 			this.txtFromClauseAccessString.DataPropertyName = "FromClauseAccessString";
 			this.txtFromClauseAccessString.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -289,7 +289,7 @@ namespace Ixdevex.Desktop {
 			this.txtSummary.CaptionDistance = 5;
 			this.txtSummary.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.txtSummary.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.txtSummary.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.txtSummary.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.txtSummary.CaptionText = "Summary";
 			this.txtSummary.DataPropertyName = "Summary";
 			this.txtSummary.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -300,7 +300,7 @@ namespace Ixdevex.Desktop {
 			this.txtSummary.Multiline = true;
 			this.txtSummary.Name = "txtSummary";
 			this.txtSummary.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-			this.txtSummary.ShouldResize = Ixdevex.UI.Desktop.ShouldResize.Bottom;
+			this.txtSummary.ShouldResize = Ixdevex.UI.Desktop.ShouldResize.Vertical;
 			this.txtSummary.Size = new System.Drawing.Size(544, 49);
 			this.txtSummary.TabIndex = 13;
 			// 
@@ -310,7 +310,7 @@ namespace Ixdevex.Desktop {
 			this.txtRemarks.CaptionDistance = 5;
 			this.txtRemarks.CaptionFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.txtRemarks.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.txtRemarks.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Above;
+			this.txtRemarks.CaptionPosition = Ixdevex.CaptionPosition.Above;
 			this.txtRemarks.CaptionText = "Remarks";
 			this.txtRemarks.DataPropertyName = "Remarks";
 			this.txtRemarks.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -321,7 +321,7 @@ namespace Ixdevex.Desktop {
 			this.txtRemarks.Multiline = true;
 			this.txtRemarks.Name = "txtRemarks";
 			this.txtRemarks.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-			this.txtRemarks.ShouldResize = Ixdevex.UI.Desktop.ShouldResize.Bottom;
+			this.txtRemarks.ShouldResize = Ixdevex.UI.Desktop.ShouldResize.Vertical;
 			this.txtRemarks.Size = new System.Drawing.Size(544, 162);
 			this.txtRemarks.TabIndex = 14;
 			// 

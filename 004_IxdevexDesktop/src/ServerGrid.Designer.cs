@@ -148,11 +148,11 @@ namespace Ixdevex.Desktop
 			// 
 			// bindingSource
 			// 
-			this.bindingSource.DataSource = typeof(Ixdevex.Desktop.Server);
+			this.bindingSource.DataSource = typeof(Ixdevex.Server);
 			// 
 			// grdServicedPackages
 			// 
-			this.grdServicedPackages.BorderType = BorderType.Bordered;
+			this.grdServicedPackages.BorderType = BorderType.Single;
 			this.grdServicedPackages.BoundToMasterGrid = true;
 			this.grdServicedPackages.ContainerLayout = null;
 			this.grdServicedPackages.DataPropertyName = "ServicedPackages";
@@ -164,7 +164,7 @@ namespace Ixdevex.Desktop
 			this.grdServicedPackages.TitleBackColor = System.Drawing.SystemColors.InactiveCaption;
 			this.grdServicedPackages.TitleFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.grdServicedPackages.TitleForeColor = System.Drawing.SystemColors.InactiveCaptionText;
-			this.grdServicedPackages.TitleVisibility = TitleVisibility.ShowWhenGrouped;
+			this.grdServicedPackages.TitleVisibility = TitleVisibility.WhenNotTabbed;
 			// 
 			// ServerGrid
 			// 

@@ -96,7 +96,7 @@ namespace Ixdevex.Desktop
 			// 
 			// bindingSource
 			// 
-			this.bindingSource.DataSource = typeof( Ixdevex.Desktop.Session );
+			this.bindingSource.DataSource = typeof( Ixdevex.Session );
 			// 
 			// datColStartedAt
 			// 

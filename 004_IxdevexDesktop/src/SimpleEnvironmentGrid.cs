@@ -92,7 +92,7 @@ namespace Ixdevex.Desktop
 			this.TitleBackColor = System.Drawing.SystemColors.InactiveCaption;
 			this.TitleFont = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.TitleForeColor = System.Drawing.SystemColors.InactiveCaptionText;
-			this.TitleVisibility = Ixdevex.UI.Desktop.TitleVisibility.Headings;
+			this.TitleVisibility = Ixdevex.TitleVisibility.AlwaysVisible;
 			this.contentPanel.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.ixdevexGrid)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.bindingSource)).EndInit();

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Ixdevex.Persistent;
+using Ixdevex;
 using Ixdevex.UI;
 using Ixdevex.UI.Desktop;
 
@@ -155,8 +155,8 @@ namespace Ixdevex.Desktop
             this.Size = new System.Drawing.Size(600, 200);
             this.TitleBackColor = System.Drawing.SystemColors.GradientActiveCaption;
             this.TitleFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.BorderType = global::Ixdevex.UI.Desktop.BorderType.FlatSilver;
-            this.TitleVisibility = global::Ixdevex.UI.Desktop.TitleVisibility.TopDocked;
+            this.BorderType = global::Ixdevex.BorderType.Single;
+            this.TitleVisibility = global::Ixdevex.TitleVisibility.AlwaysVisible;
             this.contentPanel.ResumeLayout(false);
             this.contentPanel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.ixdevexGrid)).EndInit();

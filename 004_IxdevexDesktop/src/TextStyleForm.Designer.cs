@@ -68,7 +68,7 @@ namespace Ixdevex.Desktop
 			this.cpkBackgroundColour.CaptionDistance = 5;
 			this.cpkBackgroundColour.CaptionFont = new System.Drawing.Font( "Arial", 8.25F );
 			this.cpkBackgroundColour.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.cpkBackgroundColour.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+			this.cpkBackgroundColour.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
 			this.cpkBackgroundColour.CaptionText = "Background Colour";
 			this.cpkBackgroundColour.DataPropertyName = "BackgroundColour";
 			this.cpkBackgroundColour.Location = new System.Drawing.Point( 145, 23 );
@@ -84,7 +84,7 @@ namespace Ixdevex.Desktop
 			this.cpkForegroundColour.CaptionDistance = 5;
 			this.cpkForegroundColour.CaptionFont = new System.Drawing.Font( "Arial", 8.25F );
 			this.cpkForegroundColour.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.cpkForegroundColour.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+			this.cpkForegroundColour.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
 			this.cpkForegroundColour.CaptionText = "Foreground Colour";
 			this.cpkForegroundColour.DataPropertyName = "ForegroundColour";
 			this.cpkForegroundColour.Location = new System.Drawing.Point( 145, 64 );
@@ -100,7 +100,7 @@ namespace Ixdevex.Desktop
 			this.cpkHighlitBackgroundColour.CaptionDistance = 5;
 			this.cpkHighlitBackgroundColour.CaptionFont = new System.Drawing.Font( "Arial", 8.25F );
 			this.cpkHighlitBackgroundColour.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.cpkHighlitBackgroundColour.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+			this.cpkHighlitBackgroundColour.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
 			this.cpkHighlitBackgroundColour.CaptionText = "Highlit Background Colour";
 			this.cpkHighlitBackgroundColour.DataPropertyName = "HighlitBackgroundColour";
 			this.cpkHighlitBackgroundColour.Location = new System.Drawing.Point( 145, 105 );
@@ -116,7 +116,7 @@ namespace Ixdevex.Desktop
 			this.cpkHighlitForegroundColour.CaptionDistance = 5;
 			this.cpkHighlitForegroundColour.CaptionFont = new System.Drawing.Font( "Arial", 8.25F );
 			this.cpkHighlitForegroundColour.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.cpkHighlitForegroundColour.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+			this.cpkHighlitForegroundColour.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
 			this.cpkHighlitForegroundColour.CaptionText = "Highlit Foreground Colour";
 			this.cpkHighlitForegroundColour.DataPropertyName = "HighlitForegroundColour";
 			this.cpkHighlitForegroundColour.Location = new System.Drawing.Point( 145, 146 );
@@ -133,7 +133,7 @@ namespace Ixdevex.Desktop
 			this.fpkFont.CaptionDistance = 5;
 			this.fpkFont.CaptionFont = new System.Drawing.Font( "Arial", 8.25F );
 			this.fpkFont.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-			this.fpkFont.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+			this.fpkFont.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
 			this.fpkFont.CaptionText = "Font";
 			this.fpkFont.DataPropertyName = "Font";
 			this.fpkFont.ForeColor = System.Drawing.SystemColors.WindowText;

@@ -4,7 +4,7 @@ using Ixdevex.UI.Desktop;
 
 namespace Ixdevex.Desktop {
 	public static class ViewerOperationsOperations {
-		public delegate ExecutionResult RunPackageMethod(Package package, Environment environment);
+		public delegate ExecutionResult RunPackageMethod(Package package, Ixdevex.Environment environment);
 		private static RunPackageMethod runPackage;
 		public static RunPackageMethod RunPackage {
 			set { runPackage = value; }
@@ -23,9 +23,9 @@ namespace Ixdevex.Desktop {
 		public static ExecutionResult ExecuteRunPackage(Execution execution) {
 			var package = execution.Target as Package;
 			var checkVersion = CheckVersion(package);
-			if (checkVersion != null) return new ExecutionResult(ResultAction.Abort, checkVersion);
+			if (checkVersion != null) return new ExecutionResult(ResultAction.Rollback, checkVersion);
 			var packages = execution.TargetCollection;
-			var environment = (Environment) ((IClassified) packages).Parent;
+			var environment = (Ixdevex.Environment) ((IClassified) packages).Parent;
 			return runPackage(package, environment);
 		}
 

@@ -50,7 +50,7 @@ namespace Ixdevex.Desktop {
             this.txtName.CaptionDistance = 5;
             this.txtName.CaptionFont = new System.Drawing.Font("Arial", 8.25F);
             this.txtName.CaptionForeColor = System.Drawing.SystemColors.ControlText;
-            this.txtName.CaptionPosition = Ixdevex.UI.Desktop.CaptionPosition.Left;
+            this.txtName.CaptionPosition = Ixdevex.CaptionPosition.CloseAligned;
             this.txtName.CaptionText = "Name";
             this.txtName.DataPropertyName = "Name";
             ((System.Windows.Forms.Control)(this.txtName)).ForeColor = System.Drawing.SystemColors.WindowText;
@@ -81,8 +81,8 @@ namespace Ixdevex.Desktop {
             this.Size = new System.Drawing.Size(281, 105);
             this.TitleBackColor = System.Drawing.SystemColors.GradientActiveCaption;
             this.TitleFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold);
-            this.BorderType = Ixdevex.UI.Desktop.BorderType.None;
-            this.TitleVisibility = Ixdevex.UI.Desktop.TitleVisibility.Hidden;
+            this.BorderType = Ixdevex.BorderType.None;
+            this.TitleVisibility = Ixdevex.TitleVisibility.NotVisible;
             ((System.Windows.Forms.Control)(this.contentPanel)).ResumeLayout(false);
             ((System.Windows.Forms.Control)(this.contentPanel)).PerformLayout();
             this.ResumeLayout(false);
