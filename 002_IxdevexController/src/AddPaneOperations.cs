@@ -1,5 +1,4 @@
 using Ixdevex;
-using Ixdevex.DatabaseAccess;
 using Ixdevex.UI;
 
 namespace Ixdevex.Controller

@@ -17,13 +17,13 @@ namespace Ixdevex.Controller
             Persistent p = execution.Target;
             UserInterface ui = execution.UI;
             if (p is Package) return ((Package)p).DeletePackage(ui);
-            if (p is Database) return new ExecutionResult(ResultAction.Alert, "This function has not yet been implemented.");
+            if (p is Database) return new ExecutionResult(ResultAction.Warning, "This function has not yet been implemented.");
             if (p is ServicedPackage)
             {
                 Server s = ((ServicedPackage)p).ParentServer;
                 s.UpdateStatus();
                 if (s.ServiceStateName == "Running")
-                    return new ExecutionResult(ResultAction.Alert, "You cannot delete a serviced package while the server is running");
+                    return new ExecutionResult(ResultAction.Warning, "You cannot delete a serviced package while the server is running");
             }
             return StandardOperations.ExecuteDelete(execution);
         }
@@ -43,7 +43,7 @@ namespace Ixdevex.Controller
             Persistent removed = execution.Target;
             if (collectionContext is Package && removed is Database)
             {
-                return new ExecutionResult(ResultAction.Alert, "The functionality to remove a target database from a package has not yet been implemented.");
+                return new ExecutionResult(ResultAction.Warning, "The functionality to remove a target database from a package has not yet been implemented.");
             }
             if (collectionContext is Environment && removed is Package)
             {
@@ -51,7 +51,7 @@ namespace Ixdevex.Controller
                 foreach (ServicedPackage sp in removed.GetAssociators<ServicedPackage>())
                     if (object.ReferenceEquals(sp.Environment, collectionContext)) ++n;
                 if (n > 0)
-                    return new ExecutionResult(ResultAction.Alert,string.Format("You cannot remove the '{0}' package as {1} server(s) are servicing it in this environment", ((Package)removed).Name, n));
+                    return new ExecutionResult(ResultAction.Warning,string.Format("You cannot remove the '{0}' package as {1} server(s) are servicing it in this environment", ((Package)removed).Name, n));
             }
             return StandardOperations.ExecuteRemove(execution);
         }
@@ -103,7 +103,7 @@ namespace Ixdevex.Controller
                 if (member.Name == "ProductPackages")
                 {
                     if (object.ReferenceEquals(container, The.Domain.SystemEnvironment) && !The.Domain.IxdevexPackage.Model.IsIxdevexModelInDevelopment)
-                        return new ExecutionResult(ResultAction.Alert, "You cannot add new packages to the System environment");
+                        return new ExecutionResult(ResultAction.Warning, "You cannot add new packages to the System environment");
                     execution.Target = container;
                     return EnvironmentOperations.ExecuteCreatePackage(execution);
                 }
@@ -148,7 +148,7 @@ namespace Ixdevex.Controller
             if (container is Package && member.Name == "TargetDatabases")
             {
                 Package package = container as Package;
-                StandardOperations.SelectToAdd(execution, ref fetched);
+                StandardOperations.SelectToAdd(execution, out fetched);
                 
                 // now the function continues to operate on the fetched object instead of the original
                 if (fetched == null) return ExecutionResult.NoActionResult;
@@ -165,7 +165,7 @@ namespace Ixdevex.Controller
             {
                 Environment e = container as Environment;
 
-                StandardOperations.SelectToAdd(execution, ref fetched);
+                StandardOperations.SelectToAdd(execution, out fetched);
 
                 // now the function continues to operate on the fetched object instead of the original
                 if (fetched == null) return ExecutionResult.NoActionResult;

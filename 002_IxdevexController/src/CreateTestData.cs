@@ -68,7 +68,7 @@ namespace Ixdevex.Controller
 			
 			ui.SetStatus("Committing associations...", 80f);
 
-			return new ExecutionResult(ResultAction.OkActionResult, "Test data creation complete", 
+			return new ExecutionResult(ResultAction.Commit, "Test data creation complete", 
 				"Complete", 100f);
 		}
 		

@@ -77,7 +77,7 @@ namespace Ixdevex.Controller
 		private static void SerialiseEmbedded(Object parameter)
 		{
 			var packageReference = (Reference)parameter;
-			var package = (Package)packageReference.DeReference();
+			var package = (Package)packageReference.DeReference(null);
 
 			if (package.IsIxdevexInDevelopment)
 			{
@@ -94,7 +94,7 @@ namespace Ixdevex.Controller
 		private static void SerialiseDistributable(Object parameter)
 		{
 			var packageReference = (Reference)parameter;
-			var package = (Package)packageReference.DeReference();
+			var package = (Package)packageReference.DeReference(null);
 
 			package.CreateSerialisedPackage();
 		}

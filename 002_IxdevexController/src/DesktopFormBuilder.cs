@@ -4,9 +4,8 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Ixdevex;
 using Ixdevex.UI;
-using Ixdevex.DatabaseAccess;
 
-using Utl	= Ixdevex.Utilities;
+using Utl	= Ixdevex.Utl;
 
 namespace Ixdevex.Controller
 {
@@ -35,9 +34,9 @@ namespace Ixdevex.Controller
 			{
 				case LayoutType.Form:
 				case LayoutType.Lookup: GenerateFormCode(); break;
-				case LayoutType.Report: break;
+				case LayoutType.BuiltIn: break;
 				case LayoutType.Grid: GenerateGridCode(); break;
-				case LayoutType.Menu: GenerateControlCode(); break;
+				case LayoutType.Control: GenerateControlCode(); break;
 				case LayoutType.Tree: GenerateTreeCode(); break;
 			}
 		}
@@ -45,7 +44,7 @@ namespace Ixdevex.Controller
 		internal DesktopFormBuilder(TargetLanguage language, Layout layout)
 			: base(language, layout)
 		{
-			if (layout.LayoutType == LayoutType.Menu)
+			if (layout.LayoutType == LayoutType.Control)
 			{
 				menuAdditions = new StringBuilder();
 				toolbarAdditions = new StringBuilder();
@@ -170,14 +169,14 @@ namespace Ixdevex.Controller
 					widestControl = Math.Max (widestControl, location.X + interfaceDistance);
 					location = new PPoint((widestControl - maxControlWidth)/2, location.Y + style.ControlVerticalSeparation);
 					break;
-				case CaptionPosition.Right:
+				case CaptionPosition.FarAligned:
 				default:
 					offset = maxControlWidth + maxCaptionWidth + captionDistance;
 					widestControl = maxX + Math.Max(maxNestedWidth, offset);
 					widestControl = Math.Max (widestControl, location.X + interfaceDistance);
 					location = new PPoint((widestControl - offset)/2 + maxCaptionWidth + captionDistance, location.Y + lineHeight);
 					break;
-				case CaptionPosition.Left:
+				case CaptionPosition.CloseAligned:
 					captionDistance = Math.Max(captionDistance, maxCaptionWidth);
 					offset = maxControlWidth + captionDistance;
 					widestControl = maxX + Math.Max(maxNestedWidth, offset);
@@ -211,7 +210,7 @@ namespace Ixdevex.Controller
 			// Get the format implementations for the current language
 			string	layoutFormatName = layout.LayoutType == LayoutType.Lookup ? "Lookup Layout" : "Form Layout";
 			Format activeGridFormat = The.Domain.Formats[0, layoutFormatName];
-			Implementation layoutImp = activeGridFormat.ImplementationFor(ModuleType.Desktop);
+			Implementation layoutImp = activeGridFormat.ImplementationFor(ModuleType.DesktopUi);
 			ControlProperty.MergeProperties(language, layoutImp.ControlProperties, containerProperties);
 
 			foreach (ControlProperty prop in containerProperties)
@@ -307,10 +306,10 @@ namespace Ixdevex.Controller
 			
 			// Get the format implementations for the current language
 			Format activeGridFormat = The.Domain.Formats[0, "Grid Layout"];
-			Implementation layoutImp = activeGridFormat.ImplementationFor(ModuleType.Desktop);
+			Implementation layoutImp = activeGridFormat.ImplementationFor(ModuleType.DesktopUi);
 			ControlProperty.MergeProperties(language, layoutImp.ControlProperties, containerProperties);
 			Format activeCtlFormat = The.Domain.Formats[0, "Grid"];
-			Implementation ctlImp = activeCtlFormat.ImplementationFor(ModuleType.Desktop);
+			Implementation ctlImp = activeCtlFormat.ImplementationFor(ModuleType.DesktopUi);
 			ControlProperty.MergeProperties(language, ctlImp.ControlProperties, gridProperties);
 	
 			if (hasNestedLayouts)
@@ -380,10 +379,10 @@ namespace Ixdevex.Controller
 			
 			// Get the format implementations for the current language
 			Format activeGridFormat = The.Domain.Formats[0, "Tree Layout"];
-			Implementation layoutImp = activeGridFormat.ImplementationFor(ModuleType.Desktop);
+			Implementation layoutImp = activeGridFormat.ImplementationFor(ModuleType.DesktopUi);
 			ControlProperty.MergeProperties(language, layoutImp.ControlProperties, containerProperties);
 			Format activeCtlFormat = The.Domain.Formats[0, "Tree"];
-			Implementation ctlImp = activeCtlFormat.ImplementationFor(ModuleType.Desktop);
+			Implementation ctlImp = activeCtlFormat.ImplementationFor(ModuleType.DesktopUi);
 			ControlProperty.MergeProperties(language, ctlImp.ControlProperties, treeProperties);
 			
 			foreach (ControlProperty prop in containerProperties)

@@ -1,6 +1,5 @@
 using System;
 using Ixdevex;
-using Ixdevex.DatabaseAccess;
 
 namespace Ixdevex.Controller
 {

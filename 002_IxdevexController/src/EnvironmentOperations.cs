@@ -1,6 +1,7 @@
+using System;
+
 namespace Ixdevex.Controller
 {
-	using System;
 	using System.IO;
 
 	public static class EnvironmentOperations
@@ -9,7 +10,7 @@ namespace Ixdevex.Controller
 		public static ExecutionResult ExecuteCreatePackage(Execution execution)
 		{
 			if (!ExecutionContext.IsAddIn)
-				return new ExecutionResult(ResultAction.ReportModalError,
+				return new ExecutionResult(ResultAction.Rollback,
 					"Operation not allowed outside Ixdevex Add-In");
 
 			var theEnvironment = execution.Target as Environment;
@@ -19,7 +20,7 @@ namespace Ixdevex.Controller
 			UserInterface ui = execution.UI;
 
 			if (!ExecutionContext.IsAddIn)
-				return new ExecutionResult(ResultAction.ReportModalError,
+				return new ExecutionResult(ResultAction.Rollback,
 					"The Ixdevex application must be started from a development environment to create new packages");
 
 			String defaultFramework = ExecutionContext.DevelopmentEnvironment.GetDefaultFramework();
@@ -93,7 +94,7 @@ namespace Ixdevex.Controller
 					theUserInterface.InsertProjectReferenceTo(thePackage.Model);
 
 					// The start-up project must also reference desktop UIs
-					if (theUserInterface.ModuleType == ModuleType.Desktop)
+					if (theUserInterface.ModuleType == ModuleType.DesktopUi)
 						thePackage.StartUp.InsertProjectReferenceTo(theUserInterface);
 				}
 
@@ -128,7 +129,7 @@ namespace Ixdevex.Controller
 				{
 					userInterface.InsertProjectReferenceTo(ixdevexFilePath);
 					userInterface.InsertProjectReferenceTo(ixdevexUIFilePath);
-					if (userInterface.ModuleType == ModuleType.Desktop)
+					if (userInterface.ModuleType == ModuleType.DesktopUi)
 						userInterface.InsertProjectReferenceTo(ixdevexUIDesktopFilePath);
 				}
 
@@ -149,13 +150,13 @@ namespace Ixdevex.Controller
 		public static ExecutionResult ExecuteRecreatePackage(Execution execution)
 		{
 			if (!ExecutionContext.IsAddIn)
-				return new ExecutionResult(ResultAction.ReportModalError,
+				return new ExecutionResult(ResultAction.Rollback,
 					"Operation not allowed outside Ixdevex Add-In");
 
 			UserInterface ui = execution.UI;
 
 			if (!ExecutionContext.IsAddIn)
-				return new ExecutionResult(ResultAction.ReportModalError,
+				return new ExecutionResult(ResultAction.Rollback,
 					"The Ixdevex application must be started from Visual Studio to recreate packages");
 
 			try
@@ -169,12 +170,12 @@ namespace Ixdevex.Controller
 				IDevelopmentEnvironment ide = ExecutionContext.DevelopmentEnvironment;
 				String packageName = ide.OpenSolutionName();
 				if (packageName == null)
-					return new ExecutionResult(ResultAction.ReportModalError,
+					return new ExecutionResult(ResultAction.Rollback,
 						"You must have a solution open in Visual Studio to recreate a package from it");
 
 				// Confirm package doesn't already exist
 				if (theEnvironment.ProductPackages[packageName] != null)
-					return new ExecutionResult(ResultAction.ReportModalError,
+					return new ExecutionResult(ResultAction.Rollback,
 						String.Format("A package with the name '{0}' already exists", packageName));
 
 				// Find any reference to the serialised package
@@ -183,7 +184,7 @@ namespace Ixdevex.Controller
 				String serialisedPath = item == null ? null : ide.GetItemFileName(item);
 				if (serialisedPath == null)
 				{
-					return new ExecutionResult(ResultAction.ReportModalError,
+					return new ExecutionResult(ResultAction.Rollback,
 						String.Format("The open solution must contain a file named '{0}'", serialisedName));
 				}
 

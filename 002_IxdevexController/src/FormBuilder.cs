@@ -27,7 +27,7 @@ namespace Ixdevex.Controller
 		{
 			switch (sessionType)
 			{
-				case ModuleType.Desktop:
+				case ModuleType.DesktopUi:
 					return new DesktopFormBuilder(language, layout);
 			}
 

@@ -1,6 +1,5 @@
 using System;
 using System.Reflection;
-using Common;
 
 namespace Ixdevex.Controller
 {
@@ -16,7 +15,7 @@ namespace Ixdevex.Controller
 
         static InitialiseController()
         {
-            AssemblyCache.Add(Assembly.GetExecutingAssembly(), ModuleType.Task);
+            AssemblyCache.Add(Assembly.GetExecutingAssembly(), ModuleType.Controller);
         }
 
         /// <summary>

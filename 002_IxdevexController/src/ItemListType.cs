@@ -1,5 +1,3 @@
-using Common;
-
 namespace Ixdevex.Controller
 {
     enum ItemListType : int

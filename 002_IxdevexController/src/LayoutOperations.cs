@@ -1,5 +1,3 @@
-using Common;
-
 namespace Ixdevex.Controller
 {
     /// <summary>
@@ -16,7 +14,7 @@ namespace Ixdevex.Controller
         public static ExecutionResult ExecuteGenerateClass(Execution execution)
         {
             if (!ExecutionContext.IsAddIn)
-                return new ExecutionResult(ResultAction.Alert, "Operation not allowed outside Ixdevex Add-In");
+                return new ExecutionResult(ResultAction.Warning, "Operation not allowed outside Ixdevex Add-In");
             Layout l = (Layout)execution.Target;
             UserInterface ui = execution.UI;
             Package package = l.ParentObjectClass.ParentPackage;
@@ -27,7 +25,7 @@ namespace Ixdevex.Controller
             }
             if (ui.UserConfirms("Do you want to generate the class for the {0} layout {1}?", l.LayoutType, l.Name))
             {
-                FormBuilder.GenerateCode(package.TargetLanguage, l, ModuleType.Presentation);
+                FormBuilder.GenerateCode(package.TargetLanguage, l, ModuleType.DesktopUi);
                 ui.Inform("The class for layout {0} has been generated", l.Name);
                 return ExecutionResult.CommitResult;
             }
@@ -45,7 +43,7 @@ namespace Ixdevex.Controller
         public static ExecutionResult ExecuteUpdatePlacements(Execution execution)
         {
             if (!ExecutionContext.IsAddIn)
-                return new ExecutionResult(ResultAction.Alert, "Operation not allowed outside Ixdevex Add-In");
+                return new ExecutionResult(ResultAction.Warning, "Operation not allowed outside Ixdevex Add-In");
             Layout l = (Layout)execution.Target;
             UserInterface ui = execution.UI;
             ExecuteUpdatePlacementsCore(l);

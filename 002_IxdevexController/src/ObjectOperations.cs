@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Common;
 
 namespace Ixdevex.Controller
 {
@@ -75,18 +74,17 @@ namespace Ixdevex.Controller
                             ObjectClass mc = member.MemberClass as ObjectClass;
                             switch (member.ActualQuantity)
                             {
-                                case Quantity.One:
-                                case Quantity.ZeroToOne:
-                                    nominativeParents.AddIfAbsent(mc);
+                                case ItemQuantity.One:
+                                    if (mc != null) nominativeParents.AddIfAbsent(mc);
                                     break;
-                                case Quantity.OneToMany:
+                                case ItemQuantity.Many:
                                     nominatives.AddIfAbsent(mc);
                                     foreach (ObjectClass med in mc.AllDerivedClasses())
                                         nominatives.AddIfAbsent(med);
                                     break;
                             }
                         }
-                        if (oc.ClassFlagSet.AllSet(Class.ControlClass)) treeClasses.Add(oc);
+                        if (oc.ClassFlagSet.AllSet(FlagSet.Singleton)) treeClasses.Add(oc);
                     }
                 }
                 // Generate layout and placements

@@ -1,6 +1,5 @@
 using System.Runtime.CompilerServices;
 using Ixdevex;
-using Ixdevex.DatabaseAccess;
 
 namespace Ixdevex.Controller
 {
@@ -15,7 +14,7 @@ public static class PackageOperations
 	public static ExecutionResult ExecuteGenerateDefaultLayouts (Execution execution)
 	{
 		if (!ExecutionContext.IsAddIn)
-			return new ExecutionResult(ResultAction.None, "Operation not allowed outside Ixdevex Add-In");
+			return new ExecutionResult(ResultAction.NoAction, "Operation not allowed outside Ixdevex Add-In");
 		return GenerateDefaultLayouts.Execute (execution);
 	}
 	
@@ -25,7 +24,7 @@ public static class PackageOperations
 	public static ExecutionResult ExecuteCreateTestData (Execution execution)
 	{
 		if (!ExecutionContext.IsAddIn)
-			return new ExecutionResult(ResultAction.None, "Operation not allowed outside Ixdevex Add-In");
+			return new ExecutionResult(ResultAction.NoAction, "Operation not allowed outside Ixdevex Add-In");
 		return CreateTestData.Execute (execution);
 	}
 	
@@ -35,7 +34,7 @@ public static class PackageOperations
 	public static ExecutionResult ExecuteProcessDefinitions (Execution execution)
 	{
 		if (!ExecutionContext.IsAddIn)
-			return new ExecutionResult(ResultAction.None, "Operation not allowed outside Ixdevex Add-In");
+			return new ExecutionResult(ResultAction.NoAction, "Operation not allowed outside Ixdevex Add-In");
 		return ProcessDefinitions.Execute (execution);
 	}
 
@@ -45,7 +44,7 @@ public static class PackageOperations
 	public static ExecutionResult ExecuteDeploy (Execution execution)
 	{
 		if (!ExecutionContext.IsAddIn)
-			return new ExecutionResult(ResultAction.None, "Operation not allowed outside Ixdevex Add-In");
+			return new ExecutionResult(ResultAction.NoAction, "Operation not allowed outside Ixdevex Add-In");
 		return Deploy.Execute (execution);
 	}
 }

@@ -19,14 +19,14 @@ namespace Ixdevex.Controller
 			UserInterface ui = execution.UI;
 			if (package.Model.GetProject() == null)
 			{
-				return new ExecutionResult(ResultAction.WarningActionResult, 
+				return new ExecutionResult(ResultAction.Warning, 
 					string.Format("The project for the package '{0}' is not open.  You must open it if you want to generate source code.", package.Name));
 			}
 
 			CodeGenerationParameterSet parameterSet = new CodeGenerationParameterSet(false);
 			ContainerProperties panelProperties = new ContainerProperties("Select generation options");
 			ModalResult mr = ui.ShowModalOkCancel(parameterSet, panelProperties);
-			if (mr.IsError) return new ExecutionResult(ResultAction.WarningActionResult, "Could not create the generation options dialogue box.");
+			if (mr.IsError) return new ExecutionResult(ResultAction.Warning, "Could not create the generation options dialogue box.");
 			if (mr.IsNegative) return ExecutionResult.NoActionResult;
 
 			StringBuilder confirmMessage = new StringBuilder("You have elected to perform the following actions.\n\n");
@@ -44,10 +44,10 @@ namespace Ixdevex.Controller
 			if (parameterSet.GenerateOperationClasses)
 			{
 				confirmMessage.Append("Generate source code for operation classes.\n");
-				confirmMessage.Append("   Execute<operation group name>Operations.cs    created if absent.\n");
-				confirmMessage.Append("      Method  Execute<operation name>    created if absent.\n");
-				confirmMessage.Append("   Enable<operation group name>Operations.cs    created if absent.\n");
-				confirmMessage.Append("      Method  Is<operation name>Enabled    created if absent.\n\n");
+				confirmMessage.Append("   <operation group name>Operations.cs in the controller    created if absent.\n");
+				confirmMessage.Append("      Method  Execute<operation name>    added if absent.\n");
+				confirmMessage.Append("   <operation group name>Operations.cs in the desktop user interface    created if absent.\n");
+				confirmMessage.Append("      Method  <operation name>Presence    added if absent.\n\n");
 			}
 			
 			if (parameterSet.GenerateDefaultLayouts)
@@ -79,7 +79,7 @@ namespace Ixdevex.Controller
 			{
 				DefinitionProcessor processor = new DefinitionProcessor(package, ui);
 				string parsingErrors = processor.ProcessDefinitionFile();
-				if (parsingErrors != null) return new ExecutionResult(ResultAction.ErrorActionResult, parsingErrors);
+				if (parsingErrors != null) return new ExecutionResult(ResultAction.Exception, parsingErrors);
 
 				ExecutionResult result = execution.Session.Commit();
 				if (result.IsException) return result;
@@ -129,7 +129,7 @@ namespace Ixdevex.Controller
 				if (parameterSet.GenerateDefaultLayouts)
 				{
 					parsingErrors = GenerateDefaultLayouts.ExecuteCore(ui, package);
-					if (parsingErrors != null) return new ExecutionResult(ResultAction.ErrorActionResult, parsingErrors);
+					if (parsingErrors != null) return new ExecutionResult(ResultAction.Exception, parsingErrors);
 					
 					result = execution.Session.Commit();
 					if (result.IsException) return result;
@@ -147,14 +147,14 @@ namespace Ixdevex.Controller
 					ui.SetStatus("Desktop user interface generation complete", 100f);
 				}
 				
-				return new ExecutionResult(ResultAction.OkActionResult, 
+				return new ExecutionResult(ResultAction.Commit, 
 					string.Format("Processing of definitions and code generation for package '{0}' is complete.", package.Name),
 					"All Generation Operations Complete", 100f);
 			}
 			catch(Exception exc)
 			{
 				string message = string.Format("An error occurred during operation {0}.", ui.GetStatus());
-				return new ExecutionResult(ResultAction.ErrorActionResult, message, Utl.ExceptionText(exc), null, null, -1f, 
+				return new ExecutionResult(ResultAction.Exception, message, Utl.ExceptionText(exc), null, null, -1f, 
 					DbaSession.ActiveDatabaseExceptionHandler);
 			}
 		}

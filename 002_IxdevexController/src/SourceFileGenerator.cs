@@ -7,7 +7,7 @@ namespace Ixdevex.Controller
 {
     internal class SourceFileGenerator
     {
-        private const FlagSet PropertyFlagMask = (FlagSet)7563;
+        private static readonly FlagSet PropertyFlagMask = (FlagSet)7563;
 
         private Package package;
         private TargetLanguage lang;
@@ -50,7 +50,7 @@ namespace Ixdevex.Controller
                 sourcePairs += Snippet("StructSourcePair", datavalue.TextualValue, datavalue.FriendlyValue);
             }
             values += Snippet("StructConst", "the top value", "TopValue",
-                    bitwise ? lang.HexLiteral(maximum*2-1) : maximum.ToString());
+                    bitwise ? lang.HexLiteral((int)(maximum*2-1)) : maximum.ToString());
 
             string devdef = Snippet("TemplateDevStructFile", model.Name, name);
             string path = name + lang.CodeFileExtension;
@@ -106,14 +106,14 @@ namespace Ixdevex.Controller
                 string setFieldValue = "";
                 string memberTypeName = MemberTypeString(member);
                 string readSource = objectClassName + "_" + member.FieldName;
-                bool isSynced = member.FlagSet.AllSet(FlagSet.Synchronised);
-                bool isAssociative = member.FlagSet.AllSet(FlagSet.Associative);
+                bool isSynced = member.FlagSet.AllSet(FlagSet.ReadOnly);
+                bool isAssociative = member.FlagSet.AllSet(FlagSet.Associated);
                 bool isVolatile = member.FlagSet.AllSet(FlagSet.Volatile) ||
                     objectClass.ClassFlagSet.AllSet(FlagSet.Volatile);
                 bool isDiverse = member.FlagSet.AllSet(FlagSet.Diverse);
                 string operationFormat = isAssociative ?
                     "CallTreeAssociated" : "CallTreeStatement"; 
-                if (member.FlagSet.AllSet(FlagSet.Key))
+                if (member.FlagSet.AllSet(FlagSet.Distinctive))
                 {
                     keyDefinition += Snippet("KeyValue", member.FriendlyName,
                         member.Name, keyOrdinal++);
@@ -124,7 +124,7 @@ namespace Ixdevex.Controller
                 string parameterComments = member.ConstructComments(lang);
                 switch (member.ActualQuantity)
                 {
-                    case Quantity.SingularProperty:
+                    case ItemQuantity.One:
                         if (property != null && property.Calculation.Length > 0)
                         {
                             field = Snippet("FieldCalculated", member.Source, memberTypeName,
@@ -151,7 +151,7 @@ namespace Ixdevex.Controller
                                 parent = "this";
                                 setIt = isVolatile ? "FieldVolatileAdoptSet" : "FieldAdoptSet";
                                 setter = isSynced ? "" : Snippet(setIt, member.FieldName, member.Slot);
-                                if (memberTypeName != "Persistent" && member.FlagSet.AllClear(FlagSet.ParentSupplied))
+                                if (memberTypeName != "Persistent" && member.FlagSet.AllClear(FlagSet.Optional))
                                 {
                                     initialisation = Snippet("CreateActualSingle", member.Name, memberTypeName);
                                 }
@@ -213,7 +213,7 @@ namespace Ixdevex.Controller
                             }
                         }
                         break;
-                    case Quantity.SeveralProperty:
+                    case ItemQuantity.Several:
                         if (property != null && property.Calculation.Length > 0)
                         {
                             field = Snippet("FieldSeveralCalculated", member.Source, memberTypeName,
@@ -241,7 +241,7 @@ namespace Ixdevex.Controller
                             getFieldValue = Snippet("GetMemberValue", member.Slot, member.FieldName);
                         }
                         break;
-                    case Quantity.MultipleProperty:
+                    case ItemQuantity.Many:
                         field = Snippet("FieldMany", member.Source, memberTypeName,
                                 member.FieldName, member.Name, propertyExpression,
                                 member.Slot, parameterComments);
@@ -255,7 +255,7 @@ namespace Ixdevex.Controller
                                 if (sourceMember.FlagSet.AllSet(FlagSet.Discriminative))
                                 {
                                     string accessTemplate;
-                                    if (sourceMember.FlagSet.AllSet(FlagSet.Key))
+                                    if (sourceMember.FlagSet.AllSet(FlagSet.Distinctive))
                                     {
                                         accessTemplate = lang.Snippet("MethodOneOfManyAccess");
                                         accessName = Utl.PascalCase(member.SingularName) + "With" + sourceMember.Name;
@@ -281,7 +281,7 @@ namespace Ixdevex.Controller
                         generalAccess = Snippet(operationFormat, member.Name, member.Slot);
                         getDestinationValue = Snippet("GetMemberValue", member.Slot, member.Name);
                         break;
-                    case Quantity.SelectedProperty:
+                    case ItemQuantity.Selected:
                         ViewClass viewClass = (ViewClass)member.MemberClass;
                         string methodParameters = viewClass.SelectMethodParameters(lang);
                         string viewParameters = viewClass.GetSelectedParameters(lang);
@@ -325,7 +325,7 @@ namespace Ixdevex.Controller
             }
             string textual = AnnotationExpression(objectClass, FlagSet.Nominative, "NominativeText");
             string discriminal = AnnotationExpression(objectClass, FlagSet.Discriminative, "DiscriminativeText");
-            if (objectClass.ClassFlagSet.AllSet(FlagSet.Orderable)) baseObjectClass += Snippet("AddIorderable");
+            if (objectClass.ClassFlagSet.AllSet(FlagSet.AllowOrder)) baseObjectClass += Snippet("AddIorderable");
             string devdef = Snippet("TemplateDevCodeFile", model.Name, objectClassName, baseObjectClass);
             string path = objectClassName + lang.CodeFileExtension;
             model.WriteItemFile(path, null, devdef);
@@ -357,7 +357,7 @@ namespace Ixdevex.Controller
             foreach (Member m in objectClass.Members)
             {
                 if (m.FlagSet.AllSet(flags) &&
-                    (m.FlagSet.AllSet(FlagSet.Virtual) || m.IsDataMember))
+                    (m.FlagSet.AllSet(FlagSet.Volatile) || m.IsDataMember))
                 {
                     if (m.IsDataMember)
                     {
@@ -398,6 +398,7 @@ namespace Ixdevex.Controller
 
         internal void GenerateStartUpClass()
         {
+            if (desktopUi == null) return;
             string template = "TemplateStartUp", def;
             def = Snippet(template, model.Name, desktopUi.Name, controller.Name, package.StartUp.Name, package.Name, package.FriendlyName);
             string path = "StartUp" + lang.CodeFileExtension;
@@ -505,6 +506,7 @@ namespace Ixdevex.Controller
 
         internal void GenerateDesktopUiClasses()
         {
+            if (desktopUi == null) return;
             ui.SetStatus("Generating layout classes", 5.0F);
             List<Layout> subLayouts = new List<Layout>();
             int layoutCount = 0;
@@ -534,7 +536,7 @@ namespace Ixdevex.Controller
             {
                 Layout layout = sublayout;
                 ui.SetStatus("Generating layout " + layout.FriendlyName, position += increment);
-                FormBuilder.GenerateCode(lang, layout, ModuleType.Desktop);
+                FormBuilder.GenerateCode(lang, layout, ModuleType.DesktopUi);
             }
             foreach (PersistentClass persistent in package.PersistentClasses)
             {
@@ -546,7 +548,7 @@ namespace Ixdevex.Controller
                         if (!subLayouts.Contains(layout))
                         {
                             ui.SetStatus("Generating layout " + layout.FriendlyName, position += increment);
-                            FormBuilder.GenerateCode(lang, layout, ModuleType.Desktop);
+                            FormBuilder.GenerateCode(lang, layout, ModuleType.DesktopUi);
                         }
                     }
                 }
@@ -578,7 +580,7 @@ namespace Ixdevex.Controller
             foreach (ObjectClass objClass in classes)
             {
                 foreach (Layout layout in objClass.Layouts)
-                    if (layout.LayoutType == LayoutType.ControlLayout) return layout;
+                    if (layout.LayoutType == LayoutType.Control) return layout;
             }
             return null;
         }

@@ -150,11 +150,11 @@ namespace Ixdevex.Controller
 
 		internal DesktopControlBuilder(Placement placement, TargetLanguage language) : base(placement, language)
 		{
-			this.implementation = Format.ImplementationFor(ModuleType.Desktop);
+			this.implementation = Format.ImplementationFor(ModuleType.DesktopUi);
 			this.isManual = false;
 			this.readOnly = placement.ReadOnly;
 			this.name = implementation.NamePrefix + (Member == null ? Utl.PascalCase(Caption) : Member.Name);
-			this.typeName = Format.NestedLayout ? placement.SubLayout.TypeName(ModuleType.Desktop) : implementation.TypeName;
+			this.typeName = Format.NestedLayout ? placement.SubLayout.TypeName(ModuleType.DesktopUi) : implementation.TypeName;
 			this.propertyStatements = new StringBuilder();
 			this.creationStatements = new StringBuilder();
 			this.declarationStatements = new StringBuilder();
@@ -164,7 +164,7 @@ namespace Ixdevex.Controller
 			if (generatedFormat == null) this.searchName = name;
 			else
 			{
-				Implementation searchImplementation = generatedFormat.ImplementationFor(ModuleType.Desktop);
+				Implementation searchImplementation = generatedFormat.ImplementationFor(ModuleType.DesktopUi);
 				this.searchName = searchImplementation.NamePrefix + (Member == null ? Utl.PascalCase(Caption) : Member.Name);
 			}
 
@@ -180,7 +180,7 @@ namespace Ixdevex.Controller
 
 		internal DesktopControlBuilder(DesktopControlBuilder groupBuilder, Operation operation) : base(groupBuilder, operation)
 		{
-			this.implementation = Format.ImplementationFor(ModuleType.Desktop);
+			this.implementation = Format.ImplementationFor(ModuleType.DesktopUi);
 			this.isManual = false;
 			this.readOnly = false;
 			this.name = implementation.NamePrefix + Utl.PascalCase(Caption);
@@ -354,7 +354,7 @@ namespace Ixdevex.Controller
 						maxLength = dataClass.Length;
 						formatString = dataClass.FormatString();
 					}
-					if (parentLayout.LayoutType == LayoutType.TopLevel) propertyStatements.Replace("^dp^", 
+					if (parentLayout.LayoutType == LayoutType.MainForm) propertyStatements.Replace("^dp^", 
 						((Persistent)member).ToMetaReference(true).ToString());
 					else propertyStatements.Replace("^dp^", member.Name);
 				}
@@ -377,7 +377,7 @@ namespace Ixdevex.Controller
 
 		private string ShortcutKeyExpression()
 		{
-			PKeys keys = new PKeys(Operation == null ? 0 : Operation.ShortcutKey);
+			PKeys keys = Operation == null ? new PKeys(0) : Operation.ShortcutKeys;
 			string orOperator = Language.Snippet("OrOperator");
 			return keys.ShortcutKeyExpression(orOperator);
 		}
