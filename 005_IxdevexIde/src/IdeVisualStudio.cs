@@ -25,6 +25,20 @@ namespace Ixdevex.Ide
 
         #endregion
 
+        #region Constructor
+
+        public IdeVisualStudio(DTE2 applicationObject)
+        {
+            this.applicationObject = applicationObject;
+            buildEvents = applicationObject.Events.BuildEvents;
+            projectBuildDoneHandler = new _dispBuildEvents_OnBuildProjConfigDoneEventHandler(BuildProjConfigDone);
+            solutionBuildDoneHandler = new _dispBuildEvents_OnBuildDoneEventHandler(BuildSolutionDone);
+            buildEvents.OnBuildProjConfigDone += projectBuildDoneHandler;
+            buildEvents.OnBuildDone += solutionBuildDoneHandler;
+        }
+
+        #endregion
+
         #region Events
 
         public event BuildEventHandler ProjectBuildDone
@@ -73,7 +87,7 @@ namespace Ixdevex.Ide
             get
             {
                 Properties properties = applicationObject.Properties["Environment", "ProjectsAndSolution"];
-                Property property = properties.Item("ProjectsLocation");
+                EnvDTE.Property property = properties.Item("ProjectsLocation");
                 return property.Value.ToString();
             }
         }
@@ -187,7 +201,7 @@ namespace Ixdevex.Ide
         {
             Project proj = (Project)project;
             string version = applicationObject.Version;
-            Property prop = proj.Properties.Item("FullPath");
+            EnvDTE.Property prop = proj.Properties.Item("FullPath");
             string fullPath = (string)prop.Value;
             return fullPath;
         }
@@ -197,7 +211,7 @@ namespace Ixdevex.Ide
             if (project == null)
                 throw new ArgumentNullException("project");
             Project proj = (Project)project;
-            Property prop = proj.Properties.Item("OutputFileName");
+            EnvDTE.Property prop = proj.Properties.Item("OutputFileName");
             string outputFileName  = (string)prop.Value;
 
             ConfigurationManager configurationManager = proj.ConfigurationManager;
@@ -318,19 +332,19 @@ namespace Ixdevex.Ide
                 throw new ArgumentNullException("item");
 
             ProjectItem projItem = (ProjectItem)item;
-            Property prop = projItem.Properties.Item("BuildAction");
+            EnvDTE.Property prop = projItem.Properties.Item("BuildAction");
             switch (buildAction)
             {
-                case BuildAction.BuildCompile:
+                case BuildAction.Compile:
                     prop.Value = prjBuildAction.prjBuildActionCompile;
                     break;
-                case BuildAction.BuildContent:
+                case BuildAction.Content:
                     prop.Value = prjBuildAction.prjBuildActionContent;
                     break;
-                case BuildAction.BuildEmbeddedResource:
+                case BuildAction.EmbeddedResource:
                     prop.Value = prjBuildAction.prjBuildActionEmbeddedResource;
                     break;
-                case BuildAction.BuildNone:
+                case BuildAction.None:
                     prop.Value = prjBuildAction.prjBuildActionNone;
                     break;
             }
@@ -555,7 +569,7 @@ namespace Ixdevex.Ide
         {
             int nChars = 0;
             SortedDictionary<string, string> outProps = new SortedDictionary<string, string>();
-            foreach (Property prop in properties)
+            foreach (EnvDTE.Property prop in properties)
             {
                 string propName = prop.Name;
                 string propValue;
