@@ -517,7 +517,7 @@ namespace Ixdevex
 		{
 			get
 			{
-				return Utl.Join( Persistent.AnnotationSeparator, new string[] { base.NominativeText } );
+				return Utl.Join( AnnotationSeparator, new string[] { base.NominativeText } );
 			}
 		}
 
@@ -530,7 +530,7 @@ namespace Ixdevex
 		{
 			get
 			{
-				return Utl.Join( Persistent.AnnotationSeparator, new string[] { base.DiscriminativeText } );
+				return Utl.Join( AnnotationSeparator, new string[] { base.DiscriminativeText } );
 			}
 		}
 		#endregion Presentation

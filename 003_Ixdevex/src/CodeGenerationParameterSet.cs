@@ -529,7 +529,7 @@ namespace Ixdevex
 		{
 			get
 			{
-				return Utl.Join( Persistent.AnnotationSeparator, new string[] { base.NominativeText } );
+				return Utl.Join( AnnotationSeparator, new string[] { base.NominativeText } );
 			}
 		}
 
@@ -542,7 +542,7 @@ namespace Ixdevex
 		{
 			get
 			{
-				return Utl.Join( Persistent.AnnotationSeparator, new string[] { base.DiscriminativeText } );
+				return Utl.Join( AnnotationSeparator, new string[] { base.DiscriminativeText } );
 			}
 		}
 		#endregion Presentation

@@ -23,6 +23,7 @@ namespace Ixdevex {
     }
 
     internal bool Validate( out string error, out string propertyName ) {
+      packageName = Utl.PascalCase( packageDisplayName );
       if( packageDisplayName == string.Empty || !Utl.IsValidIdentifier( packageName, true ) ) {
         error = "You must enter a package display name which produces a package name which is a valid identifier";
         propertyName = "PackageDisplayName";
@@ -75,8 +76,6 @@ namespace Ixdevex {
 
       error = string.Empty;
       propertyName = string.Empty;
-
-      packageName = Utl.PascalCase( packageDisplayName );
 
       return true;
     }

@@ -20,7 +20,7 @@ namespace Ixdevex {
 
     private static string ixdevexFolder ;
 
-    private static bool isUnix = (Environment.OSVersion.Platform == PlatformID.Unix);
+    private static bool isUnix = (System.Environment.OSVersion.Platform == PlatformID.Unix);
 
     private static int runTime = 0;
 
@@ -69,7 +69,7 @@ namespace Ixdevex {
 
     public static int RunTime { get {
       if(runTime == 0) {
-        Version v = Environment.Version;
+        Version v = System.Environment.Version;
         runTime = v.Major * 10 + v.Minor;
       }
       return runTime;

@@ -145,7 +145,7 @@ namespace Ixdevex
             readOnly = db__.ReadBoolean(dr__, dbColName_readOnly);
             defaultWidth = db__.ReadInt32(dr__, dbColName_defaultWidth);
             defaultHeight = db__.ReadInt32(dr__, dbColName_defaultHeight);
-            operationFormat = db__.ReadBoolean(dr__, dbColName_operationFormat);
+            operationFormat = db__.ReadIReference(dr__, dbColName_operationFormat);
             visibility = (OperationVisibility)db__.ReadInt32(dr__, dbColName_visibility);
         }
 
@@ -224,7 +224,9 @@ namespace Ixdevex
                 case 11 : readOnly = message__.ReadBoolean(); break;
                 case 12 : defaultWidth = message__.ReadInt32(); break;
                 case 13 : defaultHeight = message__.ReadInt32(); break;
-                case 14 : operationFormat = message__.ReadBoolean(); break;
+                case 14 :
+                    operationFormat = (IReference)message__.ReadIReference();
+                    break;
                 case 15 : visibility = (OperationVisibility)message__.ReadInt32(); break;
 
                 // Let parent class handle the rest
@@ -282,6 +284,8 @@ namespace Ixdevex
         public override void DePersist(object context__)
         {
 
+            Persistent.DeAssociate(this, operationFormat, slotNum_operationFormat);
+
             foreach (Implementation x in Implementations)
                 x.DePersistFrom(Implementations, context__);
 
@@ -295,6 +299,7 @@ namespace Ixdevex
             if (callTreeData__.RootFirst && !base.CallTree(callTreeData__, slot__))
                 return false;
 
+            callTreeData__.TreeCallAssociated(OperationFormat, this, slotNum_operationFormat, callTreeData__);
             Implementations.CallTree(callTreeData__, slotNum_implementations);
 
             // Finish processing slot number itself
@@ -347,7 +352,7 @@ namespace Ixdevex
                 case slotNum_readOnly : ReadOnly = ValueOf<bool>(value__); break;
                 case slotNum_defaultWidth : DefaultWidth = ValueOf<int>(value__); break;
                 case slotNum_defaultHeight : DefaultHeight = ValueOf<int>(value__); break;
-                case slotNum_operationFormat : OperationFormat = ValueOf<bool>(value__); break;
+                case slotNum_operationFormat : OperationFormat = (Format)value__; break;
                 case slotNum_visibility : Visibility = ValueOf<OperationVisibility>(value__); break;
                 default : base.SetMemberValue(slot__, value__); break;
             }
@@ -396,7 +401,7 @@ namespace Ixdevex
                 case slotNum_readOnly : readOnly = ValueOf<bool>(value__); break;
                 case slotNum_defaultWidth : defaultWidth = ValueOf<int>(value__); break;
                 case slotNum_defaultHeight : defaultHeight = ValueOf<int>(value__); break;
-                case slotNum_operationFormat : operationFormat = ValueOf<bool>(value__); break;
+                case slotNum_operationFormat : operationFormat = (IReference)value__; break;
                 case slotNum_visibility : visibility = ValueOf<OperationVisibility>(value__); break;
                 default : base.SetFieldValue(slot__, value__); break;
             }
@@ -574,14 +579,22 @@ namespace Ixdevex
             }
         }
 
-        private bool operationFormat;
+        private IReference operationFormat;
 
-        public bool OperationFormat
+        public Format OperationFormat
         {
-            get { return operationFormat; }
+            get
+            {
+
+                // Resolve the member if required
+                if (!(operationFormat is Format) && operationFormat != null)
+                    lock (locker) { operationFormat = operationFormat.DeReference(null); }
+
+                return (Format)operationFormat;
+            }
             set
             {
-                SetModified(); operationFormat = value; OnModified();
+                Associate(value, ref operationFormat, slotNum_operationFormat);
             }
         }
 

@@ -254,7 +254,7 @@ namespace Ixdevex
 
 			if (currentPass == 0)
 			{
-				if (productionToken[3] is SymbolToken) productionToken.Insert(3, new GeneratedToken("TypeName", BaseDataType.Missing));
+				if (productionToken[3] is SymbolToken) productionToken.Insert(3, new GeneratedToken("TypeName", (BaseDataType)BaseDataType.Empty));
 				productionToken.RemoveFixedSymbols();
 
 				// get class name from token
@@ -377,7 +377,7 @@ namespace Ixdevex
 			if (tok is ErrorToken) return tok;
 			string name = (string)((GeneratedToken)tok).Generated;
 			BaseDataType baseType = BaseDataType.Parse(name);
-			if (baseType == BaseDataType.Missing) return new ErrorToken(productionToken.Section, "Invalid base data type name");
+			if (baseType == BaseDataType.Empty) return new ErrorToken(productionToken.Section, "Invalid base data type name");
 			return new GeneratedToken(productionToken, baseType);
 		}
 		#endregion
@@ -426,7 +426,7 @@ namespace Ixdevex
 				ObjectClass oc = package.PersistentClasses[0, Utl.PascalCase(name)] as ObjectClass;
 				if (oc == null)
 				{
-					oc = new ObjectClass(name, scopePackages);
+					oc = new ObjectClass(name);
 					package.PersistentClasses.Add(oc);
 				}
 				else
@@ -586,7 +586,7 @@ namespace Ixdevex
 				productionToken.RemoveFixedSymbols();
 				return null;
 			}
-			OperationVisibility result = OperationVisibility.None;
+			OperationVisibility result = OperationVisibility.Empty;
 			foreach (GeneratedToken ov in productionToken) result |= (OperationVisibility)ov.Generated;
 			return new GeneratedToken(productionToken, result);
 		}
@@ -828,7 +828,7 @@ namespace Ixdevex
 				ViewClass vc = package.PersistentClasses[0, Utl.PascalCase(name)] as ViewClass;
 				if (vc == null)
 				{
-					vc = new ViewClass(name, scopePackages);
+					vc = new ViewClass(name);
 					package.PersistentClasses.Add(vc);
 				}
 				else
@@ -876,7 +876,7 @@ namespace Ixdevex
 			{
 				productionToken.RemoveFixedSymbols();
 				if (productionToken.GeneratedTokenName(0) != "ViewMemberName") productionToken.Insert(0, new GeneratedToken("ViewMemberName", null));
-				if (productionToken.GeneratedTokenName(1) != "Aggregate") productionToken.Insert(1, new GeneratedToken("Aggregate", AggregateFunction.None));
+				if (productionToken.GeneratedTokenName(1) != "Aggregate") productionToken.Insert(1, new GeneratedToken("Aggregate", (AggregateFunction)AggregateFunction._undefined_));
 				if (productionToken.Count < 4 || productionToken.ProdTokenName(3) != "SimpleCondition") productionToken.Insert(3, null);
 				if (productionToken.Count < 5 || productionToken.GeneratedTokenName(4) != "Ordinal") productionToken.Insert(4, new GeneratedToken("Ordinal", 0));
 			}

@@ -500,9 +500,9 @@ public class Layout : Persistent {
     // Name is brought in line with the PascalCase friendly name before placements are made. The
     // setter runs only when the two differ, so an unchanged name is not marked modified.
     if( desirableName != Name ) Name = desirableName;
-    // MultipleFormQuery layouts filter members through GenerateDiscriminativePlacement; every
+    // Lookup layouts filter members through GenerateDiscriminativePlacement; every
     // other type passes all members to GeneratePlacement.
-    if( LayoutType == LayoutType.MultipleFormQuery )
+    if( LayoutType == LayoutType.Lookup )
       ParentObjectClass.CallMemberGraph( new MemberCall(GenerateDiscriminativePlacement), null );
     else
       ParentObjectClass.CallMemberGraph( new MemberCall(GeneratePlacement), null );
@@ -527,9 +527,9 @@ public class Layout : Persistent {
 
     OperationGroup opgroup = member as OperationGroup;
     if( opgroup != null ) {
-      // Operation groups get a row-buttons placement only for TableResultList layouts. They then
+      // Operation groups get a row-buttons placement only for Grid layouts. They then
       // return false at the next check, because they are neither a Property nor a ViewMember.
-      if( opgroup.ContainsGridOperations && this.LayoutType == LayoutType.TableResultList ) AddIfAbsent( opgroup, "row buttons" );
+      if( opgroup.ContainsGridOperations && this.LayoutType == LayoutType.Grid ) AddIfAbsent( opgroup, "row buttons" );
     }
 
     if( ! (member is Property || member is ViewMember ) ) return false;
@@ -619,8 +619,8 @@ public class Layout : Persistent {
     // both checks passed.
     if( System.String.IsNullOrEmpty( name ) ) return "You must supply a name for the layout";
     switch( layoutType ){
-    case LayoutType.Undefined: return "You must select a layout type";
-    case LayoutType.OldMainForm: return "The 'main form' layout type is no longer supported";
+    case LayoutType.Empty: return "You must select a layout type";
+    case LayoutType.MainForm: return "The 'main form' layout type is no longer supported";
     case LayoutType.BuiltIn: return "You cannot create layouts with the 'built in' type";
     }
     return null;

@@ -36,7 +36,7 @@ namespace Ixdevex {
     }
 
     // Return true to specify that the type supports standard values,
-    // which are all the ordinals of the type.
+    // which are the values named in the type's source pairs.
     public override bool GetStandardValuesSupported(ITypeDescriptorContext context) {
       return(true);
     }
@@ -47,10 +47,10 @@ namespace Ixdevex {
         ? null : context.PropertyDescriptor;
       Type propertyType = (descr == null) ? null : descr.PropertyType; 
       if(propertyType != null) {
-        int topValue = (int)propertyType.GetField("TopValue").GetValue(null);
-        object[] vals = new object[topValue+1];
-        for(int i = 0; i <= topValue; i++)
-          vals[i] = Activator.CreateInstance(propertyType, new object[] { i });
+        ISourcePair[] pairs = (ISourcePair[])propertyType.GetField("sourcePairs").GetValue(null);
+        object[] vals = new object[pairs.Length];
+        for(int i = 0; i < pairs.Length; i++)
+          vals[i] = pairs[i].multiValueOrdinal;
         return(new TypeConverter.StandardValuesCollection(vals));
       } else return(base.GetStandardValues(context));
     }

@@ -18,16 +18,16 @@ namespace Ixdevex
 			= new OperationPresence(Visibility.Invisible, null);
 
 		/// <summary>
-		/// The enabled OperationPresence. Assign this to enable the menu item.
-		/// </summary>
-		public static readonly OperationPresence OperationDisabled
-			= new OperationPresence(Visibility.Enabled, null);
-
-		/// <summary>
 		/// The disabled OperationPresence. Assign this to disable the menu item.
 		/// </summary>
-		public static readonly OperationPresence OperationEnabled
+		public static readonly OperationPresence OperationDisabled
 			= new OperationPresence(Visibility.Disabled, null);
+
+		/// <summary>
+		/// The enabled OperationPresence. Assign this to enable the menu item.
+		/// </summary>
+		public static readonly OperationPresence OperationEnabled
+			= new OperationPresence(Visibility.Enabled, null);
 
 		private Visibility visibility;
 		private string tooltip;

@@ -856,9 +856,9 @@ namespace Ixdevex
 
             // create the user interface modules
             if (parameters.CreateDesktopUi)
-                UserInterfaces.Add(new Module(name + ".Desktop", ModuleType.DesktopUliClient));
+                UserInterfaces.Add(new Module(name + ".Desktop", ModuleType.DesktopUi));
             if (parameters.CreateWebUi)
-                UserInterfaces.Add(new Module(name + ".Web",     ModuleType.WebUliClient));
+                UserInterfaces.Add(new Module(name + ".Web",     ModuleType.WebUi));
         }
 
         internal static Package CreatePackage(Assembly model, Environment environment, Session session)
@@ -1093,7 +1093,7 @@ namespace Ixdevex
         internal void ClearAssemblyCode()
         {
             // set fields directly, to avoid IsSaved becoming false.
-            int slot = Model.Class.FindMember(Schema.ClassMetaData, "AssemblyCode").Slot;
+            int slot = Model.Class.FindMember(0, "AssemblyCode").Slot;
             Model.SetFieldValue(slot, new byte[0]);
             Controller.SetFieldValue(slot, new byte[0]);
             StartUp.SetFieldValue(slot, new byte[0]);
@@ -1160,17 +1160,17 @@ namespace Ixdevex
 
         public Module DesktopUiModule
         {
-            get { return GetUiModule(ModuleType.DesktopUliClient); }
+            get { return GetUiModule(ModuleType.DesktopUi); }
         }
 
         internal Module WebUiModule
         {
-            get { return GetUiModule(ModuleType.WebUliClient); }
+            get { return GetUiModule(ModuleType.WebUi); }
         }
 
         internal Module MobileUiModule
         {
-            get { return GetUiModule(ModuleType.MobileUliClient); }
+            get { return GetUiModule(ModuleType.MobileUi); }
         }
 
         internal bool IsIxdevexInDevelopment
@@ -1424,7 +1424,7 @@ namespace Ixdevex
                 if(oc != null)
                 {
                     Type type = Model.FindType(oc.Name);
-                    if (type == null) return;
+                    if (type == null) continue;
                     oc.SetMetaData(type);
                 }
             }
@@ -1444,7 +1444,7 @@ namespace Ixdevex
             // if not found, look for a leading package name among the supplied packages
             if (pc == null)
             {
-                string[] tokenWords = suppliedName.Split(null, StringSplitOptions.RemoveEmptyEntries);
+                string[] tokenWords = suppliedName.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
                 int pos = 0;
                 Package found = (Package) Utl.FindByName(tokenWords, ref pos,
                     delegate(string name)

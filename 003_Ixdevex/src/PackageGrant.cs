@@ -259,12 +259,12 @@ namespace Ixdevex
 		public static IndexedList<PackageGrant> Collection()
 		{
 			// Builds a free-standing collection: no parent, slot 0 and no data fetched.
-			return new IndexedList<PackageGrant>(ItsObjectClass, null, new FlagSet(0x00000001), 0, false);
+			return new IndexedList<PackageGrant>(ItsObjectClass, null, new FlagSet(0x00000001), 0, false, 0, -1);
 		}
 		/** Create a collection in memory from the class's ObjectClass description for the given parent, flags and slot */
 		public static IndexedList<PackageGrant> Collection(Persistent parent, FlagSet flags, int slot, bool getData)
 		{
-			return new IndexedList<PackageGrant>(ItsObjectClass, parent, flags, slot, getData);
+			return new IndexedList<PackageGrant>(ItsObjectClass, parent, flags, slot, getData, 0, -1);
 		}
 		public Environment Environment
 		{

@@ -522,12 +522,12 @@ namespace Ixdevex
         public override string NominativeText
         {
             // Adds no text of its own to the base annotation.
-            get { return Language.Utl.Join(AnnotationSeparator, new string[] { base.NominativeText }); }
+            get { return Utl.Join(AnnotationSeparator, new string[] { base.NominativeText }); }
         }
 
         public override string DiscriminativeText
         {
-            get { return Language.Utl.Join(AnnotationSeparator, new string[] { base.DiscriminativeText }); }
+            get { return Utl.Join(AnnotationSeparator, new string[] { base.DiscriminativeText }); }
         }
 
         /// <summary>

@@ -57,7 +57,7 @@ namespace Ixdevex
         internal void SetNames(string suppliedName)
         {
             this.friendlyName = suppliedName;
-            this.name = Language.Utl.PascalCase(suppliedName);
+            this.name = Utl.PascalCase(suppliedName);
         }
 
         /// <summary>
@@ -91,9 +91,9 @@ namespace Ixdevex
         }
 
         /// <summary>
-        /// Removes, from every view layout in the same package, any placement whose member either
+        /// Removes, from every lookup layout in the same package, any placement whose member either
         /// has this class as its member class or has it as its parent object class. Only
-        /// ObjectClass entries are searched, and only layouts of type view are changed.
+        /// ObjectClass entries are searched, and only lookup layouts are changed.
         /// </summary>
         internal void RemoveLookupPlacements()
         {
@@ -104,7 +104,7 @@ namespace Ixdevex
                 {
                     foreach (Layout lay in oc.Layouts)
                     {
-                        if (lay.LayoutType == LayoutType.view)
+                        if (lay.LayoutType == LayoutType.Lookup)
                         {
                             // Walks backwards so that RemoveAt only shifts placements already
                             // checked: removing index 1 of three moves the old index 2 down, but
@@ -527,7 +527,7 @@ namespace Ixdevex
         public string Plural
         {
             // Recomputed from the friendly name on every read and never stored.
-            get { return Language.Utl.PluralOf(this.friendlyName); }
+            get { return Utl.PluralOf(this.friendlyName); }
         }
 
         public override object GetKey(int keyNum__)
@@ -550,13 +550,13 @@ namespace Ixdevex
         public override string NominativeText
         {
             // Joins the base text and the friendly name with AnnotationSeparator.
-            get { return Language.Utl.Join(AnnotationSeparator, new string[] { base.NominativeText, this.FriendlyName }); }
+            get { return Utl.Join(AnnotationSeparator, new string[] { base.NominativeText, this.FriendlyName }); }
         }
 
         public override string DiscriminativeText
         {
             // Adds all three name forms after the base text: identifier, friendly name and plural.
-            get { return Language.Utl.Join(AnnotationSeparator, new string[] { base.DiscriminativeText, this.Name, this.FriendlyName, this.Plural }); }
+            get { return Utl.Join(AnnotationSeparator, new string[] { base.DiscriminativeText, this.Name, this.FriendlyName, this.Plural }); }
         }
 
         /// <summary>

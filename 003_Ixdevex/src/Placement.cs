@@ -88,7 +88,7 @@ namespace Ixdevex
       if (this.Format != null && this.Member != null && this.SubLayout == null)
       {
         LayoutType lt = this.Format.SubLayoutType;
-        if (lt != LayoutType.none)
+        if (lt != LayoutType.Empty)
         {
           ObjectClass oc = this.Member.MemberObjectClass;
           if (oc != null)

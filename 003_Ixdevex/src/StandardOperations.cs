@@ -141,10 +141,10 @@ namespace Ixdevex
         {
             Persistent target = execution.Target;
             IIxdevexList collection = execution.TargetCollection;
-            if (collection.Flags.AllSet(CollFlags.IsAssociated))
+            if (collection.Flags.AllSet(FlagSet.Associated))
                 throw new InvalidOperationException("Cannot perform Delete on an associated collection.");
             UserInterface ui = execution.UI;
-            if (target.ClassFlags.AllSet(ClassFlags.AllowNotreferenced))
+            if (target.ClassFlags.AllSet(FlagSet.LogAssociations))
             {
                 int c = target.AssociatorCount();
                 if (c > 0)
@@ -168,7 +168,7 @@ namespace Ixdevex
                (Session session, Persistent target, IIxdevexList collection)
         {
             if (collection == null
-             || collection.Flags.AllSet(CollFlags.IsAssociated)
+             || collection.Flags.AllSet(FlagSet.Associated)
              || collection.Parent == null
              || collection.Class as ViewClass != null)
                 return OperationPresence.Invisible;
@@ -185,7 +185,7 @@ namespace Ixdevex
         {
             Persistent target = execution.Target;
             IIxdevexList collection = execution.TargetCollection;
-            if (collection.Flags.AllClear(CollFlags.IsAssociated))
+            if (collection.Flags.AllClear(FlagSet.Associated))
                 throw new InvalidOperationException("Cannot perform Remove on a non-associated collection.");
             collection.Remove(target);
             return ExecutionResult.CommitResult;
@@ -195,7 +195,7 @@ namespace Ixdevex
         public static OperationPresence RemovePresence
                (Session session, Persistent target, IIxdevexList collection)
         {
-            if (collection == null || collection.Flags.AllClear(CollFlags.IsAssociated) || collection.Parent == null)
+            if (collection == null || collection.Flags.AllClear(FlagSet.Associated) || collection.Parent == null)
                 return OperationPresence.Invisible;
 
             string enabledText = string.Format("Remove this {0} from the collection",
@@ -227,7 +227,7 @@ namespace Ixdevex
                 disabledReason = "Disabled - you cannot refresh a collection with no parent object";
             else if (collection.Class as ViewClass != null)
                 disabledReason = "Disabled - you cannot refresh a collection of view class objects";
-            else if (collection.Class.ClassFlagSet.AllSet(ClassFlags.Volatile))
+            else if (collection.Class.ClassFlagSet.AllSet(FlagSet.Volatile))
                 disabledReason = "Disabled - you cannot refresh a collection of volatile objects";
             else if (collection.Parent.IsProvisional)
                 disabledReason = "Disabled - you cannot refresh a collection which has not yet been persisted";
@@ -249,7 +249,7 @@ namespace Ixdevex
                (Session session, Persistent target, IIxdevexList collection)
         {
             if (collection == null
-             || collection.Flags.AllSet(CollFlags.IsAssociated)
+             || collection.Flags.AllSet(FlagSet.Associated)
              || collection.Parent == null
              || collection.Class == Choice.ItsObjectClass
              || collection.Class as ViewClass != null)
@@ -282,7 +282,7 @@ namespace Ixdevex
                (Session session, Persistent target, IIxdevexList collection)
         {
             if (collection == null
-             || collection.Flags.AllClear(CollFlags.IsAssociated)
+             || collection.Flags.AllClear(FlagSet.Associated)
              || collection.Parent == null
              || collection.Class == Choice.ItsObjectClass)
                 return OperationPresence.Invisible;
@@ -305,7 +305,7 @@ namespace Ixdevex
                 return new ExecutionResult(ResultAction.Warning, "Can't find location to insert object");
             }
 
-            bool associated = collection.Flags.AllSet(CollFlags.IsAssociated);
+            bool associated = collection.Flags.AllSet(FlagSet.Associated);
             if (associated)
             {
                 List<Persistent> selected;
@@ -333,10 +333,10 @@ namespace Ixdevex
             if (collection == null
              || collection.Parent == null
              || collection.Class == Choice.ItsObjectClass
-             || collection.Flags.AnyClear(CollFlags.Ordered))
+             || collection.Flags.AnyClear(FlagSet.Ordered))
                 return OperationPresence.Invisible;
 
-            bool assocication = collection.Flags.AllSet(CollFlags.IsAssociated);
+            bool assocication = collection.Flags.AllSet(FlagSet.Associated);
             string enabledText = string.Format
                    ("{0} a new {1} to insert here in this collection",
                      assocication ? "Select" : "Create", collection.Class.FriendlyName);
@@ -352,7 +352,7 @@ namespace Ixdevex
             UserInterface ui = execution.UI;
 
             ObjectClass targetClass = collection.Class;
-            if (collection.Flags.AllSet(CollFlags.HasSpecialisations))
+            if (collection.Flags.AllSet(FlagSet.Diverse))
             {
                 IndexedList<ObjectClass> choices = targetClass.AllDerivedClasses();
                 choices.Add(targetClass); // target class is itself a possibility
@@ -412,7 +412,7 @@ namespace Ixdevex
                 string message = string.Format("Select {0} to add to {1}",
                          collection.Class.Plural, collection.TitleText);
                 selected = ui.SelectObjects(message, collection.Class, locator,
-                         collection.Flags.AllSet(CollFlags.HasSpecialisations), true);
+                         collection.Flags.AllSet(FlagSet.Diverse), true);
             }
             else
             {
@@ -420,10 +420,10 @@ namespace Ixdevex
                 IIxdevexList lookUp = locator as IIxdevexList;
                 ObjectClass memberClass = lookUp.Class;
 
-                if (lookUp.Flags.AllSet(CollFlags.ForeignSystemList))
+                if (lookUp.Flags.AllSet(FlagSet.Distributed))
                 {
                     // need to find a series of SimpleObjects from a 'foreign' version of the metamodel
-                    Layout choiceLayout = memberClass.GetDefaultLayout(LayoutType.LookupForm);
+                    Layout choiceLayout = memberClass.GetDefaultLayout(LayoutType.Lookup);
                     if (choiceLayout == null)
                     {
                         return new ExecutionResult(ResultAction.Warning, string.Format
@@ -478,7 +478,7 @@ namespace Ixdevex
         public static OperationPresence MoveUpPresence
                (Session session, Persistent target, IIxdevexList collection)
         {
-            bool invisible = (collection == null || collection.Flags.AllClear(CollFlags.Ordered));
+            bool invisible = (collection == null || collection.Flags.AllClear(FlagSet.Ordered));
             bool enabled = collection != null && target != null && !object.ReferenceEquals(target, collection[0]);
             return invisible
                  ? OperationPresence.Invisible
@@ -505,7 +505,7 @@ namespace Ixdevex
         public static OperationPresence MoveDownPresence
                (Session session, Persistent target, IIxdevexList collection)
         {
-            bool invisible = (collection == null || collection.Flags.AllClear(CollFlags.Ordered));
+            bool invisible = (collection == null || collection.Flags.AllClear(FlagSet.Ordered));
             bool enabled = collection != null && target != null && !object.ReferenceEquals(target, collection[collection.Count - 1]);
             return invisible
                  ? OperationPresence.Invisible
@@ -641,7 +641,7 @@ namespace Ixdevex
             if (activePane == null)
                 disabledReason = "Disabled as there is no active pane to add a tab to";
             else if (!activePane.PaneIsEmpty
-                 && activePane.PaneType != PaneType.Tabs
+                 && activePane.PaneType != PaneType.Tab
                  && !activePane.ContainsTabs)
                 disabledReason = "Disabled - the active pane must be either empty or already tabbed";
             return disabledReason == null

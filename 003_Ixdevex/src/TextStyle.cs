@@ -480,7 +480,7 @@ namespace Ixdevex
 		/// Line(s) of text suitable as a title-like display representation of the object.
 		/// </summary>
 		
-		public override string NominativeText { get { return Util.Utl.Join( AnnotationSeparator, base.NominativeText ); } }
+		public override string NominativeText { get { return Utl.Join( AnnotationSeparator, base.NominativeText ); } }
 		
 		/// <summary>
 		/// Line(s) of text suitable for a longer description of the object.
@@ -490,7 +490,7 @@ namespace Ixdevex
 		{
 			// Adds no text of its own. Only the base text is passed to Join, the same as in
 			// NominativeText.
-			get { return Util.Utl.Join( AnnotationSeparator, base.DiscriminativeText ); }
+			get { return Utl.Join( AnnotationSeparator, base.DiscriminativeText ); }
 		}
 		
 		// **************************** Public Methods **************************************

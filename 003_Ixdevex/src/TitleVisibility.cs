@@ -46,10 +46,10 @@ namespace Ixdevex {
         }
 
         override public string ToString () {
-            return Util.Utl.MultiValueText (this);
+            return Utl.MultiValueText (this);
         }
         public static TitleVisibility Parse (string input) {
-            return (TitleVisibility)Util.Utl.ParseMultiValue (input, sourcePairs, false);
+            return (TitleVisibility)Utl.ParseMultiValue (input, sourcePairs, false);
         }
         public static readonly SourcePair [] sourcePairs = {
             new SourcePair (0, ""),

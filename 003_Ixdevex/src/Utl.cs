@@ -156,7 +156,7 @@ yen|yen";
 		private static Hashtable pluralTable = null;
 		private static string[] first20 = {
 												  string.Empty, "first", "second", "third", "fourth", "fifth",
-												  "sixth", "seventh", "eighth", "ninth", "tenth", "eleventh", "twelvth",
+												  "sixth", "seventh", "eighth", "ninth", "tenth", "eleventh", "twelfth",
 												  "thirteenth", "fourteenth", "fifteenth", "sixteenth", "seventeenth",
 												  "eighteenth", "nineteenth"
 											  };
@@ -801,7 +801,7 @@ yen|yen";
 		public static string ServerUri(string hostName, Environment environment, Package package)
 		{
 			int port = (package == null || package == The.Domain.IxdevexPackage) ? 50000 :
-				50000 + environment.ObjectNumber * 128 + package.ObjectNumber;
+				(int)(50000 + environment.ObjectNumber * 128 + package.ObjectNumber);
 			return string.Format("http://{0}:{1}/Ixdevex/",
 				(string.IsNullOrEmpty(hostName) ? "+" : hostName), port);
 		}

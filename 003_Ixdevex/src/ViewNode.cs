@@ -30,7 +30,7 @@ namespace Ixdevex {
 		protected ViewNode(Reference thisObj, IReference parentObj) : base(thisObj, parentObj) { }
 
 		#region Flags
-		public override FlagSet ClassFlags { get { return new FlagSet(Classifications.PartOfAssociation | Classifications.Persistent | Classifications.PersistentChild); } }
+		public override FlagSet ClassFlags { get { return new FlagSet(FlagSet.SaveInConfiguration | FlagSet.UseCache | FlagSet.CloneOnMutate); } }
 		#endregion
 
 		/// <summary>
@@ -138,7 +138,7 @@ namespace Ixdevex {
 			message__.Append(3, member);
 			message__.Append(4, filteringObjectClass);
 			message__.Append(5, tableAlias);
-			if (topLevel__) message__.Append(SlotNumber.Nil);
+			if (topLevel__) message__.Append(-1);
 		}
 
 		public override void InitialiseMembers(bool initScalars__, bool initCollections__) {
@@ -271,7 +271,7 @@ namespace Ixdevex {
 
 		#region Factory Methods
 		public static IndexedList<ViewNode> Collection() {
-			return new IndexedList<ViewNode>(ItsObjectClass, null, PersistentClass.UiPureCompositionFlags, 0, false, 0, -1);
+			return new IndexedList<ViewNode>(ItsObjectClass, null, (FlagSet)1, 0, false, 0, -1);
 		}
 	
 		public static IndexedList<ViewNode> Collection(Persistent parent, FlagSet flags, int slot, bool getData) {
@@ -318,7 +318,7 @@ namespace Ixdevex {
 			set	{ SetModified(); tableAlias = value;  OnModified();}
 		}
 
-		private static readonly FlagSet NextViewNodesFlagSet = new FlagSet(Classifications.PersistentChild);
+		private static readonly FlagSet NextViewNodesFlagSet = new FlagSet(FlagSet.MultipleObject);
 		public IndexedList<ViewNode> NextViewNodes {
 			get {
 				if (nextViewNodes == null) lock (locker) if (nextViewNodes == null) nextViewNodes = Collection(this, NextViewNodesFlagSet, 6, true);
@@ -388,7 +388,7 @@ namespace Ixdevex {
 			for (int i = 0; i < tokenCount; i++) tokenNames[i] = token.SymbolValue(i);
 
 			ObjectClass nodeObjectClass = NodeClass() as ObjectClass;
-			if (nodeObjectClass == null) errors.Add(exp, "Invalid section following a data member");
+			if (nodeObjectClass == null) { errors.Add(exp, "Invalid section following a data member"); return null; }
 			if (tokenNames[startPos].ToLower() == "parent") {
 				ObjectClass parentClass = nodeObjectClass.ClassOfParent;
 				if (parentClass == null) errors.Add(token[startPos].Section, "Parent class not defined for '{0}'", nodeObjectClass.FriendlyName);
@@ -396,9 +396,9 @@ namespace Ixdevex {
 				temp = FindOrCreate(NodeType.Parent, parentClass);
 			} else {
 				Member member;
-				member = (Member) Utl.FindByName(tokenNames, ref startPos, name => nodeObjectClass.FindMember(Classifications.Referential, name));
+				member = (Member) Utl.FindByName(tokenNames, ref startPos, name => nodeObjectClass.FindMember(0, name));
 				if (member == null) errors.Add(exp, "Member name not found");
-				else if (member.FlagSet.AllSet(Classifications.HeldByValue)) errors.Add(exp, "Distributed collections are not yet supported in view classes");
+				else if (member.FlagSet.AllSet(FlagSet.Distributed)) errors.Add(exp, "Distributed collections are not yet supported in view classes");
 				else {
 					if (member is Property && !string.IsNullOrEmpty(((Property)member).Calculation)) errors.Add(exp, "You may not use a calculated property in a view class.");
 					temp = FindOrCreate(member);
@@ -425,7 +425,7 @@ namespace Ixdevex {
 					vn.isDefined = true;
 					return vn;
 				}
-				if (vn.isDefined && member.ActualQuantity != Quantity.Collection && existing.ActualQuantity != Quantity.Collection)
+				if (vn.isDefined && member.ActualQuantity.IsCollection && existing.ActualQuantity.IsCollection)
 					throw new IxdevexGenerationException
 						("  You cannot use collection '{0}' as you have already used collection '{1}'.\n", member.FriendlyName, existing.FriendlyName);
 			}
@@ -450,7 +450,7 @@ namespace Ixdevex {
 		internal string JoinNode(string joinList, IDbCommander dbc, StringBuilder whereClause) {
 			ObjectClass thisClass = NodeClass() as ObjectClass;
 			if (thisClass == null) return joinList;
-			bool slotted = this.Member != null && this.Member.FlagSet.AllSet(Classifications.Slotted);
+			bool slotted = this.Member != null && this.Member.FlagSet.AllSet(FlagSet.Diverse);
 			string tableName = DatabaseObjectFactory.ViewName(thisClass.TableName, slotted, false);
 			ViewNode parentNode = ParentNode;
 			string table = parentNode == null? string.Empty: parentNode.tableAlias;
@@ -459,9 +459,9 @@ namespace Ixdevex {
 				joinList = dbc.JoinItem(string.Empty, tableName, tableAlias, string.Empty, false, string.Empty, string.Empty, false);
 				break;
 			case NodeType.Member:
-				if (Member.ActualQuantity == Quantity.Collection) {
+				if (Member.ActualQuantity.IsCollection) {
 					if (NextViewNodesCount > 0) joinList = dbc.JoinItem(joinList, tableName, tableAlias, "id", false, table, Member.ColumnName, false);
-				} else if (Member.FlagSet.AllClear(Classifications.Composition)) {
+				} else if (Member.FlagSet.AllClear(FlagSet.Associated)) {
 					joinList = dbc.JoinItem(joinList, tableName, tableAlias, "parent", false, table, "id", false);
 				} else {
 					// Composition must be joined through link table
@@ -533,7 +533,7 @@ namespace Ixdevex {
 			if (nodeType == NodeType.Parent) return ViewNodeRelationship.OneToMany;
 			else if (nodeType == NodeType.Member) {
 				if (Member.IsObjectMember) {
-					if (Member.ActualQuantity == Quantity.Collection) return Member.IsAssociated? ViewNodeRelationship.Unknown: ViewNodeRelationship.OneToMany;
+					if (Member.ActualQuantity.IsCollection) return Member.IsAssociated? ViewNodeRelationship.Unknown: ViewNodeRelationship.OneToMany;
 					else return ViewNodeRelationship.ManyToOne;
 				} else return ViewNodeRelationship.OneToOne;
 			} else return ViewNodeRelationship.OneToOne;

@@ -26,6 +26,7 @@ namespace Ixdevex
         private const int slotNum_rootPane = 4;
         private const int slotNum_layoutStyle = 5;
         private const int slotNum_startupWorkspace = 6;
+        private const int slotNum_package = 7;
 
         private const string dbColName_name = "Workspace_name";
         private const string dbColName_defaultWidth = "Workspace_defaultWidth";
@@ -33,6 +34,7 @@ namespace Ixdevex
         private const string dbColName_rootPane = "Workspace_rootPane";
         private const string dbColName_layoutStyle = "Workspace_layoutStyle";
         private const string dbColName_startupWorkspace = "Workspace_startupWorkspace";
+        private const string dbColName_package = "Workspace_package";
 
         #endregion
 
@@ -114,6 +116,7 @@ namespace Ixdevex
             rootPane = db__.ReadIReference(dr__, dbColName_rootPane);
             layoutStyle = db__.ReadIReference(dr__, dbColName_layoutStyle);
             startupWorkspace = db__.ReadBoolean(dr__, dbColName_startupWorkspace);
+            package = db__.ReadIReference(dr__, dbColName_package);
         }
 
         public override bool SaveToDatabase(Database db__, Reference id__, object context__)
@@ -135,6 +138,7 @@ namespace Ixdevex
                 db__.SetParameter("RootPane", rootPane);
                 db__.SetParameter("LayoutStyle", layoutStyle);
                 db__.SetParameter("StartupWorkspace", startupWorkspace);
+                db__.SetParameter("Package", package);
 
                 // Save the object
                 if (!db__.SaveObject(context__, objClass, out recorded))
@@ -179,6 +183,9 @@ namespace Ixdevex
                     layoutStyle = (IReference)message__.ReadIReference();
                     break;
                 case 6 : startupWorkspace = message__.ReadBoolean(); break;
+                case 7 :
+                    package = (IReference)message__.ReadIReference();
+                    break;
 
                 // Let parent class handle the rest
                 default : base.SetMemberFromMessage(slot__, length__, message__); break;
@@ -198,6 +205,7 @@ namespace Ixdevex
             message__.Append(4, rootPane);
             message__.Append(5, layoutStyle);
             message__.Append(6, startupWorkspace);
+            message__.Append(7, package);
 
             if (topLevel__)
                 message__.Append(-1);
@@ -231,6 +239,8 @@ namespace Ixdevex
 
             Persistent.DeAssociate(this, layoutStyle, slotNum_layoutStyle);
 
+            Persistent.DeAssociate(this, package, slotNum_package);
+
             base.DePersist(context__);
         }
 
@@ -244,6 +254,7 @@ namespace Ixdevex
             if (RootPane != null)
                 RootPane.CallTree(callTreeData__, slotNum_rootPane);
             callTreeData__.TreeCallAssociated(LayoutStyle, this, slotNum_layoutStyle, callTreeData__);
+            callTreeData__.TreeCallAssociated(Package, this, slotNum_package, callTreeData__);
 
             // Finish processing slot number itself
             if (!callTreeData__.RootFirst)
@@ -263,6 +274,7 @@ namespace Ixdevex
                 case slotNum_rootPane : return RootPane;
                 case slotNum_layoutStyle : return LayoutStyle;
                 case slotNum_startupWorkspace : return StartupWorkspace;
+                case slotNum_package : return Package;
                 default : return base.GetMemberValue(slot__);
             }
         }
@@ -278,6 +290,7 @@ namespace Ixdevex
                 case slotNum_rootPane : RootPane = (Pane)value__; break;
                 case slotNum_layoutStyle : LayoutStyle = (LayoutStyle)value__; break;
                 case slotNum_startupWorkspace : StartupWorkspace = ValueOf<bool>(value__); break;
+                case slotNum_package : Package = (Package)value__; break;
                 default : base.SetMemberValue(slot__, value__); break;
             }
         }
@@ -293,6 +306,7 @@ namespace Ixdevex
                 case slotNum_rootPane : return rootPane;
                 case slotNum_layoutStyle : return layoutStyle;
                 case slotNum_startupWorkspace : return startupWorkspace;
+                case slotNum_package : return package;
                 default : return base.GetFieldValue(slot__);
             }
         }
@@ -308,6 +322,7 @@ namespace Ixdevex
                 case slotNum_rootPane : rootPane = (IReference)value__; break;
                 case slotNum_layoutStyle : layoutStyle = (IReference)value__; break;
                 case slotNum_startupWorkspace : startupWorkspace = ValueOf<bool>(value__); break;
+                case slotNum_package : package = (IReference)value__; break;
                 default : base.SetFieldValue(slot__, value__); break;
             }
         }
@@ -412,6 +427,25 @@ namespace Ixdevex
             set
             {
                 SetModified(); startupWorkspace = value; OnModified();
+            }
+        }
+
+        private IReference package;
+
+        public Package Package
+        {
+            get
+            {
+
+                // Resolve the member if required
+                if (!(package is Package) && package != null)
+                    lock (locker) { package = package.DeReference(null); }
+
+                return (Package)package;
+            }
+            set
+            {
+                Associate(value, ref package, slotNum_package);
             }
         }
 
