@@ -56,9 +56,9 @@ namespace Ixdevex.UI.Desktop
                 result = ShowModalButtons(cps, form, dialogProperties, "+Ok", "-Cancel");
             }
             if(result.IsNegative)
-                return InitialisationType.Terminate;
+                return InitialisationType.CancelInit;
             
-            return cps.CreateRootDatabase ? InitialisationType.Create : InitialisationType.Connect;
+            return cps.CreateRootDatabase ? InitialisationType.CreateSystem : InitialisationType.InitSystem;
         }
 
         public override void Exit(string exitText)
@@ -296,6 +296,7 @@ namespace Ixdevex.UI.Desktop
                 return (ModalResult) lastActive.Invoke(new Function<IClassified, Layout, ContainerProperties, ModalResult>(ShowModal), toShow, layout, properties);
             }
 
+            if (layout == null) layout = toShow.GetDefaultLayout();
             // Create a pseudo-workspace containing the focus and a window to show it.  
             // Assign this pseudo-workspace to the window.
             Workspace workspace = new Workspace("modal");
@@ -317,6 +318,19 @@ namespace Ixdevex.UI.Desktop
             modal.Controls.Clear();
 
             return ResultFor(result);
+        }
+
+        public override ModalResult ShowModalButtons(IClassified toShow, Layout layout, ContainerProperties properties, params string[] buttonTexts)
+        {
+            if (lastActive != null && lastActive.InvokeRequired) {
+                return (ModalResult) lastActive.Invoke(new Function<IClassified, Layout, ContainerProperties, String[], ModalResult>(ShowModalButtons), toShow, layout, properties, buttonTexts);
+            }
+            // Instantiate the layout's generated form (the object's default layout when none is given)
+            if (layout == null) layout = toShow.GetDefaultLayout();
+            if (layout == null) throw new IxdevexUserException("No layout could be found to show item");
+            PContainer form = (PContainer)Activator.CreateInstance(layout.FormType(ModuleType.DesktopUi));
+            form.ContainerLayout = layout;
+            return ShowModalButtons(toShow, form, properties, buttonTexts);
         }
 
         public ModalResult ShowModalButtons(IClassified toShow, PContainer form, ContainerProperties properties, params String[] buttonTexts)
@@ -595,8 +609,8 @@ namespace Ixdevex.UI.Desktop
             int v = style.ControlVerticalSeparation / 2;
             int top=v, bottom=v;
             switch(captionPosition) {
-            case CaptionPosition.Top: top += style.FormTextStyle.TextHeight() + style.DefaultCaptionDistance; break;
-            case CaptionPosition.Bottom: bottom += style.FormTextStyle.TextHeight() + style.DefaultCaptionDistance; break;
+            case CaptionPosition.Above: top += style.FormTextStyle.TextHeight() + style.DefaultCaptionDistance; break;
+            case CaptionPosition.Below: bottom += style.FormTextStyle.TextHeight() + style.DefaultCaptionDistance; break;
             }
             return new Padding(left, top, right, bottom);
         }
@@ -605,7 +619,7 @@ namespace Ixdevex.UI.Desktop
         {
             button.FlatStyle = ToFlatStyle(style.ButtonFlatStyle);
             button.ForeColor = (Color) style.FormTextStyle.ForegroundColour;
-            button.Margin = ControlMargin(CaptionPosition.None, style);
+            button.Margin = ControlMargin(CaptionPosition._undefined_, style);
             button.Font = (Font) style.FormTextStyle.Font;
             if(button.AutoSize) {
                 Size preferredSize = button.PreferredSize;
@@ -626,7 +640,7 @@ namespace Ixdevex.UI.Desktop
                 case DialogResult.Cancel : // Fall through
                 case DialogResult.Abort :  // Fall through
                 case DialogResult.No :     return ModalResult.Negative;
-                default : return ModalResult.Undefined;
+                default : return ModalResult.Empty;
             }
         }
 

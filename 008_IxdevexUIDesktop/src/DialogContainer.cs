@@ -72,7 +72,7 @@ namespace Ixdevex.UI.Desktop {
 			MainPanelSize = content.Size;
 			content.Dock = DockStyle.Fill;
 			mainPanel.Controls.Add(content);
-			content.TitleVisibility = TitleVisibility.Auxiliary;
+			content.TitleVisibility = TitleVisibility.NotVisible;
 			content.Padding = new System.Windows.Forms.Padding(0);
 		}
 		private Size designMainPanelSize;
@@ -81,7 +81,7 @@ namespace Ixdevex.UI.Desktop {
 			content.Dock = DockStyle.Fill;
 			pContainer = content as PContainer;
 			if(pContainer != null) {
-				pContainer.TitleVisibility = TitleVisibility.Auxiliary;
+				pContainer.TitleVisibility = TitleVisibility.NotVisible;
 				pContainer.Padding = new System.Windows.Forms.Padding(0);
 			}
 		}
@@ -94,7 +94,7 @@ namespace Ixdevex.UI.Desktop {
 			DesktopUserInterface.ApplyToButtonBase(btnOne, ls);
 			DesktopUserInterface.ApplyToButtonBase(btnTwo, ls);
 			DesktopUserInterface.ApplyToButtonBase(btnThree, ls);
-			float sf = ls.SizeFactor;
+			float sf = (float)ls.SizeFactor;
 			int separation = ls.ControlHorizontalSeparation;
 			int vSeparation = ls.ControlVerticalSeparation;
 			// Lays the buttons out right to left from btnThree, so autosized widths never overlap.
@@ -127,19 +127,19 @@ namespace Ixdevex.UI.Desktop {
 		[Browsable(false)]
 		internal override Control RootHost { get { return mainPanel; } }
 		private void btnOne_Click(object sender, EventArgs e) {
-			SetDialogResult(btnOne, ModalResult.BUTTON_ONE);
+			SetDialogResult(btnOne, ModalResult.ButtonOne);
 		}
 		private void btnTwo_Click(object sender, EventArgs e) {
-			SetDialogResult(btnTwo, ModalResult.BUTTON_TWO);
+			SetDialogResult(btnTwo, ModalResult.ButtonTwo);
 		}
 		private void btnThree_Click(object sender, EventArgs e) {
-			SetDialogResult(btnThree, ModalResult.BUTTON_THREE);
+			SetDialogResult(btnThree, ModalResult.ButtonThree);
 		}
 		public ModalResult ModalResult { get { return modalResult; } }
 		/// <summary>
-		/// Stays FORM_CANCELLED when the window is closed without any button.
+		/// Stays Negative when the window is closed without any button.
 		/// </summary>
-		private ModalResult modalResult = ModalResult.FORM_CANCELLED;
+		private ModalResult modalResult = ModalResult.Negative;
 		/// <summary>
 		/// The result ORs the button flag with a form flag. Accept and other buttons validate
 		/// first; if that fails DialogResult is not set, so the modal form stays open. Cancel
@@ -149,17 +149,17 @@ namespace Ixdevex.UI.Desktop {
 			if(button == AcceptButton) {
 				if(ValidateContent()) {
 					this.DialogResult = DialogResult.OK;
-					modalResult = buttonResult | ModalResult.FORM_ACCEPTED;
+					modalResult = buttonResult | ModalResult.Positive;
 				}
 			}
 			else if(button == CancelButton) {
 				this.DialogResult = DialogResult.Cancel;
-				modalResult = buttonResult | ModalResult.FORM_CANCELLED;
+				modalResult = buttonResult | ModalResult.Negative;
 			}
 			else {
 				if(ValidateContent()) {
 					this.DialogResult = DialogResult.Ignore;
-					modalResult = buttonResult | ModalResult.FORM_IGNORED;
+					modalResult = buttonResult | ModalResult.Neutral;
 				}
 			}
 		}

@@ -94,7 +94,7 @@ namespace Ixdevex.UI.Desktop
             // 
             this.Name = "ErrorReportForm";
             this.Size = new System.Drawing.Size(455, 144);
-            this.TitleVisibility = Ixdevex.TitleVisibility.TopLeft;
+            this.TitleVisibility = Ixdevex.TitleVisibility.AlwaysVisible;
             this.contentPanel.ResumeLayout(false);
             this.contentPanel.PerformLayout();
             this.ResumeLayout(false);

@@ -149,7 +149,8 @@ namespace Ixdevex.UI.Desktop
             // 
             // imageList
             // 
-            this.imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList.ImageStream")));
+            this.imageList.Images.Add((System.Drawing.Image)global::Ixdevex.UI.Desktop.Properties.Resources.ResourceManager.GetObject("MoveDown"));
+            this.imageList.Images.Add((System.Drawing.Image)global::Ixdevex.UI.Desktop.Properties.Resources.ResourceManager.GetObject("Remove"));
             this.imageList.TransparentColor = System.Drawing.Color.Magenta;
             this.imageList.Images.SetKeyName(0, "MoveDown.bmp");
             this.imageList.Images.SetKeyName(1, "Remove.bmp");
@@ -210,7 +211,7 @@ namespace Ixdevex.UI.Desktop
             this.HighlightWithLayoutStyle = false;
             this.Name = "ObjectSelectionBox";
             this.Size = new System.Drawing.Size(738, 601);
-            this.TitleVisibility = Ixdevex.TitleVisibility.TopLeft;
+            this.TitleVisibility = Ixdevex.TitleVisibility.AlwaysVisible;
             this.contentPanel.ResumeLayout(false);
             this.outerSplit.Panel1.ResumeLayout(false);
             this.outerSplit.Panel2.ResumeLayout(false);

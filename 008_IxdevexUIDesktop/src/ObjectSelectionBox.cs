@@ -241,9 +241,9 @@ namespace Ixdevex.UI.Desktop
             // A list node qualifies when its class satisfies the requirements or it carries the
             // ObjectSelector flag; any other node leaves the right side unchanged and only updates
             // removeButton.
-            if (list != null && (SatisfiesRequirements(data.Class) || list.Flags.AllSet(FlagSet.ObjectSelector)))
+            if (list != null && (SatisfiesRequirements(data.Class) || list.Flags.AllSet(FlagSet.MultipleMany)))
             {
-                if(list.Flags.AllClear(FlagSet.ObjectSelector))
+                if(list.Flags.AllClear(FlagSet.MultipleMany))
                 {
                     SetManySelector(false);
                     
@@ -339,7 +339,7 @@ namespace Ixdevex.UI.Desktop
             if (!selectMultiple)
             {
                 DialogContainer form = this.FindForm() as DialogContainer;
-                if (form != null) form.SetDialogResult(form.AcceptButton, ModalResult.OK);
+                if (form != null) form.SetDialogResult(form.AcceptButton, ModalResult.Positive);
             }
             else
             {

@@ -14,11 +14,11 @@ namespace Ixdevex.UI.Desktop
   {
     private const string classMenuName = "classMenu";
     private static EventHandler clickHandler = new EventHandler(OperationSelected);
-    private static OperationVisibility classMenuVisibility = OperationVisibility.ClassMenu | OperationVisibility.Everywhere;
+    private static OperationVisibility classMenuVisibility = OperationVisibility.Menu | OperationVisibility.TopValue;
 
     internal static ToolStripMenuItem CreateClassMenu(ObjectClass objectClass, PWindow window)
     {
-      if (objectClass == null || objectClass.ClassFlagSet.AllSet(SystemClassification.Principal))
+      if (objectClass == null || objectClass.ClassFlagSet.AllSet(FlagSet.Primary))
         return null;
 
       string text = Utl.TitleCase(objectClass.FriendlyName);
@@ -52,6 +52,7 @@ namespace Ixdevex.UI.Desktop
       ClearOperations(menu.Items);
       FillItems(target.Class, menu.Items, true, false, false);
       CheckForTrailingSeparator(menu.Items);
+      menu.Opening -= new CancelEventHandler(DropDownOpening);
       menu.Opening += new CancelEventHandler(DropDownOpening);
     }
 
@@ -66,6 +67,7 @@ namespace Ixdevex.UI.Desktop
 
       FillItems(targetClass, menu.Items, true, true, false);
       CheckForTrailingSeparator(menu.Items);
+      menu.Opening -= new CancelEventHandler(DropDownOpening);
       menu.Opening += new CancelEventHandler(DropDownOpening);
     }
 
@@ -86,7 +88,7 @@ namespace Ixdevex.UI.Desktop
         { foreach (Operation operation in operations.Operations)
           {
             if
-            ( (contextual && !operation.IsVisibleIn(OperationVisibility.Contextually)) ||
+            ( (contextual && !operation.IsVisibleIn(OperationVisibility.Context)) ||
               (classMenu && !operation.IsVisibleIn(classMenuVisibility)) ||
               (!collective && operation.Collective)
             )

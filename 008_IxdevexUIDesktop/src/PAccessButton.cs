@@ -135,7 +135,7 @@ namespace Ixdevex.UI.Desktop
               && pContainer.DataSource is Persistent)
             {
                 Persistent container = pContainer.DataSource as Persistent;
-                Member aMember = container.Class.FindMember(MemberType.Property, dataPropertyName);
+                Member aMember = container.Class.FindMember(0, dataPropertyName);
                 if (aMember != null)
                     boundTarget = aMember.GetMemberValueFor(container) as IClassified;
                 Enabled = boundTarget == null ? false : true;

@@ -84,7 +84,7 @@ namespace Ixdevex.UI.Desktop {
             TextStyle dataStyle = style.FormTextStyle;
             Font = dataStyle.Font;
             ForeColor = dataStyle.ForegroundColour;
-            Margin = DesktopUserInterface.ControlMargin(CaptionPosition.NotCaptioned, style);
+            Margin = DesktopUserInterface.ControlMargin(CaptionPosition._undefined_, style);
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

@@ -82,22 +82,22 @@ namespace Ixdevex.UI.Desktop
 
       switch(captionPosition)
       {
-        case CaptionPosition.Left:
+        case CaptionPosition.CloseAligned:
           x = -(this.Width + captionDistance);
           y = (captionedControl.Height - this.Height) / 2;
           break;
 
-        case CaptionPosition.Right:
+        case CaptionPosition.FarAligned:
           x = captionedControl.Width + captionDistance;
           y = (captionedControl.Height - this.Height) / 2;
           break;
 
-        case CaptionPosition.Top:
+        case CaptionPosition.Above:
           x = 0;
           y = -(this.Height + captionDistance);
           break;
 
-        case CaptionPosition.Bottom:
+        case CaptionPosition.Below:
           x = 0;
           y = captionedControl.Height + captionDistance;
           break;

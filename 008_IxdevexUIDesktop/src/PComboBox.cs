@@ -212,7 +212,7 @@ namespace Ixdevex.UI.Desktop
             if (dataPropertyName.Contains("/"))
                 property = (Property)MetaReference.DeReferenceNames(dataPropertyName);
             else if (containerDataSource != null && containerDataSource.Class != null)
-                property = (Property)containerDataSource.Class.FindMember(Filter.None, dataPropertyName);
+                property = (Property)containerDataSource.Class.FindMember(0, dataPropertyName);
 
             if (property != null && containerDataSource != null)
             {
@@ -247,6 +247,7 @@ namespace Ixdevex.UI.Desktop
                     this.DataSource = persistentList;
                     this.DisplayMember = "NominativeText";
                     this.ValueMember = "ThisObj";
+                    this.Leave -= new EventHandler(IxdevexComboBox_Leave);
                     this.Leave += new EventHandler(IxdevexComboBox_Leave);
                 }
                 if (binding != null)

@@ -346,11 +346,11 @@ namespace Ixdevex.UI.Desktop
 			}
 		}
 		
-		private BorderType borderType = BorderType.NoBorder;
+		private BorderType borderType = BorderType.None;
 		/// <summary>
 		/// Determines the way that the border around the title and content is displayed.
 		/// </summary>
-		[Category("Appearance"), Description("Determines the way that the border around the title and content is displayed."), DefaultValue(BorderType.NoBorder)]
+		[Category("Appearance"), Description("Determines the way that the border around the title and content is displayed."), DefaultValue(BorderType.None)]
 		public BorderType BorderType
 		{
 			get { return borderType; }
@@ -361,7 +361,7 @@ namespace Ixdevex.UI.Desktop
 				// clears the other. A value outside these five leaves both unchanged.
 				switch (borderType)
 				{
-					case BorderType.NoBorder: 
+					case BorderType.None: 
 						// No border around the title or the content.
 						contentPanel.BorderStyle = BorderStyle.None;
 						BorderStyle = BorderStyle.None;
@@ -371,17 +371,17 @@ namespace Ixdevex.UI.Desktop
 						contentPanel.BorderStyle = BorderStyle.None;
 						BorderStyle = BorderStyle.FixedSingle;
 						break;
-					case BorderType.ThreeDee:
+					case BorderType.ThreeD:
 						// A three-dimensional border around both the title and the content.
 						contentPanel.BorderStyle = BorderStyle.None;
 						BorderStyle = BorderStyle.Fixed3D;
 						break;
-					case BorderType.SingleForContent:
+					case BorderType.SingleContent:
 						// A single pixel border around the content but no border around the title.
 						BorderStyle = BorderStyle.None;
 						contentPanel.BorderStyle = BorderStyle.FixedSingle;
 						break;
-					case BorderType.ThreeDeeForContent:
+					case BorderType.ThreeDContent:
 						// A three-dimensional border around the content but no border around the title.
 						BorderStyle = BorderStyle.None;
 						contentPanel.BorderStyle = BorderStyle.Fixed3D;
@@ -390,11 +390,11 @@ namespace Ixdevex.UI.Desktop
 			}
 		}
 		
-		private TitleVisibility titleVisibility = TitleVisibility.VisibleForTopLevelOnly;
+		private TitleVisibility titleVisibility = TitleVisibility.WhenNotTabbed;
 		/// <summary>
 		/// Determines when and if the title is displayed.
 		/// </summary>
-		[Category("Appearance"), Description("Determines when and if the title is displayed."), DefaultValue(TitleVisibility.VisibleForTopLevelOnly)]
+		[Category("Appearance"), Description("Determines when and if the title is displayed."), DefaultValue(TitleVisibility.WhenNotTabbed)]
 		public TitleVisibility TitleVisibility 
 		{
 			get { return titleVisibility; }
@@ -437,11 +437,11 @@ namespace Ixdevex.UI.Desktop
 				{
 					case TitleVisibility.AlwaysVisible:
 						return true;
-					case TitleVisibility.VisibleForTopLevelOnly:
+					case TitleVisibility.WhenNotTabbed:
 						// If we're hosted in a PTabPage we don't want a title on this one.
 						// Otherwise, it will get a title of its own.
 						return !(Parent is PTabPage);
-					case TitleVisibility.AlwaysInvisible:
+					case TitleVisibility.NotVisible:
 						return false;
 					default:
 						return false;

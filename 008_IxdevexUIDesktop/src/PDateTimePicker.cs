@@ -187,7 +187,7 @@ namespace Ixdevex.UI.Desktop
 				Persistent p = pc.DataSource as Persistent;
 				if (p != null)
 				{
-					Member m = p.Class.FindMember(Scope.Any, dataPropertyName);
+					Member m = p.Class.FindMember(0, dataPropertyName);
 					if (m != null)
 					{
 						DataClass dc = m.MemberClass as DataClass;

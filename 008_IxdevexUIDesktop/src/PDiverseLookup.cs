@@ -108,7 +108,7 @@ namespace Ixdevex.UI.Desktop
             ObjectClass toLookup = manyCollection.Class;
             diverseClasses = ObjectClass.Collection();
             diverseClasses.Add(toLookup);
-            if (manyCollection.Flags.AllSet(FlagSet.MemberDecomposition) && selectDiverse)
+            if (manyCollection.Flags.AllSet(FlagSet.Diverse) && selectDiverse)
             {
                 IndexedList<ObjectClass> dclasses = toLookup.AllDerivedClasses();
                 foreach (ObjectClass dc in dclasses)
@@ -170,14 +170,14 @@ namespace Ixdevex.UI.Desktop
             else
             {
                 lookupControl = (PLookupControl)Activator.CreateInstance(
-                  lookupLayout.FormType(ModuleType.UserInterface));
+                  lookupLayout.FormType(ModuleType.DesktopUi));
 
                 lookupControl.Dock = DockStyle.Fill;
                 lookupControl.SelectImageKey = this.SelectImageKey;
                 lookupControl.AllowNew = this.AllowNew;
                 lookupControl.SelectMultiple = this.SelectMultiple;
                 lookupControl.OperationName = this.OperationName;
-                lookupControl.TitleVisibility = TitleVisibility.NoEmphasis;
+                lookupControl.TitleVisibility = TitleVisibility.NotVisible;
                 lookupControl.Padding = new Padding(0);
 
                 lookupControl.DataSource = manyCollection;

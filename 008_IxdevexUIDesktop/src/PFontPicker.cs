@@ -201,7 +201,7 @@ namespace Ixdevex.UI.Desktop
 
                 if (dataSource != null)
                 {
-                    this.member = dataSource.Class.FindMember(Filter.None, dataPropertyName);
+                    this.member = dataSource.Class.FindMember(0, dataPropertyName);
                     if (member != null)
                     {
                         DataBindings.Clear();

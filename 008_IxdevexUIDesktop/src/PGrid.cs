@@ -232,7 +232,7 @@ namespace Ixdevex.UI.Desktop
 			}
 
 			BackgroundColor = (Color)dtext.BackgroundColour;
-			this.Margin = DesktopUserInterface.ControlMargin(CaptionPosition.Left, style);
+			this.Margin = DesktopUserInterface.ControlMargin(CaptionPosition.CloseAligned, style);
 			TextStyle menuTextStyle = style.MenuTextStyle;
 			renderer.MenuStyle = menuTextStyle;
 			contextMenuStrip.Renderer = renderer;

@@ -75,7 +75,7 @@ namespace Ixdevex.UI.Desktop {
         /// <param name="sender">Not used.</param>
         /// <param name="args">Allows the containing collection and the new containee to be identified.</param>
         void AllObjects_Changed(object sender, LinkageEventArgs args) {
-            if (args.Reason == LinkageEventArgs.EventReason.Add) {
+            if (args.Reason == LinkageEventArgs.EventReason.LinkCreation) {
                 Persistent added = args.Containee;
                 if (added == null) return;
                 Persistent pickable = (Persistent)(added.GetType().GetProperty(DataPropertyName).GetValue(added, null));

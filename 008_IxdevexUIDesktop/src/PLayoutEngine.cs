@@ -251,7 +251,7 @@ namespace Ixdevex.UI.Desktop
 						if (resizeDocked)
 							control.Width = newWidth;
 						control.Top = miny;
-						control.Left = xlen - control.Width;
+						control.Left = minx + xlen - control.Width;
 						ple.currentRect.Width -= control.Width;
 						break;
 					case DockStyle.Fill:

@@ -80,7 +80,7 @@ namespace Ixdevex.UI.Desktop {
             // 
             // choiceGrid
             // 
-            this.choiceGrid.BorderType = global::Ixdevex.BorderType.SingleUnderline;
+            this.choiceGrid.BorderType = global::Ixdevex.BorderType.Single;
             this.choiceGrid.DataPropertyName = null;
             this.choiceGrid.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.choiceGrid.Location = new System.Drawing.Point(0, 241);
@@ -91,7 +91,7 @@ namespace Ixdevex.UI.Desktop {
             this.choiceGrid.TitleBackColor = System.Drawing.SystemColors.GradientActiveCaption;
             this.choiceGrid.TitleFont = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.choiceGrid.TitleForeColor = System.Drawing.SystemColors.ControlText;
-            this.choiceGrid.TitleVisibility = global::Ixdevex.TitleVisibility.ShowAlways;
+            this.choiceGrid.TitleVisibility = global::Ixdevex.TitleVisibility.AlwaysVisible;
             // 
             // btnReset
             // 

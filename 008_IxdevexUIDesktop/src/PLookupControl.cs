@@ -263,6 +263,7 @@ namespace Ixdevex.UI.Desktop {
         /// the search to it.</para>
         /// </summary>
         public override void SetBindings(IPContainer pContainer) {
+            if (manyCollection != null && collectionChanged != null) manyCollection.Changed -= collectionChanged;
             bool redirectBindings = pContainer != null;
             if (redirectBindings) {
                 if (string.IsNullOrEmpty(DataPropertyName)) {
@@ -294,6 +295,7 @@ namespace Ixdevex.UI.Desktop {
             if (searchMethod == null) throw new ArgumentException("DataSource is not set to a searchable 'many' collection");
             SetTitle("Lookup in ", manyCollection);
             if (!selectMultiple) {
+                choiceGrid.ChoiceSelected -= choiceGrid_ChoiceSelected;
                 choiceGrid.ChoiceSelected += choiceGrid_ChoiceSelected;
             }
             if (manyCollection != null) {
@@ -309,7 +311,7 @@ namespace Ixdevex.UI.Desktop {
         /// <param name="sender"></param>
         /// <param name="args"></param>
         private void ManyCollection_Changed(object sender, LinkageEventArgs args) {
-            if (args.Reason == LinkageEventArgs.EventReason.Excluded) {
+            if (args.Reason == LinkageEventArgs.EventReason.LinkDeletion) {
                 Persistent p = args.Containee;
                 IndexedList<Ixdevex.Choice> il = choiceGrid.DataSource as IndexedList<Ixdevex.Choice>;
                 if (il != null) {
@@ -477,7 +479,7 @@ namespace Ixdevex.UI.Desktop {
                 Operation op;
                 Layout layout = null;
                 if (dispatch) {
-                    if (!string.IsNullOrEmpty(displayLayoutName)) layout = manyCollection.Class.Layouts[LayoutType.ObjectPane, displayLayoutName];
+                    if (!string.IsNullOrEmpty(displayLayoutName)) layout = manyCollection.Class.Layouts[Ixdevex.Layout.NameKey, displayLayoutName];
                     op = Operation.Show;
                 }
                 else op = Operation.FindOperation(operationName);

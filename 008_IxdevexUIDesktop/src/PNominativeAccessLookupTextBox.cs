@@ -81,7 +81,7 @@ namespace Ixdevex.UI.Desktop {
                     UI.Warn("{0} cannot be shown from a modal window", boundPersistent.TitleText);
                 } else {
                     if (displayLayout == null && !string.IsNullOrEmpty(displayLayoutName))
-                        displayLayout = boundPersistent.Class.Layouts[LayoutType.Show, displayLayoutName];
+                        displayLayout = boundPersistent.Class.Layouts[Ixdevex.Layout.NameKey, displayLayoutName];
                     Operation.Show.Execute(PWindow.FindHandler(this), boundPersistent, null, displayLayout, paneName);
                 }
             }

@@ -81,7 +81,7 @@ namespace Ixdevex.UI.Desktop
                 else
                 {
                     if (displayLayout == null && !string.IsNullOrEmpty(displayLayoutName))
-                        displayLayout = bound.Class.Layouts[Filter.Active, DisplayLayoutName];
+                        displayLayout = bound.Class.Layouts[Ixdevex.Layout.NameKey, DisplayLayoutName];
                     Operation.Show.Execute(PWindow.FindHandler(this), bound, null, displayLayout, paneName);
                 }
             }

@@ -89,7 +89,7 @@ namespace Ixdevex.UI.Desktop {
 
                         if (lookupLayout == null) {
                             ObjectClass memberClass = Property.MemberObjectClass;
-                            lookupLayout = memberClass.GetDefaultLayout(LayoutType.List);
+                            lookupLayout = memberClass.GetDefaultLayout(LayoutType.Grid);
                             if (lookupLayout == null) {
                                 UI.Warn("No lookup form could be found for {0}.", memberClass.Plural);
                                 sourceNotAvailable = true;

@@ -136,11 +136,11 @@ namespace Ixdevex.UI.Desktop
             ApplyLayoutStyle();
             Dock = DockStyle.Fill;
 
-            if (pane.PanesCount <= 0 || pane.Panes[0].PaneType != PaneType.TabContainer)
+            if (pane.PanesCount <= 0 || pane.Panes[0].PaneType != PaneType.Tab)
                 throw new ArgumentException("Pane invalid for tab container");
             foreach (Pane childPane in pane.Panes)
             {
-                if (childPane.PaneType == PaneType.TabContainer)
+                if (childPane.PaneType == PaneType.Tab)
                     CreateHostFor(childPane);
             }
         }
@@ -436,8 +436,9 @@ namespace Ixdevex.UI.Desktop
 
         private void CloseAllButThis_Click(object sender, EventArgs e)
         {
-            for (int i = 0; i < TabPages.Count; i++)
-                if (i != SelectedIndex) RemoveTab(i);
+            TabPage keep = SelectedTab;
+            for (int i = TabPages.Count - 1; i >= 0; i--)
+                if (TabPages[i] != keep) RemoveTab(i);
         }
 
         private void ClearTab_Click(object sender, EventArgs e)

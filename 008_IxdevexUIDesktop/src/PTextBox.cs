@@ -245,7 +245,7 @@ namespace Ixdevex.UI.Desktop {
                 Persistent dataSource = pContainer.DataSource as Persistent;
                 binding = null;
                 if (dataSource != null && dataSource.Class != null) {
-                    property = (Property)dataSource.Class.FindMember(MemberType.Property, dataPropertyName);
+                    property = (Property)dataSource.Class.FindMember(0, dataPropertyName);
 
                     if (property != null) {
 						DataBindings.Clear();

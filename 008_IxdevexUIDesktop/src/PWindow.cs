@@ -278,7 +278,9 @@ namespace Ixdevex.UI.Desktop
 			if (pane != null && pane.PaneType.IsSplit)
 			{
 				Control host = paneToHost[pane];
-				IMappableContainer split = host.Parent as IMappableContainer;
+				Control parent = host.Parent;    // a three-way split hosts its panes in inner SplitContainers
+				while (parent != null && !(parent is IMappableContainer)) parent = parent.Parent;
+				IMappableContainer split = parent as IMappableContainer;
 				if (split != null)
 				{
 					pane.PaneSize = split.PaneSize(pane.PaneType);
@@ -715,7 +717,7 @@ namespace Ixdevex.UI.Desktop
 			if (currentLayout != null &&
 				activeContainer.DataSource == toShow &&
 				currentLayout == layout &&
-				currentLayout.LayoutType != LayoutType.List)
+				currentLayout.LayoutType != LayoutType.Grid)
 				return;
 
 			HighlightPane(null);
@@ -837,7 +839,7 @@ namespace Ixdevex.UI.Desktop
 					}
 				}
 				else
-					newContent = (Control)Activator.CreateInstance(layout.FormType(ModuleType.Desktop));
+					newContent = (Control)Activator.CreateInstance(layout.FormType(ModuleType.DesktopUi));
 			}
 
 			container = newContent as IPContainer;
@@ -907,22 +909,23 @@ namespace Ixdevex.UI.Desktop
 			this.UI.SetStatus(result.Status, result.PercentComplete);
 			switch (result.ResultAction)
 			{
-				case ResultAction.None:
-				case ResultAction.InformOk:
-				case ResultAction.InformYesNoCancel:
+				case ResultAction.NoAction:
+				case ResultAction.Commit:
+				case ResultAction.HardCommit:
+				case ResultAction.ReExecute:
 					if (!String.IsNullOrEmpty(result.SimpleMessage))
 						this.UI.Inform(result.SimpleMessage, new object[] { });
 					break;
 
-				case ResultAction.AbortRetryCancel:
-				case ResultAction.Abort:
-				case ResultAction.YesNo:
+				case ResultAction.Warning:
+				case ResultAction.CommitWarning:
+				case ResultAction.HardCommitWarning:
+				case ResultAction.Rollback:
 					if (!String.IsNullOrEmpty(result.SimpleMessage))
 						this.ui.Warn(result.SimpleMessage, new object[] { });
 					break;
 
-				case ResultAction.InformStatus:
-				case ResultAction.Throw:
+				case ResultAction.Exception:
 					if (!String.IsNullOrEmpty(result.SimpleMessage))
 						this.ui.ReportError(result.SimpleMessage, result.DetailMessage);
 					break;

@@ -32,8 +32,8 @@ namespace Ixdevex.UI.Desktop {
 						"AppDomain: {4}   Thread: {5}\n" +
 						"Execution context: {6}",
 						DateTime.Now,
-						Environment.UserDomainName, Environment.UserName,
-						Environment.MachineName,
+						System.Environment.UserDomainName, System.Environment.UserName,
+						System.Environment.MachineName,
 						AppDomain.CurrentDomain.FriendlyName, threadName,
 						ExecutionContext.Location);
 
@@ -80,7 +80,7 @@ namespace Ixdevex.UI.Desktop {
 				}
 			} catch {
 				string stamp = DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss");
-				string reportFile = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + Path.DirectorySeparatorChar + "ErrorReport_" + stamp + ".txt";
+				string reportFile = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + Path.DirectorySeparatorChar + "ErrorReport_" + stamp + ".txt";
 
 				using (Stream reportStream = new FileStream(reportFile, FileMode.Create))
 					WriteErrorToStream(reportStream);
