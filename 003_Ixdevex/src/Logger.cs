@@ -12,9 +12,8 @@ namespace Ixdevex
 	/// </summary>
 	public static class Logger
 	{
-		private const int RecentLineCount = 200;
 		private static TraceLevel loggerLevel = TraceLevel.Warning;
-		private static CircularBuffer<string> recent = new CircularBuffer<string>(RecentLineCount);
+		private static CircularBuffer<string> recent = new CircularBuffer<string>(Settings.LoggerBufferCapacity);
 		private static object locker = new object();
 
 		/// <summary>The most detailed level that is logged.</summary>
