@@ -149,10 +149,10 @@ namespace Ixdevex
         {
             get 
             {
-                int at = address.IndexOf("//") + 2;
+                int at = address.IndexOf("//");
                 if (at < 0)
                     return string.Empty;
-                at = address.IndexOf('/', at);
+                at = address.IndexOf('/', at + 2);
                 return at < 0 ? string.Empty : address.Substring(at + 1).Replace("/", ""); 
             }
         }
@@ -285,7 +285,7 @@ namespace Ixdevex
                 // ExitSession message rather than null. Turning it into an ErrorReturn lets
                 // CheckForError raise it like any remote error.
                 if (result == null)
-                    result = ErrorMessage("Timed Out, Request Number: " + index, ExecutionContext.IsServer ? ErrorLocation.Server : ErrorLocation.Client);
+                    result = ErrorMessage("Timed Out, Request Number: " + index, ExecutionContext.IsServer ? ErrorLocation.ServerWaiting : ErrorLocation.ViewerWaiting);
             }
             return result;
         }

@@ -51,11 +51,40 @@ namespace Ixdevex
 				{
 					case ItemQuantity.One: quantityText = OneSuffix; break;
 					case ItemQuantity.Several: quantityText = SeveralSuffix; break;
-					case ItemQuantity.Select: quantityText = SelectSuffix; break;
+					case ItemQuantity.Selected: quantityText = SelectSuffix; break;
 					default: quantityText = ""; break;
 				}
 
 			return tableName + "_" + quantityText + (useLink ? LinkSuffix : "") + (diverse ? DiverseSuffix : "") + (singleLock ? LockSuffix : "");
+		}
+
+		/// <summary>
+		/// A member has a column in its class's table when it holds one value (a datum or an object's
+		/// reference) that is neither calculated nor volatile.
+		/// </summary>
+		internal static bool IsPersisted(Member member)
+		{
+			return (member is Property || member is ViewMember) && member.ActualQuantity == ItemQuantity.One
+				&& !member.IsCalculated && member.FlagSet.AllClear(FlagSet.Volatile);
+		}
+
+		/// <summary>
+		/// The length of a data class's columns and parameters: a text or binary class defined
+		/// without a length gets the default text length, a decimal without a precision the default
+		/// precision.
+		/// </summary>
+		internal static int FieldLength(DataClass dc)
+		{
+			if (dc.Length > 0)
+				return dc.Length;
+			if (dc.BaseDataType.TakesLength())
+				return Settings.DataClassDefaultTextLength;
+			return dc.BaseDataType.TakesPrecision() ? Settings.DataClassDefaultPrecision : 0;
+		}
+
+		internal static int FieldScale(DataClass dc)
+		{
+			return dc.BaseDataType.TakesPrecision() && dc.Length <= 0 ? Settings.DataClassDefaultScale : dc.Scale;
 		}
 
 		internal static string UpdateName(string tableName)
@@ -105,7 +134,7 @@ namespace Ixdevex
 			string tableName = targetClass.TableName;
 			string viewName = ViewName(tableName, false, singleLock);
 
-			builder.AddParameterAndWhere(BaseDataType.Int, viewName, "id");
+			builder.AddParameterAndWhere(BaseDataType.Reference, viewName, "id");
 			builder.AddJoinItem(viewName, "", "", false, "", "", false);
 
 			string procName = ProcName(tableName, null, ItemQuantity.One, false, false, singleLock);
@@ -122,14 +151,14 @@ namespace Ixdevex
 			if (useLink)
 			{
 				builder.AddJoinItem("link", "", "child", false, viewName, "id", false);
-				builder.AddParameterAndWhere(BaseDataType.Int, "link", "parent");
-				builder.AddParameterAndWhere(BaseDataType.SmallInt, "link", "slot");
+				builder.AddParameterAndWhere(BaseDataType.Reference, "link", "parent");
+				builder.AddParameterAndWhere(BaseDataType.ShortInteger, "link", "slot");
 				if (member != null)
 					AddCondition(builder, viewName, member, false);
 			}
 			else
 			{
-				builder.AddParameterAndWhere(BaseDataType.Int, viewName, "parent");
+				builder.AddParameterAndWhere(BaseDataType.Reference, viewName, "parent");
 				if (member != null)
 					AddCondition(builder, viewName, member, false);
 			}
@@ -148,7 +177,7 @@ namespace Ixdevex
 
 			builder.AddJoinItem(viewName, "", "", false, "", "", false);
 			builder.AddJoinItem("link", "", "parent", false, viewName, "id", false);
-			builder.AddParameterAndWhere(BaseDataType.Int, "link", "child");
+			builder.AddParameterAndWhere(BaseDataType.Reference, "link", "child");
 			SetOrderBy(builder, targetClass);
 
 			string procName = ProcName(tableName, AssociationSuffix, ItemQuantity.None, false, diverse, false);
@@ -189,7 +218,7 @@ namespace Ixdevex
 
 			foreach (Member member in oc.Members)
 			{
-				if (member.FlagSet.AnyClear(MemberFlagSet.Persisted | MemberFlagSet.Read))
+				if (!IsPersisted(member) || member.FlagSet.AllClear(FlagSet.Discriminative))
 					continue;
 
 				//If this is an object member, get the discriminating members of that object too.
@@ -214,7 +243,7 @@ namespace Ixdevex
 		/// <param name="keys">Pairs of member references and values used to restrict the selection.</param>
 		internal string CreateDiscriminateQuery(IIxdevexList list, object[] keys)
 		{
-			bool useLink = list.Flags.AllSet(IxdevexListFlagSet.Rooted);
+			bool useLink = list.Flags.AllSet(FlagSet.UseLinkTable);
 			string viewName = DiscriminateViewName(targetClass.TableName, useLink);
 
 			Builder builder = new Builder(this);
@@ -280,15 +309,15 @@ namespace Ixdevex
 			StringBuilder paramList = new StringBuilder();
 			StringBuilder assignList = new StringBuilder();
 			foreach (Member member in targetClass.Members)
-				if (member.FlagSet.AllSet(MemberFlagSet.Persisted))
+				if (IsPersisted(member))
 				{
 					string name = member.Name;
 					DataClass dc = member.MemberClass as DataClass;
 
 					assignList.Append(dbc.UpdateField(name));
 					paramList.Append(dc == null ?
-						dbc.UpdateParameter(BaseDataType.Ref, name, 0, 0, 0) :
-						dbc.UpdateParameter(dc.BaseDataType, name, dc.Length, dc.TypicalLength, dc.Scale));
+						dbc.UpdateParameter(BaseDataType.Reference, name, 0, 0, 0) :
+						dbc.UpdateParameter(dc.BaseDataType, name, FieldLength(dc), dc.TypicalLength, FieldScale(dc)));
 				}
 
 			string createDef = dbc.CreateUpdateProc(procName, paramList.ToString(), tableName, assignList.ToString(), !targetClass.HasBaseClass);
@@ -304,7 +333,7 @@ namespace Ixdevex
 
 			foreach (Member member in oc.Members)
 			{
-				if (member.FlagSet.AllSet(MemberFlagSet.Persisted | MemberFlagSet.Read))
+				if (IsPersisted(member))
 					if (!member.IsObjectMember)						//The object is not retrieved, but the id is present instead.
 						builder.AddOrderItem(member.ColumnName);
 			}
@@ -339,13 +368,13 @@ namespace Ixdevex
 				builder.AddSelectItem(tableName, "versionNumber", "versionNumber");
 			
 			foreach (Member member in oc.Members)
-				if (member.FlagSet.AllSet(MemberFlagSet.Persisted))
+				if (IsPersisted(member))
 					builder.AddSelectItem(tableName, member.Name, member.ColumnName);
 		}
 
 		private void AddCondition(Builder builder, string tableOrView, Member member, bool useLike)
 		{
-			BaseDataType bdt = BaseDataType.Ref;
+			BaseDataType bdt = BaseDataType.Reference;
 			int length = 0;
 			int scale = 0;
 
@@ -353,20 +382,20 @@ namespace Ixdevex
 			if (dc != null)
 			{
 				bdt = dc.BaseDataType;
-				length = dc.Length;
-				scale = dc.Scale;
+				length = FieldLength(dc);
+				scale = FieldScale(dc);
 			}
 
 			if (useLike)
 			{
 				//If it's of type varchar apply LIKE to it rather than =.
-				if (bdt == BaseDataType.NVarChar)
+				if (bdt == BaseDataType.LongText)
 					length = 30;
 
-				bdt = BaseDataType.VarChar;
+				bdt = BaseDataType.CoercedText;
 			}
 
-			Comparator comparison = (Comparator)(useLike ? Comparator.Like : Comparator.Equals);
+			Comparator comparison = (Comparator)(useLike ? Comparator.Matches : Comparator.Equal);
 			builder.AddParameterAndWhere(bdt, length, scale, tableOrView, member.ColumnName, comparison);
 		}
 
@@ -400,7 +429,7 @@ namespace Ixdevex
 
 			internal void AddSelectItem(string tableName, string fieldName, string columnName)
 			{
-				fieldList = dbc.SelectItem(fieldList, tableName, fieldName, columnName, AggregateFunction.None);
+				fieldList = dbc.SelectItem(fieldList, tableName, fieldName, columnName, AggregateFunction._undefined_);
 			}
 
 			internal void SetDiverseId(IndexedList<ObjectClass> derivedClasses)
@@ -415,13 +444,13 @@ namespace Ixdevex
 
 			internal void AddWhereWithValue(string tableName, string fieldName, bool useLike, object value)
 			{
-				Comparator comparison = (Comparator)(useLike ? Comparator.Like : Comparator.Equals);
+				Comparator comparison = (Comparator)(useLike ? Comparator.Matches : Comparator.Equal);
 				whereClause = dbc.WhereItem(whereClause, tableName, fieldName, comparison, value);
 			}
 
 			internal void AddParameterAndWhere(BaseDataType bdt, string tableName, string fieldName)
 			{
-				AddParameterAndWhere(bdt, 0, 0, tableName, fieldName, Comparator.Equals);
+				AddParameterAndWhere(bdt, 0, 0, tableName, fieldName, Comparator.Equal);
 			}
 
 			internal void AddParameterAndWhere(BaseDataType bdt, int length, int scale, string tableName, string fieldName, Comparator comparator)

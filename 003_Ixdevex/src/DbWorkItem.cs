@@ -131,18 +131,18 @@ namespace Ixdevex
         {
             get
             {
-                return ((dbWorkItemType == DbWorkItemType.ScalarSproc)
+                return ((dbWorkItemType == DbWorkItemType.SelectProc)
                      || (dbWorkItemType == DbWorkItemType.ScalarProc)
                      || (dbWorkItemType == DbWorkItemType.NonQueryProc));
             }
         }
 
-        /* Tell that this item is a locking SP, a scalar SP whose name ends with Lock */
+        /* Tell that this item is a locking SP, a select SP whose name ends with Lock */
         internal bool IsLockSp
         {
             get
             {
-                return ((dbWorkItemType == DbWorkItemType.ScalarSproc) && (workText.EndsWith("Lock")));
+                return ((dbWorkItemType == DbWorkItemType.SelectProc) && (workText.EndsWith("Lock")));
             }
         }
 

@@ -270,7 +270,7 @@ namespace Ixdevex
                             {
                                 case DbWorkItemType.SelectProc:
                                 case DbWorkItemType.Select:
-                                    behaviour = this.currentTxn != null ? CommandBehavior.Default : CommandBehavior.SequentialAccess;
+                                    behaviour = CommandBehavior.Default;   // rows are read by column name, not in column order
                                     dr = command.ExecuteReader(behaviour);
                                     workItem.Result = workItem.DataReaderReader(dr);
                                     break;
@@ -311,7 +311,7 @@ namespace Ixdevex
                             }
 
                             dbResult = this.database.Commander.ResultTypeFor(e);
-                            if (++failures == retries ||
+                            if (++failures >= retries ||
                                 dbResult != DatabaseResultType.Timeout && dbResult != DatabaseResultType.DeadlockVictim)
                             {
                                 workItem.Result = new IxdevexDatabaseException(dbResult, e, "Executing {0} on {1} : {2}", 
@@ -581,7 +581,7 @@ namespace Ixdevex
                     }
                     goto default;
                 default:
-                    workItem.Result = new IxdevexDatabaseException("Object not updated - reference:", obj.ToReference());
+                    workItem.Result = new IxdevexDatabaseException("Object not updated - reference: {0}", obj.ToReference());
                     return false;
             }
 
@@ -595,9 +595,14 @@ namespace Ixdevex
             DbParameter dbParam;
 
             pName = this.database.Commander.ParameterName(name, true);
-            dbParam = updateCommand.CreateParameter();
-            dbParam.ParameterName = pName;
-            this.updateCommand.Parameters.Add(dbParam);
+            if (this.updateCommand.Parameters.Contains(pName))
+                dbParam = this.updateCommand.Parameters[pName];
+            else
+            {
+                dbParam = updateCommand.CreateParameter();
+                dbParam.ParameterName = pName;
+                this.updateCommand.Parameters.Add(dbParam);
+            }
             dbParam.Value = this.database.Commander.CheckParameter(val);
         }
 
@@ -614,7 +619,7 @@ namespace Ixdevex
             int oldVersion;
 
             oc = localVersion.Class;
-            select = DatabaseObjectFactory.ProcName(oc.TableName, null, ItemQuantity.ManyClass, false, false, false);
+            select = DatabaseObjectFactory.ProcName(oc.TableName, null, ItemQuantity.One, false, false, false);
 
             dataReaderReader = delegate(IDataReader dr)
             {
@@ -666,7 +671,7 @@ namespace Ixdevex
                 case DatabaseExceptionOutcome.UseRemote:
                     if (remoteIsDeleted)
                     {
-                        workItem.Result = new System.InvalidOperationException("Invalid UseLocal outcome when object was deleted");
+                        workItem.Result = new System.InvalidOperationException("Invalid UseRemote outcome when object was deleted");
                         return false;
                     }
                     else

@@ -31,55 +31,78 @@ namespace Ixdevex {
          string sourceLeg = package.Model.ProjectSourceFolderPath;
          string errorFile = sourceLeg + @"Errors.txt";
          File.Delete(errorFile);
-         string grammarDefinitions = Utl.ReadEmbeddedTextResource(Assembly.GetExecutingAssembly(), "Ixdevex.ebnf");
-         SyntaxParser parser;
-         ErrorToken definitionErrors;
-         IxdevexGenerator generator = new IxdevexGenerator(package, ui);
-         bool generatedOk = SyntaxParser.GenerateParser(grammarDefinitions, generator, false, out parser, out definitionErrors);
-         parser.SymbolPattern = @"(?:\.|,|;|%|=|!=|>=|<=|>|<|\(|\)|\{|\}|\[|\]|\|)|(?:\p{L}|\p{Nl}|_)(?:\p{L}|\p{Nl}|\p{Mn}|\p{Mc}|\p{Nd}|\p{Pc}|\p{Cf})*";
-         if (definitionErrors != null) {
-            WriteErrors(null, definitionErrors, errorFile,
-                        @"The following errors occurred while preparing to parse the definition file.",
-                        parser.DumpString(@"State on conflicts found-------------"));
-            return "Errors occurred preparing to parse the definition file.\n\nThe errors are listed in the file Errors.txt, now opened.";
-         }
-         SetStatus("parsing definition file", 40);
          string definitionPath = sourceLeg + package.DefinitionFileName;
          string definitions = File.ReadAllText(definitionPath);
-         Token processedDefinitions = parser.Parse(definitions, ", .");
-         ErrorToken parseErrors = processedDefinitions as ErrorToken;
-         if (parseErrors != null) {
-            WriteErrors(definitions, parseErrors, errorFile, @"The following syntax errors occurred parsing the definition file.");
-            return "There are syntax errors in the definition file.\n\nThe errors are listed in the file Errors.txt, now opened.";
+         ErrorToken errors = ProcessDefinitions(definitions);
+         switch (failedStage) {
+            case Stage.Grammar:
+               WriteErrors(null, errors, errorFile,
+                           @"The following errors occurred while preparing to parse the definition file.",
+                           grammarDump);
+               return "Errors occurred preparing to parse the definition file.\n\nThe errors are listed in the file Errors.txt, now opened.";
+            case Stage.Syntax:
+               WriteErrors(definitions, errors, errorFile, @"The following syntax errors occurred parsing the definition file.");
+               return "There are syntax errors in the definition file.\n\nThe errors are listed in the file Errors.txt, now opened.";
+            case Stage.Semantics:
+               WriteErrors(definitions, errors, errorFile, @"The following semantic errors occurred parsing the definition file.");
+               return "There are semantic errors in the definition file.\n\nThe errors are listed in the file Errors.txt, now opened.";
          }
-         SetStatus("Generating defined objects", 60);
-         Token generationErrors = parser.GenerateCode((ProductionToken)processedDefinitions);
-         if (generationErrors is ErrorToken) {
-            WriteErrors(definitions, (ErrorToken)generationErrors, errorFile, @"The following semantic errors occurred parsing the definition file.");
-            return "There are semantic errors in the definition file.\n\nThe errors are listed in the file Errors.txt, now opened.";
-         }
+         // the domain numbers the new classes (Source removes those no longer defined)
+         foreach (PersistentClass persistentClass in package.PersistentClasses)
+            if (persistentClass.GetType() == typeof(ObjectClass))
+               The.Domain.AddObjectClass((ObjectClass)persistentClass);
          if (package == The.Domain.IxdevexPackage)
             package.SetPackageMetaData(typeof(Persistent).Assembly);
          // Make an instance of each singleton now to initialize any associations
          foreach (ObjectClass singleton in package.FindSingletons())
             package.ParentEnvironment.GetEntryPoint(singleton, true);  // generates if needed
-         // Now post update process each new class, which should result in
+         SetStatus("Parsing and object generation complete", 100);
+         return null;
+      }
+
+      /// <summary>Parses the definitions text with the grammar Ixdevex.ebnf, generates the
+      /// objects defined within into the package and post update processes its object
+      /// classes, without reading or writing any file and without binding classes to code.
+      /// Returns null if successful, else the errors (their sections are positions in
+      /// definitions).</summary>
+      internal ErrorToken ProcessDefinitions(string definitions) {
+         failedStage = Stage.Grammar;
+         string grammarDefinitions = Utl.ReadEmbeddedTextResource(Assembly.GetExecutingAssembly(), "Ixdevex.ebnf");
+         SyntaxParser parser;
+         ErrorToken definitionErrors;
+         IxdevexGenerator generator = new IxdevexGenerator(package, ui);
+         bool generatedOk = SyntaxParser.GenerateParser(grammarDefinitions, generator, false, out parser, out definitionErrors);
+         if (definitionErrors != null) {
+            grammarDump = parser == null ? string.Empty : parser.DumpString(@"State on conflicts found-------------");
+            return definitionErrors;
+         }
+         parser.SymbolPattern = @"(?:\.|,|;|%|=|!=|>=|<=|>|<|\(|\)|\{|\}|\[|\]|\|)|(?:\p{L}|\p{Nl}|_)(?:\p{L}|\p{Nl}|\p{Mn}|\p{Mc}|\p{Nd}|\p{Pc}|\p{Cf})*";
+         failedStage = Stage.Syntax;
+         SetStatus("parsing definition file", 40);
+         Token processedDefinitions = parser.Parse(definitions, ", .");
+         ErrorToken parseErrors = processedDefinitions as ErrorToken;
+         if (parseErrors != null)
+            return parseErrors;
+         failedStage = Stage.Semantics;
+         SetStatus("Generating defined objects", 60);
+         Token generationErrors = parser.GenerateCode((ProductionToken)processedDefinitions);
+         if (generationErrors is ErrorToken)
+            return (ErrorToken)generationErrors;
+         // Now post update process each class, which should result in
          //    no errors, but we do them here after all assocations have been resolved
          //    for robustness sake.
          SetStatus("Performing post update process", 80);
+         definitionErrors = new ErrorToken();
          foreach (PersistentClass persistentClass in package.PersistentClasses) {
-            definitionErrors = new ErrorToken();
             if (persistentClass is ObjectClass) {
                ErrorToken postUpdateErrors = ((ObjectClass)persistentClass).PostUpdateProcess();
                if (postUpdateErrors != null)
                   definitionErrors.AddFrom(postUpdateErrors);
             }
-            if (definitionErrors.Count > 0) {
-               WriteErrors(definitions, definitionErrors, errorFile, @"The following semantic errors occurred parsing the definition file.");
-               return "There are semantic errors in the definition file.\n\nThe errors are listed in the file Errors.txt, now opened.";
-            }
          }
-         SetStatus("Parsing and object generation complete", 100);
+         if (definitionErrors.Count > 0)
+            return definitionErrors;
+         failedStage = Stage.None;
          return null;
       }
 
@@ -131,9 +154,13 @@ namespace Ixdevex {
             ui.SetStatus(message, percentComplete);
       }
 
+      private enum Stage { None, Grammar, Syntax, Semantics }
+
       private Package package;
       private UserInterface ui;
       private string status;
+      private Stage failedStage;
+      private string grammarDump;
       
    }
 }

@@ -102,6 +102,18 @@ namespace Ixdevex
       return(new ForeignReference(Reference.ReadFromMessage(message), Reference.ReadFromMessage(message)));
     }
 
+    /// <summary>
+    ///   Retrieves the referenced object from its domain through the session's ResolveReference
+    ///   handlers, and keeps the local copy of its reference.
+    /// </summary>
+    private void Retrieve() {
+      Session session = Session.ActiveSession;
+      Persistent obj = session == null ? null : session.OnResolveReference(this);
+      if(obj == null)
+        throw new IxdevexDeReferenceException(original, "domain", localCopy.DbOrDomainNumber);
+      localCopy = obj.ToReference();
+    }
+
     private Reference localCopy;
     private Reference original;
   }

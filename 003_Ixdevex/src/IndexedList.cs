@@ -858,7 +858,7 @@ namespace Ixdevex
     public Layout GetDefaultLayout() {
       if (Flags.AllSet(FlagSet.Diverse | FlagSet.MultipleMany))
         return Layout.DiverseLookup;
-      LayoutType type = Flags.AllSet(FlagSet.MultipleMany) ? LayoutType.SingleObject : LayoutType.Collection;
+      LayoutType type = Flags.AllSet(FlagSet.MultipleMany) ? LayoutType.Form : LayoutType.Grid;
       return Class.GetDefaultLayout(type);
     }
     public override string ToString() {

@@ -28,6 +28,8 @@ namespace Ixdevex
 		private List<ClassCategory> existingCategories;
 		private List<Workspace> existingMaps;
 		private List<string> definedNames;
+		private Dictionary<ObjectClass, ProductionToken> classTokens;
+		private List<ObjectClass> updatedClasses;
 
 		internal IxdevexGenerator(Package package, UserInterface ui)
 		{
@@ -40,6 +42,8 @@ namespace Ixdevex
 			existingCategories = new List<ClassCategory>(package.ClassCategories);
 			existingMaps = new List<Workspace>(package.Workspaces);
 			definedNames = new List<string>();
+			classTokens = new Dictionary<ObjectClass, ProductionToken>();
+			updatedClasses = new List<ObjectClass>();
 		}
 
 		public int CurrentPass
@@ -123,6 +127,18 @@ namespace Ixdevex
 			List<string> list = new List<string>();
 			foreach (SymbolToken st in productionToken) list.Add(st.Value);
 			return new GeneratedToken(productionToken, list);
+		}
+
+		// Pass 2 of a class of this definition, after that of its base classes, whose members
+		// take the first slots; nothing for a class of another package or one done already.
+		private ErrorToken UpdateClass(ObjectClass oc)
+		{
+			ProductionToken classToken;
+			if (!classTokens.TryGetValue(oc, out classToken) || updatedClasses.Contains(oc)) return null;
+			updatedClasses.Add(oc);
+			ErrorToken error = oc.BaseObjectClass == null ? null : UpdateClass(oc.BaseObjectClass);
+			if (error != null) return error;
+			return oc.UpdateFromToken(classToken, scopePackages);
 		}
 
 		private bool CheckName(string name, Section section, out ErrorToken error)
@@ -445,6 +461,7 @@ namespace Ixdevex
 			{
 
 				ObjectClass oc = (ObjectClass)productionToken.GeneratedValue(1);
+				classTokens[oc] = productionToken;
 				error = oc.SetClassInfo(productionToken, scopePackages);
 				if (error != null) return error;
 			}
@@ -458,7 +475,7 @@ namespace Ixdevex
 			else if (currentPass == 2)
 			{
 				ObjectClass oc = (ObjectClass)productionToken.GeneratedValue(1);
-				error = oc.UpdateFromToken(productionToken, scopePackages);
+				error = UpdateClass(oc);
 				if (error != null) return error;
 			}
 			return null;
@@ -508,6 +525,8 @@ namespace Ixdevex
 				if (sb.Length > 0) sb.Append(',');
 				string s = st.Value;
 				if (s == "readonly") s = "read only";
+				if (s == "linked") s = "use link table";
+				if (FlagSet.Parse(s) == 0) return new ErrorToken(st.Section, "Invalid qualifier for properties");
 				sb.Append(s);
 			}
 			FlagSet functions = FlagSet.Parse(sb.ToString());
@@ -655,7 +674,11 @@ namespace Ixdevex
 					existingMaps.Remove(ws);
 				}
 				ws.DefaultSize = (PSize)productionToken.GeneratedValue(1);
-
+			}
+			else if (currentPass == 1)
+			{
+				// the panes once all classes exist, for the classes that they show
+				Workspace ws = package.FindWorkspace((string)productionToken.GeneratedValue(0));
 				error = ws.RootPane.UpdatePanesFrom(productionToken.ProdToken(2), scopePackages);
 			}
 			paneNames.Clear();
@@ -712,7 +735,7 @@ namespace Ixdevex
 			if (productionToken.Count > 0)
 			{
 				size = (int)productionToken.IntegerValue(0);
-				if (productionToken.SymbolValue(1) == "%") size = -size;
+				if (productionToken.Count > 1 && productionToken.SymbolValue(1) == "%") size = -size;
 			}
 			return new GeneratedToken(productionToken, size);
 		}
@@ -752,13 +775,21 @@ namespace Ixdevex
 		{
 			if (currentPass == 0)
 			{
+				// a layout type is one or more words ("built in"); "or" separates them
 				LayoutType result = default(LayoutType);
+				string words = "";
 				foreach (Token tok in productionToken)
 				{
 					SymbolToken symbol = tok as SymbolToken;
 					if (symbol != null && symbol.Value != "or")
-						result |= LayoutType.Parse(symbol.Value);
+						words += symbol.Value + " ";
+					else
+					{
+						result |= LayoutType.Parse(words);
+						words = "";
+					}
 				}
+				result |= LayoutType.Parse(words);
 				return new GeneratedToken(productionToken, result);
 			}
 			else
@@ -846,6 +877,7 @@ namespace Ixdevex
 			else if (currentPass == 1)
 			{
 				ViewClass vc = (ViewClass)productionToken.GeneratedValue(0);
+				classTokens[vc] = productionToken;
 				error = vc.SetClassInfo(productionToken, scopePackages);
 				if (error != null) return error;
 			}
@@ -858,7 +890,14 @@ namespace Ixdevex
 			else if (currentPass == 2)
 			{
 				ViewClass vc = (ViewClass)productionToken.GeneratedValue(0);
-				error = vc.UpdateFromToken(productionToken, scopePackages);
+				// the members of the classes that the view traverses come first
+				foreach (ObjectClass oc in new List<ObjectClass>(classTokens.Keys))
+				{
+					if (oc is ViewClass) continue;
+					error = UpdateClass(oc);
+					if (error != null) return error;
+				}
+				error = UpdateClass(vc);
 				if (error != null) return error;
 			}
 			return null;

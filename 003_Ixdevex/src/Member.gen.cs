@@ -29,6 +29,8 @@ namespace Ixdevex
         private const int slotNum_flagSet = 6;
         private const int slotNum_summary = 7;
         private const int slotNum_remarks = 8;
+        private const int slotNum_source = 9;
+        private const int slotNum_singularName = 10;
 
         private const string dbColName_name = "Member_name";
         private const string dbColName_friendlyName = "Member_friendlyName";
@@ -38,6 +40,8 @@ namespace Ixdevex
         private const string dbColName_flagSet = "Member_flagSet";
         private const string dbColName_summary = "Member_summary";
         private const string dbColName_remarks = "Member_remarks";
+        private const string dbColName_source = "Member_source";
+        private const string dbColName_singularName = "Member_singularName";
 
         #endregion
 
@@ -121,6 +125,8 @@ namespace Ixdevex
             flagSet = (FlagSet)db__.ReadInt32(dr__, dbColName_flagSet);
             summary = db__.ReadCoercedString(dr__, dbColName_summary);
             remarks = db__.ReadCoercedString(dr__, dbColName_remarks);
+            source = db__.ReadCoercedString(dr__, dbColName_source);
+            singularName = db__.ReadString(dr__, dbColName_singularName);
         }
 
         public override bool SaveToDatabase(Database db__, Reference id__, object context__)
@@ -144,6 +150,8 @@ namespace Ixdevex
                 db__.SetParameter("FlagSet", (int)flagSet);
                 db__.SetParameter("Summary", summary);
                 db__.SetParameter("Remarks", remarks);
+                db__.SetParameter("Source", source);
+                db__.SetParameter("SingularName", singularName);
 
                 // Save the object
                 if (!db__.SaveObject(context__, objClass, out recorded))
@@ -188,6 +196,8 @@ namespace Ixdevex
                 case 6 : flagSet = (FlagSet)message__.ReadInt32(); break;
                 case 7 : summary = message__.ReadCoercedString(); break;
                 case 8 : remarks = message__.ReadCoercedString(); break;
+                case 9 : source = message__.ReadCoercedString(); break;
+                case 10 : singularName = message__.ReadString(); break;
 
                 // Let parent class handle the rest
                 default : base.SetMemberFromMessage(slot__, length__, message__); break;
@@ -209,6 +219,8 @@ namespace Ixdevex
             message__.Append(6, (int)flagSet);
             message__.Append(7, summary);
             message__.Append(8, remarks);
+            message__.Append(9, source);
+            message__.Append(10, singularName);
 
             if (topLevel__)
                 message__.Append(-1);
@@ -229,6 +241,8 @@ namespace Ixdevex
                 friendlyName = String.Empty;
                 summary = String.Empty;
                 remarks = String.Empty;
+                source = String.Empty;
+                singularName = String.Empty;
             }
 
             if (initCollections__)
@@ -273,6 +287,8 @@ namespace Ixdevex
                 case slotNum_flagSet : return FlagSet;
                 case slotNum_summary : return Summary;
                 case slotNum_remarks : return Remarks;
+                case slotNum_source : return Source;
+                case slotNum_singularName : return SingularName;
                 default : return base.GetMemberValue(slot__);
             }
         }
@@ -290,6 +306,8 @@ namespace Ixdevex
                 case slotNum_flagSet : FlagSet = ValueOf<FlagSet>(value__); break;
                 case slotNum_summary : Summary = ValueOf<string>(value__); break;
                 case slotNum_remarks : Remarks = ValueOf<string>(value__); break;
+                case slotNum_source : Source = ValueOf<string>(value__); break;
+                case slotNum_singularName : SingularName = ValueOf<string>(value__); break;
                 default : base.SetMemberValue(slot__, value__); break;
             }
         }
@@ -307,6 +325,8 @@ namespace Ixdevex
                 case slotNum_flagSet : return flagSet;
                 case slotNum_summary : return summary;
                 case slotNum_remarks : return remarks;
+                case slotNum_source : return source;
+                case slotNum_singularName : return singularName;
                 default : return base.GetFieldValue(slot__);
             }
         }
@@ -324,6 +344,8 @@ namespace Ixdevex
                 case slotNum_flagSet : flagSet = ValueOf<FlagSet>(value__); break;
                 case slotNum_summary : summary = ValueOf<string>(value__); break;
                 case slotNum_remarks : remarks = ValueOf<string>(value__); break;
+                case slotNum_source : source = ValueOf<string>(value__); break;
+                case slotNum_singularName : singularName = ValueOf<string>(value__); break;
                 default : base.SetFieldValue(slot__, value__); break;
             }
         }
@@ -442,6 +464,28 @@ namespace Ixdevex
             set
             {
                 SetModified(); remarks = value; OnModified();
+            }
+        }
+
+        private string source;
+
+        public string Source
+        {
+            get { return source; }
+            set
+            {
+                SetModified(); source = value; OnModified();
+            }
+        }
+
+        private string singularName;
+
+        public string SingularName
+        {
+            get { return singularName; }
+            set
+            {
+                SetModified(); singularName = value; OnModified();
             }
         }
 

@@ -30,6 +30,8 @@ namespace Ixdevex {
     public Message(MessageType messageType, byte[] data) {
       this.messageType = messageType;
       this.data = data;
+      this.capacity = data.Length;
+      this.sessionRef = Reference.Empty;
       this.readable = true;
       this.pos = 0;
     }
@@ -60,7 +62,7 @@ namespace Ixdevex {
       if (!ReadInt32(stream, out tmp)) return null;
       tmp &= byteMask;
       MessageType messageType = (MessageType)tmp;
-      if (messageType <= MessageType.NotSet || messageType > MessageType.MaxType)
+      if (messageType <= 0 || messageType > MessageType.TopValue)
         throw new IxdevexNetException("Invalid message type in message Stream.");
       Message result = new Message(messageType, stream);
       return result;
@@ -811,7 +813,7 @@ namespace Ixdevex {
         result = ProvisionalPool.DeReference(objectRef, false);
         isViewerLookupMiss = result == null && ExecutionContext.IsViewer;
       }
-      else if (checkCache && readClass.ClassFlagSet.AllSet((FlagSet)MetaClassMasks.Cached)) {
+      else if (checkCache && readClass.ClassFlagSet.AllSet(FlagSet.UseCache)) {
         result = ObjectCache.Lookup(objectRef);
         isCacheMiss = result == null;
       }
@@ -934,6 +936,7 @@ namespace Ixdevex {
         Append(value.capacity);
         Append(value.readable);
         Append(value.data);      
+        Append(value.sessionRef);
       }
     }
 
@@ -947,7 +950,8 @@ namespace Ixdevex {
         Flags = ReadInt32(),
         capacity = ReadInt32(),
         readable = ReadBoolean(),
-        data = ReadBytes()
+        data = ReadBytes(),
+        sessionRef = ReadIReference()
       };
     }
     #endregion
@@ -1002,7 +1006,9 @@ namespace Ixdevex {
         Byte[] outData = new Byte[originalLength];
         inputStream = new MemoryStream(this.data, 4, compressedLength);
         compressStream = new DeflateStream(inputStream, CompressionMode.Decompress);
-        int bytesRead = compressStream.Read(outData, 0, originalLength);
+        int bytesRead = 0, read;
+        while (bytesRead < originalLength && (read = compressStream.Read(outData, bytesRead, originalLength - bytesRead)) > 0)
+          bytesRead += read;
         this.data = outData;
         this.capacity = originalLength;
         this.pos = 0;

@@ -93,7 +93,7 @@ namespace Ixdevex {
         /// Get whether the Persistent object that this MetaReference points to lives in a foreign Domain.
         /// </summary>
         public bool IsForeign {
-            get { return OwningDomain != The.Domain; }
+            get { return nameSections[0] != The.Domain.Name && nameSections[0] != "*"; }
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace Ixdevex
 				{
 					ProvisionalPool.Remove(sourceRef);
 					obj.SetReference(resultRef);
-					if(obj.ClassFlags.AllSet(ClassFlagSet.StaleBaseClass))	//Is the twin pair now in a stale state?
+					if(obj.ClassFlags.AllSet(FlagSet.UseCache))	//Is the twin pair now in a stale state?
 						ObjectCache.Add(obj);
 				}
 			}

@@ -196,7 +196,7 @@ namespace Ixdevex
                 bool mListChanged = listMutations.TryGetValue(list, out mutationList);
                 bool pendingRefresh = mListChanged && mutationList[0].Reason == LinkageEventArgs.EventReason.LinkRefresh;
                 if (args.Reason == LinkageEventArgs.EventReason.LinkCreation) objectMutations.Add(args.Containee);
-                if (pendingRefresh || list.Flags.AllSet(MemberFlags.NoMutationTracking)) return;  // no change needed if there's an outstanding refresh
+                if (pendingRefresh || list.Flags.AllSet(FlagSet.Volatile)) return;  // no change needed if there's an outstanding refresh
                 if (!mListChanged)
                 {
                     mutationList = new List<LinkageEventArgs>();
@@ -215,9 +215,9 @@ namespace Ixdevex
             if (!propagationOutstanding)    // if the propagation timer isn't already going, we need to start it
             {
                 propagationOutstanding = true;
-                nextPropagationTicks = Environment.TickCount + Settings.PropagatorInterval;
+                nextPropagationTicks = System.Environment.TickCount + Settings.PropagatorInterval;
             }
-            if (Environment.TickCount < nextPropagationTicks)
+            if (System.Environment.TickCount < nextPropagationTicks)
                  propagationTimer.Change(Settings.PropagatorDelay, Timeout.Infinite);
         } 
  

@@ -47,7 +47,7 @@ namespace Ixdevex {
                     "OR TRUNCATE((`link`.`child` % {1}) / {2}, 0) = `_param1`;" +
                     "\r\nEND"
             };
-        private string newline= Environment.NewLine;
+        private string newline= System.Environment.NewLine;
 
         internal MySqlCommander() {
         }
@@ -68,7 +68,7 @@ namespace Ixdevex {
         }
 
         public DbConnection OpenConnection(DbWorker dbWorker) {
-            string conString= dbWorker.Database.ConnectString;
+            string conString= dbWorker == null ? string.Empty : dbWorker.Database.ConnectString;
             if (dbWorker != null)
                 conString+= ";Allow User Variables = true;";
             var conn = new MySqlConnection(conString);
@@ -164,50 +164,50 @@ namespace Ixdevex {
        // Do not include the field delimiters, since this is used to construct a query with multiple fields.
        private string FieldDefNoDelims(BaseDataType bdt, string name, int length, int typicalLength, int scale) {
             switch (bdt) {
-                case BaseDataType.Logical:
+                case BaseDataType.Boolean:
                     return string.Format("{0} BOOL", name);
                 case BaseDataType.Byte:
                     return string.Format("{0} TINYINT UNSIGNED", name);
-                case BaseDataType.Short:
+                case BaseDataType.ShortInteger:
                     return string.Format("{0} SMALLINT", name);
                 case BaseDataType.Integer:
-                case BaseDataType.Unsigned:
-                case BaseDataType.Recycled:
-                case BaseDataType.VersionRecord:
+                case BaseDataType.Enumerated:
+                case BaseDataType.Combinable:
+                case BaseDataType.BaseDataType_:
                     return string.Format("{0} INT", name);
-                case BaseDataType.Long:
-                case BaseDataType.Character:
-                case BaseDataType.BigInt:
+                case BaseDataType.LongInteger:
+                case BaseDataType.Reference:
+                case BaseDataType.Colour:
                     return string.Format("{0} BIGINT", name);
                 case BaseDataType.Float:
                     return string.Format("{0} FLOAT", name);
-                case BaseDataType.Double:
+                case BaseDataType.DoubleFloat:
                     return string.Format("{0} DOUBLE", name);
                 case BaseDataType.Decimal:
                     return string.Format("{0} DECIMAL({1},{2})", name, length, scale);
-                case BaseDataType.Money:
+                case BaseDataType.CurrencyAmount:
                     return string.Format("{0} DECIMAL(19,4)", name);
                 case BaseDataType.Datetime:
                     return string.Format("{0} DATETIME", name);
-                case BaseDataType.Vstring:
+                case BaseDataType.Text:
                     if (UseVarchar(length, typicalLength)) {
                         if (length > maxVlength)
                             return string.Format("{0} {1}TEXT", name, UseLong(length, true) ? "LONG" : "MEDIUM");
                         return string.Format("{0} VARCHAR({1})", name, length);
                     }
                     return string.Format("{0} CHAR({1})", name, length);
-                case BaseDataType.VtString:
+                case BaseDataType.CoercedText:
                     return string.Format("{0} VARCHAR({1})", name, length);    // reference doesn't seem to be case sensitive
-                case BaseDataType.Text:
+                case BaseDataType.LongText:
                     return string.Format("{0} LONGTEXT", name);
-                case BaseDataType.Vbinary:
+                case BaseDataType.Binary:
                     if (length > maxVlength)
                         return string.Format("{0} {1}BLOB", name, UseLong(length, false) ? "LONG" : "MEDIUM");
                     return string.Format("{0} VARBINARY({1})", name, length);
-                case BaseDataType.Thumb:
-                case BaseDataType.Blob:
+                case BaseDataType.Image:
+                case BaseDataType.LongBinary:
                     return string.Format("{0} LONGBLOB", name);
-                case BaseDataType.TargetClass:
+                case BaseDataType.Font:
                     return string.Format("{0} VARCHAR({1})", name, fontLength);
                 default:
                     throw new ArgumentOutOfRangeException("bdt", bdt, "Unhandled field type");
@@ -216,34 +216,34 @@ namespace Ixdevex {
 
         private string FieldConstraints(BaseDataType bdt, string fieldDef) {
             switch (bdt) {
-                case BaseDataType.Logical:
+                case BaseDataType.Boolean:
                 case BaseDataType.Byte:
-                case BaseDataType.Short:
+                case BaseDataType.ShortInteger:
                 case BaseDataType.Integer:
-                case BaseDataType.Unsigned:
-                case BaseDataType.Recycled:
-                case BaseDataType.VersionRecord:
-                case BaseDataType.Long:
-                case BaseDataType.Character:
-                case BaseDataType.BigInt:
+                case BaseDataType.Enumerated:
+                case BaseDataType.Combinable:
+                case BaseDataType.BaseDataType_:
+                case BaseDataType.LongInteger:
+                case BaseDataType.Reference:
+                case BaseDataType.Colour:
                     return " NOT NULL DEFAULT 0";
                 case BaseDataType.Float:
-                case BaseDataType.Double:
+                case BaseDataType.DoubleFloat:
                 case BaseDataType.Decimal:
-                case BaseDataType.Money:
+                case BaseDataType.CurrencyAmount:
                     return " NOT NULL DEFAULT 0.0";
                 case BaseDataType.Datetime:
                     return " NOT NULL DEFAULT " + LiteralValue(minDateTime);
-                case BaseDataType.Vstring:
-                case BaseDataType.VtString:
                 case BaseDataType.Text:
-                case BaseDataType.TargetClass:
+                case BaseDataType.CoercedText:
+                case BaseDataType.LongText:
+                case BaseDataType.Font:
                     if (fieldDef.EndsWith("TEXT"))
                         return " NULL";
                     return " NOT NULL DEFAULT ''";
-                    case BaseDataType.Vbinary:
-                case BaseDataType.Thumb:
-                case BaseDataType.Blob:
+                    case BaseDataType.Binary:
+                case BaseDataType.Image:
+                case BaseDataType.LongBinary:
                     if (fieldDef.EndsWith("BLOB"))
                         return " NULL";
                     return " NOT NULL DEFAULT ''";
@@ -260,35 +260,35 @@ namespace Ixdevex {
             int adoType = (int)row["ProviderType"];
             Type dbType= (Type)row["DataType"];
             bool isLong = (bool)row["IsLong"];
-            BaseDataType bdt= memClass == null ? BaseDataType.Character : memClass.BaseDataType;
+            BaseDataType bdt= memClass == null ? BaseDataType.Reference : memClass.BaseDataType;
             int length= memClass == null ? -1 : memClass.Length;
             switch (bdt) {
-                case BaseDataType.Logical:
+                case BaseDataType.Boolean:
                     return adoType == 1;
                 case BaseDataType.Byte:
                     return adoType == 1;
-                case BaseDataType.Short:
+                case BaseDataType.ShortInteger:
                     return adoType == 2;
                 case BaseDataType.Integer:
-                case BaseDataType.Unsigned:
-                case BaseDataType.Recycled:
-                case BaseDataType.VersionRecord:
+                case BaseDataType.Enumerated:
+                case BaseDataType.Combinable:
+                case BaseDataType.BaseDataType_:
                     return adoType == 3;
-                case BaseDataType.Long:
-                case BaseDataType.Character:
-                case BaseDataType.BigInt:
+                case BaseDataType.LongInteger:
+                case BaseDataType.Reference:
+                case BaseDataType.Colour:
                     return adoType == 8;
                 case BaseDataType.Float:
                     return adoType == 4;
-                case BaseDataType.Double:
+                case BaseDataType.DoubleFloat:
                     return adoType == 5;
                 case BaseDataType.Decimal:
                     return adoType == 246 && columnSize == length && scale == memClass.Scale;
-                case BaseDataType.Money:
+                case BaseDataType.CurrencyAmount:
                     return adoType == 246 && columnSize == LongReferencePrecision && scale == 4;
                 case BaseDataType.Datetime:
                     return adoType == 12;
-                case BaseDataType.Vstring:
+                case BaseDataType.Text:
                     if (UseVarchar(memClass.Length, memClass.TypicalLength)) {
                         if (length > maxVlength)
                             return UseLong(length, true)
@@ -297,20 +297,20 @@ namespace Ixdevex {
                         return adoType == 253 && columnSize == length;
                     }
                     return adoType == 254 && columnSize == length;
-                case BaseDataType.VtString:
+                case BaseDataType.CoercedText:
                     return adoType == 253 && columnSize == length;    // reference doesn't seem to be case sensitive
-                case BaseDataType.Text:
+                case BaseDataType.LongText:
                     return adoType == 752 && columnSize == -1;
-                case BaseDataType.Vbinary:
+                case BaseDataType.Binary:
                     if (length > maxVlength)
                         return UseLong(length, false)
                                     ? (adoType == 252 && columnSize == -1)
                                     : (adoType == 252 && columnSize == maxMediumBlob - 1);
                     return adoType == 601 && columnSize == length;
-                         case BaseDataType.Thumb:
-                case BaseDataType.Blob:
+                         case BaseDataType.Image:
+                case BaseDataType.LongBinary:
                     return adoType == 252 && columnSize == -1;
-                case BaseDataType.TargetClass:
+                case BaseDataType.Font:
                     return adoType == 253 && columnSize == fontLength;
                 default:
                     throw new ArgumentOutOfRangeException("bdt", bdt, "Unhandled field type");
@@ -452,7 +452,7 @@ namespace Ixdevex {
                     newItem = string.Format("'' AS `{0}`", columnName);
             } else {
                 string tableField= FieldAccess(tableName, fieldName);
-                if (aggregate != AggregateFunction.None)
+                if (aggregate != AggregateFunction._undefined_)
                     newItem = string.Format("{0}({1}) AS `{2}`", AggText(aggregate), tableField, columnName);
                 else
                     newItem = string.Format("{0} AS `{1}`", tableField, columnName);
@@ -502,15 +502,15 @@ namespace Ixdevex {
             switch (aggregate) {
                 case AggregateFunction.Count:
                     return "COUNT";
-                case AggregateFunction.Avg:
+                case AggregateFunction.Mean:
                     return "AVG";
                 case AggregateFunction.Sum:
                     return "SUM";
-                case AggregateFunction.Min:
+                case AggregateFunction.Minimum:
                     return "MIN";
-                case AggregateFunction.Max:
+                case AggregateFunction.Maximum:
                     return "MAX";
-                case AggregateFunction.Stddev:
+                case AggregateFunction.Deviation:
                     return "STDDEV";
                 case AggregateFunction.Variance:
                     return "VARIANCE";
@@ -525,18 +525,16 @@ namespace Ixdevex {
                     return " = ";
                 case Comparator.NotEqual:
                     return " != ";
-                case Comparator.Less:
+                case Comparator.LessThan:
                     return " < ";
                 case Comparator.LessOrEqual:
                     return " <= ";
-                case Comparator.Greater:
+                case Comparator.GreaterThan:
                     return " > ";
                 case Comparator.GreaterOrEqual:
                     return " >= ";
-                case Comparator.Like:
+                case Comparator.Matches:
                     return " LIKE ";
-                case Comparator.IsNull:
-                case Comparator.IsNotNull:
                 default:
                     return string.Empty;
             }

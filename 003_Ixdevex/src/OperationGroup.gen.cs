@@ -16,8 +16,8 @@ namespace Ixdevex
 
         #region Slot Numbers and Column Names
 
-        private const int slotNum_operations = 9;
-        private const int slotNum_operationGroups = 10;
+        private const int slotNum_operations = 11;
+        private const int slotNum_operationGroups = 12;
 
 
         #endregion

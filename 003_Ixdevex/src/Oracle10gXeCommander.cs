@@ -50,7 +50,7 @@ namespace Ixdevex
            "WHERE parent = param1 AND child = param2 AND slot = param3;\r\n"
       
     };
-    string newline = Environment.NewLine;
+    string newline = System.Environment.NewLine;
 
     public string CreateConnectionString(ConnectParameterSet cps) { return null; }
     public DbConnection OpenConnection(DbWorker dbWorker) { return null; }
@@ -107,24 +107,24 @@ namespace Ixdevex
     string FieldDefNoDelims(BaseDataType bdt, string name, int length, int typicalLength, int scale) {
       switch(bdt) {
         // numerical
-        case BaseDataType.BoolByte: return(string.Format("{0} bit", name));
-        case BaseDataType.NumInt16: return(string.Format("{0} tinyint", name));
-        case BaseDataType.NumInt32: return(string.Format("{0} smallint", name));
-        case BaseDataType.NumInt64: case BaseDataType.NumInt32Decimals: case BaseDataType.TextInd:
-        case BaseDataType.Time: return(string.Format("{0} int", name));
-        case BaseDataType.NumInt64Decimals: case BaseDataType.DateTime: return(string.Format("{0} bigint", name));
-        case BaseDataType.NumFloat: return(string.Format("{0} float(24)", name));
-        case BaseDataType.NumDouble: return(string.Format("{0} float(53)", name));
-        case BaseDataType.NumDecNumDec: return(string.Format("{0} dec({1},{2})", name, length, scale));
-        case BaseDataType.Currency: return(string.Format("{0} money", name));
-        case BaseDataType.Date: return(string.Format("{0} datetime", name));
+        case BaseDataType.Boolean: return(string.Format("{0} bit", name));
+        case BaseDataType.Byte: return(string.Format("{0} tinyint", name));
+        case BaseDataType.ShortInteger: return(string.Format("{0} smallint", name));
+        case BaseDataType.Integer: case BaseDataType.Enumerated: case BaseDataType.Combinable:
+        case BaseDataType.BaseDataType_: return(string.Format("{0} int", name));
+        case BaseDataType.LongInteger: case BaseDataType.Reference: return(string.Format("{0} bigint", name));
+        case BaseDataType.Float: return(string.Format("{0} float(24)", name));
+        case BaseDataType.DoubleFloat: return(string.Format("{0} float(53)", name));
+        case BaseDataType.Decimal: return(string.Format("{0} dec({1},{2})", name, length, scale));
+        case BaseDataType.CurrencyAmount: return(string.Format("{0} money", name));
+        case BaseDataType.Datetime: return(string.Format("{0} datetime", name));
         
         // string and blob
-        case BaseDataType.CharFixed: return(string.Format("{0} char({1})", name, length));
-        case BaseDataType.TextType: return(string.Format("{0} varchar({1})", name, length));
-        case BaseDataType.CharText: return(string.Format("{0} text", name));
-        case BaseDataType.BinFixed: return(string.Format("{0} varbinary({1})", name, length));
-        case BaseDataType.BinString: case BaseDataType.BinLongBin: return(string.Format("{0} image", name));
+        case BaseDataType.Text: return(string.Format("{0} char({1})", name, length));
+        case BaseDataType.CoercedText: return(string.Format("{0} varchar({1})", name, length));
+        case BaseDataType.LongText: return(string.Format("{0} text", name));
+        case BaseDataType.Binary: return(string.Format("{0} varbinary({1})", name, length));
+        case BaseDataType.LongBinary: case BaseDataType.Image: return(string.Format("{0} image", name));
 
         default: throw new ArgumentOutOfRangeException("bdt", bdt, "Unhandled field type");
       }
@@ -137,27 +137,27 @@ namespace Ixdevex
     string FieldConstraints(BaseDataType bdt, string tableName, string fieldName) {
       switch(bdt) {
         // numerical: things are 0 by default
-        case BaseDataType.BoolByte: case BaseDataType.NumInt16: case BaseDataType.NumInt32:
-        case BaseDataType.NumInt64: case BaseDataType.NumInt32Decimals: 
-        case BaseDataType.NumInt64Decimals: case BaseDataType.TextInd: case BaseDataType.Time: 
-        case BaseDataType.DateTime:
+        case BaseDataType.Boolean: case BaseDataType.Byte: case BaseDataType.ShortInteger:
+        case BaseDataType.Integer: case BaseDataType.Enumerated: 
+        case BaseDataType.LongInteger: case BaseDataType.Combinable: case BaseDataType.BaseDataType_: 
+        case BaseDataType.Reference:
           return(string.Format(" NOT NULL CONSTRAINT [{0}_{1}_Default] DEFAULT 0", tableName, fieldName));
 
         // Floating point or fixed length numerical types default to 0.0
-        case BaseDataType.NumFloat: case BaseDataType.NumDouble: 
-        case BaseDataType.NumDecNumDec: case BaseDataType.Currency:
+        case BaseDataType.Float: case BaseDataType.DoubleFloat: 
+        case BaseDataType.Decimal: case BaseDataType.CurrencyAmount:
           return(string.Format(" NOT NULL CONSTRAINT [{0}_{1}_Default] DEFAULT 0.0", tableName, fieldName));
 
         // DateTime types with DateTime.MinValue for when the clr will not accept it
-        case BaseDataType.Date:
+        case BaseDataType.Datetime:
           return(string.Format(" NOT NULL CONSTRAINT [{0}_{1}_Default] DEFAULT '{2:yyyyMMdd}'", tableName, fieldName, minDateTime));
 
         // Character types cannot be null either
-        case BaseDataType.TextType: case BaseDataType.CharFixed:
+        case BaseDataType.CoercedText: case BaseDataType.Text:
           return(string.Format(" NOT NULL CONSTRAINT [{0}_{1}_Default] DEFAULT ''", tableName, fieldName));
         
-        case BaseDataType.BinFixed: case BaseDataType.BinString: 
-        case BaseDataType.BinLongBin: 
+        case BaseDataType.Binary: case BaseDataType.LongBinary: 
+        case BaseDataType.Image: 
           return(string.Format(" NOT NULL CONSTRAINT [{0}_{1}_Default] DEFAULT CAST ('' AS BINARY)", 
             tableName, fieldName));
 
@@ -176,35 +176,35 @@ namespace Ixdevex
       short numericPrecision = (short)row["NumericPrecision"];
       short numericScale = (short)row["NumericScale"];
       int providerType = (int)row["ProviderType"];
-      BaseDataType bdt = (memClass == null) ? BaseDataType.DateTime : memClass.BaseDataType;
+      BaseDataType bdt = (memClass == null) ? BaseDataType.Reference : memClass.BaseDataType;
       switch(bdt) {
           // Canonical SqlDbType types for signed numeric types
-        case BaseDataType.BoolByte: return(SqlDbType.Bit == (SqlDbType)providerType);
-        case BaseDataType.NumInt16: return(SqlDbType.TinyInt == (SqlDbType)providerType);
-        case BaseDataType.NumInt32: return(SqlDbType.SmallInt == (SqlDbType)providerType);
-        case BaseDataType.NumInt64: case BaseDataType.NumInt32Decimals: case BaseDataType.TextInd:
-        case BaseDataType.Time: return(SqlDbType.Int == (SqlDbType)providerType);
-        case BaseDataType.NumInt64Decimals: case BaseDataType.DateTime:
+        case BaseDataType.Boolean: return(SqlDbType.Bit == (SqlDbType)providerType);
+        case BaseDataType.Byte: return(SqlDbType.TinyInt == (SqlDbType)providerType);
+        case BaseDataType.ShortInteger: return(SqlDbType.SmallInt == (SqlDbType)providerType);
+        case BaseDataType.Integer: case BaseDataType.Enumerated: case BaseDataType.Combinable:
+        case BaseDataType.BaseDataType_: return(SqlDbType.Int == (SqlDbType)providerType);
+        case BaseDataType.LongInteger: case BaseDataType.Reference:
           return(SqlDbType.BigInt == (SqlDbType)providerType);
-        case BaseDataType.NumFloat: return(SqlDbType.Real == (SqlDbType)providerType);
-        case BaseDataType.NumDouble: return(SqlDbType.Float == (SqlDbType)providerType);
-        case BaseDataType.NumDecNumDec:
+        case BaseDataType.Float: return(SqlDbType.Real == (SqlDbType)providerType);
+        case BaseDataType.DoubleFloat: return(SqlDbType.Float == (SqlDbType)providerType);
+        case BaseDataType.Decimal:
           return(SqlDbType.Decimal == (SqlDbType)providerType && numericPrecision == memClass.Length &&
             numericScale == memClass.Scale);
-        case BaseDataType.Currency: return(SqlDbType.Money == (SqlDbType)providerType);
-        case BaseDataType.Date: return(SqlDbType.DateTime == (SqlDbType)providerType);
+        case BaseDataType.CurrencyAmount: return(SqlDbType.Money == (SqlDbType)providerType);
+        case BaseDataType.Datetime: return(SqlDbType.DateTime == (SqlDbType)providerType);
 
           // Strings
-        case BaseDataType.CharFixed:
+        case BaseDataType.Text:
           return(SqlDbType.Char == (SqlDbType)providerType && columnSize == memClass.Length);
-        case BaseDataType.TextType:
+        case BaseDataType.CoercedText:
           return(SqlDbType.VarChar == (SqlDbType)providerType && columnSize == memClass.Length);
-        case BaseDataType.CharText: return(SqlDbType.Text == (SqlDbType)providerType);
+        case BaseDataType.LongText: return(SqlDbType.Text == (SqlDbType)providerType);
 
           // Blobs
-        case BaseDataType.BinFixed:
+        case BaseDataType.Binary:
           return(SqlDbType.VarBinary == (SqlDbType)providerType && columnSize == memClass.Length);
-        case BaseDataType.BinString: case BaseDataType.BinLongBin:
+        case BaseDataType.LongBinary: case BaseDataType.Image:
           return(SqlDbType.Image == (SqlDbType)providerType);
 
         default: throw new ArgumentOutOfRangeException("bdt", bdt, "Unhandled field type");
@@ -319,10 +319,10 @@ namespace Ixdevex
 
     public string LiteralValue(RhsType rhsType, SimpleCondition simpleCondition) {
       switch(rhsType) {
-        case RhsType.Integer: return(simpleCondition.RhsLongInteger.ToString());
-        case RhsType.Float: return(simpleCondition.RhsDoubleFloat.ToString());
-        case RhsType.Text: return('\'' + (simpleCondition.RhsText ?? string.Empty).Replace("'", "''") + '\'');
-        case RhsType.Datetime: return(string.Format("'{0:yyyy\\-MM\\-dd\\THH\\:mm\\:ss\\.FFF}'", simpleCondition.RhsDatetime));
+        case RhsType.NullConstant: return(simpleCondition.RhsLongInteger.ToString());
+        case RhsType.RealConstant: return(simpleCondition.RhsDoubleFloat.ToString());
+        case RhsType.StringConstant: return('\'' + (simpleCondition.RhsText ?? string.Empty).Replace("'", "''") + '\'');
+        case RhsType.DateConstant: return(string.Format("'{0:yyyy\\-MM\\-dd\\THH\\:mm\\:ss\\.FFF}'", simpleCondition.RhsDatetime));
         default: return(string.Empty);
       }
     }
@@ -341,7 +341,7 @@ namespace Ixdevex
       }
       else {
         string fullName = FieldAccess(tableName, fieldName);
-        if(aggregate != AggregateFunction.None)
+        if(aggregate != AggregateFunction._undefined_)
           expression = string.Format("{0}({1}) AS [{2}]", AggText(aggregate), fullName, columnName);
         else expression = string.Format("{0} AS [{1}]", fullName, columnName);
       }
@@ -406,11 +406,11 @@ namespace Ixdevex
       switch(aggregate) {
         case AggregateFunction.Count: 
           return "COUNT";
-        case AggregateFunction.Average: return "AVG";
-        case AggregateFunction.SUM: return "SUM";
-        case AggregateFunction.MIN: return "MIN";
-        case AggregateFunction.MAX: return "MAX";
-        case AggregateFunction.StandardDeviation: return "STDDEV";
+        case AggregateFunction.Mean: return "AVG";
+        case AggregateFunction.Sum: return "SUM";
+        case AggregateFunction.Minimum: return "MIN";
+        case AggregateFunction.Maximum: return "MAX";
+        case AggregateFunction.Deviation: return "STDDEV";
         case AggregateFunction.Variance: return "VARIANCE";
         default: return(string.Empty);
       }
@@ -419,13 +419,13 @@ namespace Ixdevex
     string ComparatorText(Comparator comparator) {
       switch(comparator) {
         case Comparator.Equal: return(" = ");
-        case Comparator.Unequal: return(" != ");
+        case Comparator.NotEqual: return(" != ");
         case Comparator.LessThan: return(" < ");
-        case Comparator.LessThanEq: return(" <= ");
+        case Comparator.LessOrEqual: return(" <= ");
         case Comparator.GreaterThan: return(" > ");
-        case Comparator.GreaterThanEq: return(" >= ");
-        case Comparator.Like: return(" LIKE ");
-        case Comparator.SubsetOf: case Comparator.NotSubsetOf:
+        case Comparator.GreaterOrEqual: return(" >= ");
+        case Comparator.Matches: return(" LIKE ");
+        case Comparator.InSet:
           return(string.Empty);
         default: return(string.Empty);
       }
@@ -503,8 +503,8 @@ namespace Ixdevex
 
     public string WildCardCharacter(WildCard wc) {
       switch(wc) {
-        case WildCard.OneCharacter: return("_");
-        case WildCard.MultiCharacter: return("%");
+        case WildCard.OneChar: return("_");
+        case WildCard.ManyChars: return("%");
         default: return("");
       }
     }

@@ -147,12 +147,109 @@ namespace Ixdevex
         }
 
         /// <summary>
-        /// Updates the child panes from the panes of a workspace in a definition file.
+        /// Updates the child panes from the panes of a workspace in a definition file: each Pane
+        /// token holds its name and, as given, its size (negative: a percentage), qualifiers
+        /// (fixed, splittable, closable, horizontal), position, content (the class it shows and the
+        /// layout types it shows it in) and child panes.  A child pane keeps its object while its
+        /// name stays; the panes no longer defined are removed.
         /// </summary>
         public ErrorToken UpdatePanesFrom(ProductionToken panesToken, List<Package> scopePackages)
         {
-            // TEMPORARY: the definition language of workspaces is open (issue 5).
-            throw new NotImplementedException();
+            ErrorToken errors = new ErrorToken();
+            List<Pane> defined = new List<Pane>();
+            foreach (ProductionToken paneToken in panesToken)
+            {
+                string paneName = (string)paneToken.GeneratedValue(0);
+                Pane pane = Panes[paneName];
+                bool added = pane == null;
+                if (added)
+                {
+                    pane = new Pane();
+                    pane.Name = paneName;
+                }
+                defined.Add(pane);
+
+                int size = 0;
+                bool isFixed = false, splittable = false, closable = false, horizontal = false;
+                PaneType paneType = PaneType._undefined_;
+                ObjectClass showsType = null;
+                LayoutType layoutType = LayoutType.Empty;
+                ProductionToken childPanes = null;
+                for (int i = 1; i < paneToken.Count; i++)
+                {
+                    GeneratedToken generated = paneToken[i] as GeneratedToken;
+                    ProductionToken production = paneToken[i] as ProductionToken;
+                    if (generated != null && generated.ProductionName == "PaneSize")
+                        size = (int)generated.Generated;
+                    else if (generated != null && generated.ProductionName == "PanePosition")
+                        paneType = (PaneType)generated.Generated;
+                    else if (generated != null && generated.ProductionName == "PaneQualifiers")
+                        foreach (string qualifier in (List<string>)generated.Generated)
+                        {
+                            if (qualifier == "fixed")
+                                isFixed = true;
+                            else if (qualifier == "splittable")
+                                splittable = true;
+                            else if (qualifier == "closable")
+                                closable = true;
+                            else if (qualifier == "horizontal")
+                                horizontal = true;
+                            else
+                                errors.Add(generated.Section, "A pane qualifier is 'fixed', 'splittable', 'closable' or 'horizontal'");
+                        }
+                    else if (production != null && production.Production.Name == "PaneContent")
+                        foreach (GeneratedToken content in production)
+                        {
+                            if (content.ProductionName == "PaneLayoutTypes")
+                                layoutType = (LayoutType)content.Generated;
+                            else
+                            {
+                                showsType = Package.FindClassInScope((string)content.Generated, scopePackages, false) as ObjectClass;
+                                if (showsType == null)
+                                    errors.Add(content.Section, "The class shown in the pane is not defined");
+                            }
+                        }
+                    else if (production != null && production.Production.Name == "Panes")
+                        childPanes = production;
+                }
+
+                if (pane.PaneSize != Math.Abs(size))
+                    pane.PaneSize = Math.Abs(size);
+                if (pane.SizeIsPercent != size < 0)
+                    pane.SizeIsPercent = size < 0;
+                if (pane.FixedSize != isFixed)
+                    pane.FixedSize = isFixed;
+                if (pane.Splittable != splittable)
+                    pane.Splittable = splittable;
+                if (pane.Closable != closable)
+                    pane.Closable = closable;
+                if (pane.Horizontal != horizontal)
+                    pane.Horizontal = horizontal;
+                if (pane.PaneType != paneType)
+                    pane.PaneType = paneType;
+                if (pane.ShowsType != showsType)
+                    pane.ShowsType = showsType;
+                if (pane.LayoutType != layoutType)
+                    pane.LayoutType = layoutType;
+                if (!pane.Declared)
+                    pane.Declared = true;
+                if (added)
+                    Panes.Add(pane);
+
+                if (childPanes != null)
+                {
+                    ErrorToken childErrors = pane.UpdatePanesFrom(childPanes, scopePackages);
+                    if (childErrors != null)
+                        errors.AddFrom(childErrors);
+                }
+                else
+                    for (int i = pane.PanesCount - 1; i >= 0; i--)
+                        pane.Panes.RemoveAt(i);
+            }
+            for (int i = PanesCount - 1; i >= 0; i--)
+                if (!defined.Contains(Panes[i]))
+                    Panes.RemoveAt(i);
+            return errors.Count > 0 ? errors : null;
         }
 
         #endregion

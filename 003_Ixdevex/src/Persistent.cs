@@ -41,6 +41,8 @@ namespace Ixdevex
 
         private Database storeInHere; // May have been explicitly requested by StoreInDatabase
 
+        private Dictionary<int, Reference> baseClassRows; // The object's rows in its base classes' tables, by the table's class number
+
         // This field holds integers, beginning at ProvisionalViewerObjectStartNumber,
         // to be used as Reference Object Numbers for Viewer Provisional Objects.
 		// Manipulate it only using the Interlocked static methods
@@ -55,7 +57,7 @@ namespace Ixdevex
 
 		static Persistent()
 		{
-			AssemblyCache.Add(Assembly.GetExecutingAssembly(), ModuleType.Domain);
+			AssemblyCache.Add(Assembly.GetExecutingAssembly(), ModuleType.Model);
 		}
 
 
@@ -172,6 +174,13 @@ namespace Ixdevex
 			else if (parent.ToReference() != parentRef)
 				throw new IxdevexDatabaseException("Retrieved object does not belong to parent");
 			versionNumber = db.ReadInt32(dr, "versionNumber");
+			// a derived class level's parent is the object's row in its base class table
+			for (ObjectClass oc = Class; oc != null && oc.HasBaseClass; oc = oc.BaseObjectClass)
+			{
+				Reference row = db.ReadIReference(dr, oc.Name + "_parent");
+				if (row != null)
+					BaseClassReference(this, row);
+			}
 			flags.Clear(FlagSet.Invalid);
 			flags.Set(FlagSet.Attached);
 		}
@@ -274,9 +283,45 @@ namespace Ixdevex
 			get { return (parent == null ? Reference.Empty : parent.ToReference()); }
 		}
 
+		/// <summary>
+		/// Sets the object's row in the table of one of its base classes (the class of the row's
+		/// reference) and returns the row it had there before. Given the empty reference, removes and
+		/// returns the row in the most derived base class table that has one: rows are deleted from
+		/// the derived class down.
+		/// </summary>
 		public Reference BaseClassReference(Persistent obj, Reference value)
 		{
-			throw new InvalidOperationException();
+			lock (obj.locker)
+			{
+				if (obj.baseClassRows == null)
+					obj.baseClassRows = new Dictionary<int, Reference>();
+				Reference previous;
+				if (value != Reference.Empty)
+				{
+					obj.baseClassRows.TryGetValue(value.ClassNumber, out previous);
+					obj.baseClassRows[value.ClassNumber] = value;
+					return previous ?? Reference.Empty;
+				}
+				for (ObjectClass oc = obj.Class.BaseObjectClass; oc != null && !oc.IsRootClass; oc = oc.BaseObjectClass)
+					if (obj.baseClassRows.TryGetValue(oc.Order, out previous))
+					{
+						obj.baseClassRows.Remove(oc.Order);
+						return previous;
+					}
+				return Reference.Empty;
+			}
+		}
+
+		/// <summary>
+		/// The object's row in the table of the base class, or the empty reference.
+		/// </summary>
+		internal Reference BaseClassRow(ObjectClass baseClass)
+		{
+			lock (locker)
+			{
+				Reference row;
+				return baseClassRows != null && baseClassRows.TryGetValue(baseClass.Order, out row) ? row : Reference.Empty;
+			}
 		}
 
 
@@ -1646,7 +1691,7 @@ namespace Ixdevex
         #region Export/Import
         public Layout GetDefaultLayout()
         {
-            return Class.GetDefaultLayout(LayoutType.ObjectForm);
+            return Class.GetDefaultLayout(LayoutType.Form);
         }
         #endregion
 

@@ -16,18 +16,14 @@ namespace Ixdevex
 
         #region Slot Numbers and Column Names
 
-        private const int slotNum_singularName = 9;
-        private const int slotNum_sourceName = 10;
-        private const int slotNum_source = 11;
+        private const int slotNum_sourceName = 11;
         private const int slotNum_calculation = 12;
         private const int slotNum_fromClause = 13;
         private const int slotNum_fromClauseAccessString = 14;
         private const int slotNum_within = 15;
         private const int slotNum_fromClauseSourceMember = 16;
 
-        private const string dbColName_singularName = "Property_singularName";
         private const string dbColName_sourceName = "Property_sourceName";
-        private const string dbColName_source = "Property_source";
         private const string dbColName_calculation = "Property_calculation";
         private const string dbColName_fromClause = "Property_fromClause";
         private const string dbColName_fromClauseAccessString = "Property_fromClauseAccessString";
@@ -108,9 +104,7 @@ namespace Ixdevex
 
             base.FillFromDatabase(db__, dr__);
 
-            singularName = db__.ReadString(dr__, dbColName_singularName);
             sourceName = db__.ReadString(dr__, dbColName_sourceName);
-            source = db__.ReadIReference(dr__, dbColName_source);
             calculation = db__.ReadCoercedString(dr__, dbColName_calculation);
             fromClause = db__.ReadCoercedString(dr__, dbColName_fromClause);
             fromClauseAccessString = db__.ReadCoercedString(dr__, dbColName_fromClauseAccessString);
@@ -131,9 +125,7 @@ namespace Ixdevex
                 db__.SetParameter("oldVersion",
                     PreviousVersion == null ? VersionNumber - 1 : PreviousVersion.VersionNumber);
                 db__.SetParameter("newVersion", VersionNumber);
-                db__.SetParameter("SingularName", singularName);
                 db__.SetParameter("SourceName", sourceName);
-                db__.SetParameter("Source", source);
                 db__.SetParameter("Calculation", calculation);
                 db__.SetParameter("FromClause", fromClause);
                 db__.SetParameter("FromClauseAccessString", fromClauseAccessString);
@@ -173,11 +165,7 @@ namespace Ixdevex
             {
                 // Set all the fields
 
-                case 9 : singularName = message__.ReadString(); break;
-                case 10 : sourceName = message__.ReadString(); break;
-                case 11 :
-                    source = (IReference)message__.ReadIReference();
-                    break;
+                case 11 : sourceName = message__.ReadString(); break;
                 case 12 : calculation = message__.ReadCoercedString(); break;
                 case 13 : fromClause = message__.ReadCoercedString(); break;
                 case 14 : fromClauseAccessString = message__.ReadCoercedString(); break;
@@ -198,9 +186,7 @@ namespace Ixdevex
             base.SaveToMessage(message__, false);
 
             // Save each member or container
-            message__.Append(9, singularName);
-            message__.Append(10, sourceName);
-            message__.Append(11, source);
+            message__.Append(11, sourceName);
             message__.Append(12, calculation);
             message__.Append(13, fromClause);
             message__.Append(14, fromClauseAccessString);
@@ -222,7 +208,6 @@ namespace Ixdevex
 
             if (initScalars__)
             {
-                singularName = String.Empty;
                 sourceName = String.Empty;
                 calculation = String.Empty;
                 fromClause = String.Empty;
@@ -237,8 +222,6 @@ namespace Ixdevex
         public override void DePersist(object context__)
         {
 
-            Persistent.DeAssociate(this, source, slotNum_source);
-
             Persistent.DeAssociate(this, fromClauseSourceMember, slotNum_fromClauseSourceMember);
 
             base.DePersist(context__);
@@ -251,7 +234,6 @@ namespace Ixdevex
             if (callTreeData__.RootFirst && !base.CallTree(callTreeData__, slot__))
                 return false;
 
-            callTreeData__.TreeCallAssociated(Source, this, slotNum_source, callTreeData__);
             callTreeData__.TreeCallAssociated(FromClauseSourceMember, this, slotNum_fromClauseSourceMember, callTreeData__);
 
             // Finish processing slot number itself
@@ -266,9 +248,7 @@ namespace Ixdevex
 
             switch (slot__)
             {
-                case slotNum_singularName : return SingularName;
                 case slotNum_sourceName : return SourceName;
-                case slotNum_source : return Source;
                 case slotNum_calculation : return Calculation;
                 case slotNum_fromClause : return FromClause;
                 case slotNum_fromClauseAccessString : return FromClauseAccessString;
@@ -283,9 +263,7 @@ namespace Ixdevex
 
             switch (slot__)
             {
-                case slotNum_singularName : SingularName = ValueOf<string>(value__); break;
                 case slotNum_sourceName : SourceName = ValueOf<string>(value__); break;
-                case slotNum_source : Source = (Member)value__; break;
                 case slotNum_calculation : Calculation = ValueOf<string>(value__); break;
                 case slotNum_fromClause : FromClause = ValueOf<string>(value__); break;
                 case slotNum_fromClauseAccessString : FromClauseAccessString = ValueOf<string>(value__); break;
@@ -300,9 +278,7 @@ namespace Ixdevex
 
             switch (slot__)
             {
-                case slotNum_singularName : return singularName;
                 case slotNum_sourceName : return sourceName;
-                case slotNum_source : return source;
                 case slotNum_calculation : return calculation;
                 case slotNum_fromClause : return fromClause;
                 case slotNum_fromClauseAccessString : return fromClauseAccessString;
@@ -317,9 +293,7 @@ namespace Ixdevex
 
             switch (slot__)
             {
-                case slotNum_singularName : singularName = ValueOf<string>(value__); break;
                 case slotNum_sourceName : sourceName = ValueOf<string>(value__); break;
-                case slotNum_source : source = (IReference)value__; break;
                 case slotNum_calculation : calculation = ValueOf<string>(value__); break;
                 case slotNum_fromClause : fromClause = ValueOf<string>(value__); break;
                 case slotNum_fromClauseAccessString : fromClauseAccessString = ValueOf<string>(value__); break;
@@ -350,17 +324,6 @@ namespace Ixdevex
 
         #region Membership/Auxiliary Properties
 
-        private string singularName;
-
-        public string SingularName
-        {
-            get { return singularName; }
-            set
-            {
-                SetModified(); singularName = value; OnModified();
-            }
-        }
-
         private string sourceName;
 
         public string SourceName
@@ -369,25 +332,6 @@ namespace Ixdevex
             set
             {
                 SetModified(); sourceName = value; OnModified();
-            }
-        }
-
-        private IReference source;
-
-        public Member Source
-        {
-            get
-            {
-
-                // Resolve the member if required
-                if (!(source is Member) && source != null)
-                    lock (locker) { source = source.DeReference(null); }
-
-                return (Member)source;
-            }
-            set
-            {
-                Associate(value, ref source, slotNum_source);
             }
         }
 

@@ -88,7 +88,7 @@ WHERE ROUND(([link].[parent] % {1}) / {2}, 0, 1) = @_param1
 OR ROUND(([link].[child] % {1}) / {2}, 0, 1) = @_param1
 "};
 
-		private string newline = Environment.NewLine;
+		private string newline = System.Environment.NewLine;
 
 #region Constructor
 
@@ -124,7 +124,7 @@ OR ROUND(([link].[child] % {1}) / {2}, 0, 1) = @_param1
 		/// <param name="dbWorker">The DbWorker that will do the connecting (can be null)</param>
 		public DbConnection OpenConnection(DbWorker dbWorker) {
 			// This string needs to be set in order to find the target database.
-			string connectString = dbWorker.Database.ConnectString;
+			string connectString = dbWorker == null ? string.Empty : dbWorker.Database.ConnectString;
 			// Add a parameter so that the SQLServer DMBS will recognize what this
 			// process is doing.  Useful when debugging SQLServer issues.
 			if (dbWorker != null)
@@ -252,29 +252,29 @@ CREATE INDEX [{0}] ON [{1}] ([{2}])
 			int scale) {
 			switch (bdt) {
 			case BaseDataType.Boolean: return string.Format("{0} bit", name);
-			case BaseDataType.Octet: return string.Format("{0} tinyint", name);
-			case BaseDataType.Byte: return string.Format("{0} smallint", name);
+			case BaseDataType.Byte: return string.Format("{0} tinyint", name);
+			case BaseDataType.ShortInteger: return string.Format("{0} smallint", name);
 			case BaseDataType.Integer:
-			case BaseDataType.PartitionNumber:
-			case BaseDataType.TablenameNumber:
-			case BaseDataType.VersionNumber: return string.Format("{0} int", name);
+			case BaseDataType.Enumerated:
+			case BaseDataType.Combinable:
+			case BaseDataType.BaseDataType_: return string.Format("{0} int", name);
 			case BaseDataType.LongInteger:
-			case BaseDataType.Date: return string.Format("{0} bigint", name);
-			case BaseDataType.SingleFloat: return string.Format("{0} float(24)", name);	// was real
+			case BaseDataType.Colour: return string.Format("{0} bigint", name);
+			case BaseDataType.Float: return string.Format("{0} float(24)", name);	// was real
 			case BaseDataType.DoubleFloat: return string.Format("{0} float(53)", name);
 			case BaseDataType.Decimal: return string.Format("{0} dec({1},{2})", name, length, scale);
-			case BaseDataType.Money: return string.Format("{0} money", name);
+			case BaseDataType.CurrencyAmount: return string.Format("{0} money", name);
 			case BaseDataType.Datetime: return string.Format("{0} datetime", name);
 			case BaseDataType.Text: if (UseVarchar(length, typicalLength)) return string.Format("{0} varchar({1})", name, length);
 				else return string.Format("{0} char({1})", name, length);
-			case BaseDataType.Varchar: return string.Format("{0} varchar({1})", name, length);
-			case BaseDataType.CLOB: return string.Format("{0} text", name);
+			case BaseDataType.CoercedText: return string.Format("{0} varchar({1})", name, length);
+			case BaseDataType.LongText: return string.Format("{0} text", name);
 			case BaseDataType.Binary: return string.Format("{0} varbinary({1})", name, length);
-			case BaseDataType.BLOB:
-			case BaseDataType.UnspecifiedDataType: return string.Format("{0} image", name);
+			case BaseDataType.LongBinary:
+			case BaseDataType.Image: return string.Format("{0} image", name);
 			// Small workarounds needed to accommodate all these types
-			case BaseDataType.ClassName: return string.Format("{0} varchar({1})", name, fontLength);
-			case BaseDataType.DBPartitionNumber: return string.Format("{0} bigint", name);
+			case BaseDataType.Font: return string.Format("{0} varchar({1})", name, fontLength);
+			case BaseDataType.Reference: return string.Format("{0} bigint", name);
 			default: throw new ArgumentOutOfRangeException("bdt", bdt, "Unhandled field type");
 			}
 		}
@@ -283,23 +283,23 @@ CREATE INDEX [{0}] ON [{1}] ([{2}])
 			switch (bdt) {
 			// Integral
 			case BaseDataType.Boolean:
-			case BaseDataType.Octet:
 			case BaseDataType.Byte:
+			case BaseDataType.ShortInteger:
 			case BaseDataType.Integer:
-			case BaseDataType.PartitionNumber:
-			case BaseDataType.TablenameNumber:
-			case BaseDataType.VersionNumber:
+			case BaseDataType.Enumerated:
+			case BaseDataType.Combinable:
+			case BaseDataType.BaseDataType_:
 			case BaseDataType.LongInteger:
-			case BaseDataType.Date:
+			case BaseDataType.Colour:
 			// Workarounds for outliers
-			case BaseDataType.DBPartitionNumber: 
+			case BaseDataType.Reference: 
 				return string.Format(@" NOT NULL CONSTRAINT [{0}_{1}_Default] DEFAULT 0",
 					tableName, fieldName);
 			// Floating point
-			case BaseDataType.SingleFloat:
+			case BaseDataType.Float:
 			case BaseDataType.DoubleFloat:
 			case BaseDataType.Decimal:
-			case BaseDataType.Money:
+			case BaseDataType.CurrencyAmount:
 				return string.Format(@" NOT NULL CONSTRAINT [{0}_{1}_Default] DEFAULT 0.0",
 					tableName, fieldName);
 			// Date and time
@@ -308,17 +308,17 @@ CREATE INDEX [{0}] ON [{1}] ([{2}])
 					tableName, fieldName, minDateTime);
 			// Strings
 			case BaseDataType.Text:
-			case BaseDataType.Varchar:
-			case BaseDataType.CLOB:
+			case BaseDataType.CoercedText:
+			case BaseDataType.LongText:
 
 			// Some small workarounds
-			case BaseDataType.ClassName:
+			case BaseDataType.Font:
 				return string.Format(@" NOT NULL CONSTRAINT [{0}_{1}_Default] DEFAULT ''",
 					tableName, fieldName);
 			// Using NOT NULL and CAST ('')
 			case BaseDataType.Binary:
-			case BaseDataType.BLOB:
-			case BaseDataType.UnspecifiedDataType:
+			case BaseDataType.LongBinary:
+			case BaseDataType.Image:
 				return string.Format(@" NOT NULL CONSTRAINT [{0}_{1}_Default] DEFAULT CAST ('' AS BINARY)",
 					tableName, fieldName);
 			// Throw an exception for things not handled
@@ -341,41 +341,41 @@ CREATE INDEX [{0}] ON [{1}] ([{2}])
 			int providerType = (int)row["ProviderType"];
 			// Starts out being the special class we need to set up; 
 			// then it becomes the default data class when we set up the object table.
-			BaseDataType bdt = memClass == null ? BaseDataType.DefaultForBaseClass : memClass.BaseDataType;
+			BaseDataType bdt = memClass == null ? BaseDataType.Reference : memClass.BaseDataType;
 			switch (bdt) {
 			// The syntax makes this look exhaustive (but must be explicit for documentation)
 			case BaseDataType.Boolean: return providerType == (int)SqlDbType.Bit;
-			case BaseDataType.Octet: return providerType == (int)SqlDbType.TinyInt;
-			case BaseDataType.Byte: return providerType == (int)SqlDbType.SmallInt;
+			case BaseDataType.Byte: return providerType == (int)SqlDbType.TinyInt;
+			case BaseDataType.ShortInteger: return providerType == (int)SqlDbType.SmallInt;
 			case BaseDataType.Integer:
-			case BaseDataType.PartitionNumber:
-			case BaseDataType.TablenameNumber:
-			case BaseDataType.VersionNumber:
+			case BaseDataType.Enumerated:
+			case BaseDataType.Combinable:
+			case BaseDataType.BaseDataType_:
 				return providerType == (int)SqlDbType.Int;
 			case BaseDataType.LongInteger:
-			case BaseDataType.Date:
-			case BaseDataType.DBPartitionNumber:
+			case BaseDataType.Colour:
+			case BaseDataType.Reference:
 				return providerType == (int)SqlDbType.BigInt;
-			case BaseDataType.SingleFloat: return providerType == (int)SqlDbType.Real;
+			case BaseDataType.Float: return providerType == (int)SqlDbType.Real;
 			case BaseDataType.DoubleFloat: return providerType == (int)SqlDbType.Float;
 			case BaseDataType.Decimal: return providerType == (int)SqlDbType.Decimal 
 						&& numPrecision == memClass.Length
 						&& numScale == memClass.Scale;
-			case BaseDataType.Money: return providerType == (int)SqlDbType.Money;
+			case BaseDataType.CurrencyAmount: return providerType == (int)SqlDbType.Money;
 			case BaseDataType.Datetime: return providerType == (int)SqlDbType.DateTime;
 			case BaseDataType.Text:
 				if (UseVarchar(memClass.Length, memClass.TypicalLength)) return providerType == (int)SqlDbType.VarChar 
 							&& columnLength == memClass.Length;
 				return providerType == (int)SqlDbType.Char
 							&& columnLength == memClass.Length;
-			case BaseDataType.Varchar: return providerType == (int)SqlDbType.VarChar 
+			case BaseDataType.CoercedText: return providerType == (int)SqlDbType.VarChar 
 				&& columnLength == memClass.Length;
-			case BaseDataType.CLOB: return providerType == (int)SqlDbType.Text;
+			case BaseDataType.LongText: return providerType == (int)SqlDbType.Text;
 			case BaseDataType.Binary: return providerType == (int)SqlDbType.VarBinary 
 				&& columnLength == memClass.Length;
-			case BaseDataType.BLOB:
-			case BaseDataType.UnspecifiedDataType: return providerType == (int)SqlDbType.Image;
-			case BaseDataType.ClassName: return providerType == (int)SqlDbType.VarChar
+			case BaseDataType.LongBinary:
+			case BaseDataType.Image: return providerType == (int)SqlDbType.Image;
+			case BaseDataType.Font: return providerType == (int)SqlDbType.VarChar
 							&& columnLength == fontLength;
 			// Throw an exception for things not handled
 			default: throw new ArgumentOutOfRangeException("bdt", bdt, "Unhandled field type");
@@ -559,15 +559,15 @@ WHERE [id] = @_id
 		/// <summary>Formats a variable for inclusion in the select building</summary>
 		public string LiteralValue(RhsType rhsType, SimpleCondition simpleCondition) {
 			switch (rhsType) {
-			case RhsType.BooleanType:
+			case RhsType.NullConstant:
 				return simpleCondition.RhsLongInteger.ToString();
-			case RhsType.DoubleFloatType:
+			case RhsType.RealConstant:
 				return simpleCondition.RhsDoubleFloat.ToString();
-			case RhsType.StringType:
+			case RhsType.StringConstant:
 				return "'" + (simpleCondition.RhsText == null ? null : simpleCondition.RhsText.Replace("'", "''")) + "'";
 				// Since we're sending it back to an ADO connection,
 				// we want to use ISO format.  ODBC doesn't care.
-			case RhsType.DateTimeType:
+			case RhsType.DateConstant:
 				return string.Format(@"'{0:yyyy\-MM\-dd\THH\:mm\:ss\.FFF}'", simpleCondition.RhsDatetime);
 			default: return string.Empty;
 			}
@@ -588,7 +588,7 @@ WHERE [id] = @_id
 					selectTemp = string.Format("'' AS [{0}]", columnName);
 			} else {
 				string fieldRef = FieldAccess(tableName, fieldName);
-				if (aggregate != AggregateFunction.NotUsed)
+				if (aggregate != AggregateFunction._undefined_)
 					selectTemp = string.Format("{0}({1}) AS [{2}]", AggText(aggregate), fieldRef, columnName);
 				else
 					selectTemp = string.Format("{0} AS [{1}]", fieldRef, columnName);
@@ -648,26 +648,24 @@ WHERE [id] = @_id
 		string AggText(AggregateFunction aggregate) {
 			switch (aggregate) {
 			case AggregateFunction.Count: return "COUNT";
-			case AggregateFunction.Average: return "AVG";
+			case AggregateFunction.Mean: return "AVG";
 			case AggregateFunction.Sum: return "SUM";
 			case AggregateFunction.Minimum: return "MIN";
 			case AggregateFunction.Maximum: return "MAX";
-			case AggregateFunction.StdDev: return "STDEV";
+			case AggregateFunction.Deviation: return "STDEV";
 			case AggregateFunction.Variance: return "VAR";
 			default: return string.Empty;
 			}
 		}
 		string ComparatorText(Comparator comparator) {
 			switch (comparator) {
-			case Comparator.EQ: return " = ";
-			case Comparator.NE: return " != ";
-			case Comparator.LT: return " < ";
-			case Comparator.LE: return " <= ";
-			case Comparator.GT: return " > ";
-			case Comparator.GE: return " >= ";
-			case Comparator.LIKE: return " LIKE ";
-			case Comparator.StartsLIKE: return String.Empty;
-			case Comparator.EndsLIKE: return String.Empty;
+			case Comparator.Equal: return " = ";
+			case Comparator.NotEqual: return " != ";
+			case Comparator.LessThan: return " < ";
+			case Comparator.LessOrEqual: return " <= ";
+			case Comparator.GreaterThan: return " > ";
+			case Comparator.GreaterOrEqual: return " >= ";
+			case Comparator.Matches: return " LIKE ";
 			default: return String.Empty;
 			}
 		}
@@ -749,8 +747,8 @@ WHERE [{2}].[id] = @_id",
 
 		public string WildCardCharacter(WildCard wc) {
 			switch (wc) {
-			case WildCard.UniqueCharacter: return "_";
-			case WildCard.ManyCharacters: return "%";
+			case WildCard.OneChar: return "_";
+			case WildCard.ManyChars: return "%";
 			default: return "";
 			}
 		}

@@ -91,7 +91,7 @@ namespace Ixdevex
 
             };
 
-        private string newline = Environment.NewLine;
+        private string newline = System.Environment.NewLine;
 
         /// <remarks>
         /// 
@@ -131,7 +131,7 @@ namespace Ixdevex
         /// <returns>The open connection.</returns>
         public DbConnection OpenConnection(DbWorker dbWorker)
         {
-            string connectString = dbWorker.Database.ConnectString;
+            string connectString = dbWorker == null ? string.Empty : dbWorker.Database.ConnectString;
             if (dbWorker != null) connectString = connectString + ";Application Name='" + dbWorker.ThreadName + "'";
             SqlConnection cn = new SqlConnection(connectString);
             cn.Open();
@@ -272,31 +272,31 @@ namespace Ixdevex
         {
             switch (bdt)
             {
-                case BaseDataType.TypeBoolean:
+                case BaseDataType.Boolean:
                     return string.Format("{0} bit", name);
-                case BaseDataType.TypeByte:
+                case BaseDataType.Byte:
                     return string.Format("{0} tinyint", name);
-                case BaseDataType.TypeShort:
+                case BaseDataType.ShortInteger:
                     return string.Format("{0} smallint", name);
-                case BaseDataType.TypeInteger:
-                case BaseDataType.TypeForeignKey:
-                case BaseDataType.TypeNaturalKey:
-                case BaseDataType.TypeEnum:
+                case BaseDataType.Integer:
+                case BaseDataType.Enumerated:
+                case BaseDataType.Combinable:
+                case BaseDataType.BaseDataType_:
                     return string.Format("{0} int", name);
-                case BaseDataType.TypeLong:
-                case BaseDataType.TypeVariable:
+                case BaseDataType.LongInteger:
+                case BaseDataType.Reference:
                     return string.Format("{0} bigint", name);
-                case BaseDataType.TypeSingle:
+                case BaseDataType.Float:
                     return string.Format("{0} float(24)", name);
-                case BaseDataType.TypeDouble:
+                case BaseDataType.DoubleFloat:
                     return string.Format("{0} float(53)", name);
-                case BaseDataType.TypeDecimal:
+                case BaseDataType.Decimal:
                     return string.Format("{0} dec({1},{2})", name, length, scale);
-                case BaseDataType.TypeMoney:
+                case BaseDataType.CurrencyAmount:
                     return string.Format("{0} money", name);
-                case BaseDataType.TypeDate:
+                case BaseDataType.Datetime:
                     return string.Format("{0} datetime", name);
-                case BaseDataType.TypeString:
+                case BaseDataType.Text:
                     
                     if (UseVarchar(length, typicalLength))
                     {
@@ -305,19 +305,19 @@ namespace Ixdevex
                     }
                     else
                         return string.Format("{0} char({1})", name, length);
-                case BaseDataType.TypeLString:
+                case BaseDataType.CoercedText:
                     return string.Format("{0} varchar({1})", name, length);
-                case BaseDataType.TypeLText:
+                case BaseDataType.LongText:
                     return string.Format("{0} varchar(max)", name);
-                case BaseDataType.TypeBinary:
+                case BaseDataType.Binary:
                     if (length > maxVlength) return string.Format("{0} varbinary(max)", name);
                     return string.Format("{0} varbinary({1})", name, length);
-                case BaseDataType.TypeLBinary:
-                case BaseDataType.TypeMemo:
+                case BaseDataType.LongBinary:
+                case BaseDataType.Image:
                     return string.Format("{0} varbinary(max)", name);
-                case BaseDataType.TypeFont:
+                case BaseDataType.Font:
                     return string.Format("{0} varchar({1})", name, fontLength);
-                case BaseDataType.TypeCount:
+                case BaseDataType.Colour:
                     return string.Format("{0} bigint", name);
                 default:
                     throw new ArgumentOutOfRangeException("bdt", bdt, "Unhandled field type");
@@ -332,36 +332,36 @@ namespace Ixdevex
         {
             switch (bdt)
             {
-                case BaseDataType.TypeBoolean:
-                case BaseDataType.TypeByte:
-                case BaseDataType.TypeShort:
-                case BaseDataType.TypeInteger:
-                case BaseDataType.TypeLong:
-                case BaseDataType.TypeEnum:
-                case BaseDataType.TypeForeignKey:
-                case BaseDataType.TypeNaturalKey:
-                case BaseDataType.TypeCount:
-                case BaseDataType.TypeVariable:
+                case BaseDataType.Boolean:
+                case BaseDataType.Byte:
+                case BaseDataType.ShortInteger:
+                case BaseDataType.Integer:
+                case BaseDataType.LongInteger:
+                case BaseDataType.BaseDataType_:
+                case BaseDataType.Enumerated:
+                case BaseDataType.Combinable:
+                case BaseDataType.Colour:
+                case BaseDataType.Reference:
                     return string.Format(" NOT NULL CONSTRAINT [{0}_{1}_Default] DEFAULT 0",
                                          tableName, fieldName);
-                case BaseDataType.TypeSingle:
-                case BaseDataType.TypeDouble:
-                case BaseDataType.TypeDecimal:
-                case BaseDataType.TypeMoney:
+                case BaseDataType.Float:
+                case BaseDataType.DoubleFloat:
+                case BaseDataType.Decimal:
+                case BaseDataType.CurrencyAmount:
                     return string.Format(" NOT NULL CONSTRAINT [{0}_{1}_Default] DEFAULT 0.0",
                                          tableName, fieldName);
-                case BaseDataType.TypeDate:
+                case BaseDataType.Datetime:
                     return string.Format(" NOT NULL CONSTRAINT [{0}_{1}_Default] DEFAULT '{2:yyyyMMdd}'",
                                          tableName, fieldName, minDateTime);
-                case BaseDataType.TypeString:
-                case BaseDataType.TypeFont:
-                case BaseDataType.TypeLString:
-                case BaseDataType.TypeLText:
+                case BaseDataType.Text:
+                case BaseDataType.Font:
+                case BaseDataType.CoercedText:
+                case BaseDataType.LongText:
                     return string.Format(" NOT NULL CONSTRAINT [{0}_{1}_Default] DEFAULT ''",
                                          tableName, fieldName);
-                case BaseDataType.TypeBinary:
-                case BaseDataType.TypeLBinary:
-                case BaseDataType.TypeMemo:
+                case BaseDataType.Binary:
+                case BaseDataType.LongBinary:
+                case BaseDataType.Image:
                     return string.Format(" NOT NULL CONSTRAINT [{0}_{1}_Default] DEFAULT CAST ('' AS BINARY)",
                                          tableName, fieldName);
                 default:
@@ -387,56 +387,56 @@ namespace Ixdevex
             string typeName = (string)row["DataTypeName"];
             string columnName = (string)row["ColumnName"];            
 
-            BaseDataType bdt = memClass == null ? BaseDataType.TypeVariable : memClass.BaseDataType;
+            BaseDataType bdt = memClass == null ? BaseDataType.Reference : memClass.BaseDataType;
             int length = memClass == null ? -1 : memClass.Length;
 
             switch (bdt)
             {
-                case BaseDataType.TypeBoolean:
+                case BaseDataType.Boolean:
                     return sqlType == (int)SqlDbType.Bit;
 
-                case BaseDataType.TypeByte:
+                case BaseDataType.Byte:
                     return sqlType == (int)SqlDbType.TinyInt;
-                case BaseDataType.TypeShort:
+                case BaseDataType.ShortInteger:
                     return sqlType == (int)SqlDbType.SmallInt;
-                case BaseDataType.TypeInteger:
-                case BaseDataType.TypeForeignKey:
-                case BaseDataType.TypeNaturalKey:
-                case BaseDataType.TypeEnum:
+                case BaseDataType.Integer:
+                case BaseDataType.Enumerated:
+                case BaseDataType.Combinable:
+                case BaseDataType.BaseDataType_:
                     return sqlType == (int)SqlDbType.Int;
-                case BaseDataType.TypeLong:
-                case BaseDataType.TypeCount:
-                case BaseDataType.TypeVariable:
+                case BaseDataType.LongInteger:
+                case BaseDataType.Colour:
+                case BaseDataType.Reference:
                     return sqlType == (int)SqlDbType.BigInt;
-                case BaseDataType.TypeSingle:
+                case BaseDataType.Float:
                     return sqlType == (int)SqlDbType.Real;
-                case BaseDataType.TypeDouble:
+                case BaseDataType.DoubleFloat:
                     return sqlType == (int)SqlDbType.Float;
-                case BaseDataType.TypeDecimal:
+                case BaseDataType.Decimal:
                     return sqlType == (int)SqlDbType.Decimal &&
                         numericPrecision == length && numericScale == memClass.Scale;
-                case BaseDataType.TypeMoney:
+                case BaseDataType.CurrencyAmount:
                     return sqlType == (int)SqlDbType.Money;
-                case BaseDataType.TypeDate:
+                case BaseDataType.Datetime:
                     return sqlType == (int)SqlDbType.DateTime;
-                case BaseDataType.TypeString:
+                case BaseDataType.Text:
                     if (UseVarchar(memClass.Length, memClass.TypicalLength))
                     {
                         if (length > maxVlength) return sqlType == (int)SqlDbType.VarChar && isLong;
                         return sqlType == (int)SqlDbType.VarChar && columnSize == length;
                     }
                     else return sqlType == (int)SqlDbType.Char && columnSize == length;
-                case BaseDataType.TypeLString:
+                case BaseDataType.CoercedText:
                     return (sqlType == (int)SqlDbType.VarChar && columnSize == length);
-                case BaseDataType.TypeLText:
+                case BaseDataType.LongText:
                     return sqlType == (int)SqlDbType.VarChar && isLong;
-                case BaseDataType.TypeBinary:
+                case BaseDataType.Binary:
                     if (length > maxVlength) return sqlType == (int)SqlDbType.VarBinary && isLong;
                     return (sqlType == (int)SqlDbType.VarBinary && columnSize == length);
-                case BaseDataType.TypeLBinary:
-                case BaseDataType.TypeMemo:
+                case BaseDataType.LongBinary:
+                case BaseDataType.Image:
                     return sqlType == (int)SqlDbType.VarBinary && isLong;
-                case BaseDataType.TypeFont:
+                case BaseDataType.Font:
                     return sqlType == (int)SqlDbType.VarChar && columnSize == fontLength;
                 default:
                     throw new ArgumentOutOfRangeException("bdt", bdt, "Unhandled field type");
@@ -683,13 +683,13 @@ namespace Ixdevex
 
             switch (rhsType)
             {
-                case RhsType.Long:
+                case RhsType.NullConstant:
                     return simpleCondition.RhsLongInteger.ToString();
-                case RhsType.Double:
+                case RhsType.RealConstant:
                     return simpleCondition.RhsDoubleFloat.ToString();
-                case RhsType.Text:
+                case RhsType.StringConstant:
                     return "'" + (simpleCondition.RhsText ?? string.Empty).Replace("'", "''") + "'";
-                case RhsType.Datetime:
+                case RhsType.DateConstant:
                     return string.Format("'{0:yyyy\\-MM\\-dd\\THH\\:mm\\:ss\\.FFF}'", simpleCondition.RhsDatetime);
                 default:
                     return string.Empty;
@@ -720,7 +720,7 @@ namespace Ixdevex
             else
             {
                 string fieldAccess = FieldAccess(tableName, fieldName);
-                if (aggregate != AggregateFunction.None)
+                if (aggregate != AggregateFunction._undefined_)
                     item = string.Format("{0}({1}) AS [{2}]",
                                     AggText(aggregate), fieldAccess, columnName);
                 else
@@ -806,11 +806,11 @@ namespace Ixdevex
             switch (aggregate)
             {
                 case AggregateFunction.Count: return "COUNT";
-                case AggregateFunction.Average: return "AVG";
+                case AggregateFunction.Mean: return "AVG";
                 case AggregateFunction.Sum: return "SUM";
                 case AggregateFunction.Minimum: return "MIN";
                 case AggregateFunction.Maximum: return "MAX";
-                case AggregateFunction.Stdev: return "STDEV";
+                case AggregateFunction.Deviation: return "STDEV";
                 case AggregateFunction.Variance: return "VAR";
                 default: return string.Empty;
             }
@@ -820,15 +820,13 @@ namespace Ixdevex
         {
             switch (comparator)
             {
-                case Comparator.Eq: return " = ";
-                case Comparator.Ne: return " != "; 
-                case Comparator.Lt: return " < ";
-                case Comparator.Le: return " <= "; 
-                case Comparator.Gt: return " > ";
-                case Comparator.Ge: return " >= ";
-                case Comparator.Like: return " LIKE "; 
-                case Comparator.IsNull: return string.Empty;
-                case Comparator.IsNotNull: return string.Empty;
+                case Comparator.Equal: return " = ";
+                case Comparator.NotEqual: return " != "; 
+                case Comparator.LessThan: return " < ";
+                case Comparator.LessOrEqual: return " <= "; 
+                case Comparator.GreaterThan: return " > ";
+                case Comparator.GreaterOrEqual: return " >= ";
+                case Comparator.Matches: return " LIKE "; 
                 default: return string.Empty; 
             }
 
@@ -928,8 +926,8 @@ namespace Ixdevex
         {
             switch (wc)
             {
-                case WildCard.SingleChar: return "_";
-                case WildCard.MultipleChars: return "%";
+                case WildCard.OneChar: return "_";
+                case WildCard.ManyChars: return "%";
                 default: return "";
             }
         }

@@ -31,7 +31,7 @@ namespace Ixdevex
 
 		#region Create Database
 
-		private string newline = Environment.NewLine; // used for readability
+		private string newline = System.Environment.NewLine; // used for readability
 		private string[] createDatabaseCommands_ = new string[]
 		{ // CreateDatabaseCommands uses these lines to build the create database 
 			//   response, a sequence of one or more non-interactive SQL commands
@@ -80,7 +80,7 @@ namespace Ixdevex
 
 		public DbConnection OpenConnection(DbWorker dbWorker)
 		{
-			string connectionString = dbWorker.Database.ConnectString;
+			string connectionString = dbWorker == null ? string.Empty : dbWorker.Database.ConnectString;
 			if (dbWorker != null)
 				connectionString += ";Application Name='" + dbWorker.ThreadName + "'";
 			SqlConnection sqlc = new SqlConnection(connectionString);
@@ -166,63 +166,63 @@ namespace Ixdevex
 		{
 			switch (bdt)
 			{
-				case BaseDataType.BOOLEAN:
+				case BaseDataType.Boolean:
 					return string.Format("{0} bit", name);
 				
-				case BaseDataType.BYTE:
+				case BaseDataType.Byte:
 					return string.Format("{0} tinyint", name);
 				
-				case BaseDataType.SHORT:
+				case BaseDataType.ShortInteger:
 					return string.Format("{0} smallint", name);
 				
-				case BaseDataType.INTEGER:
-				case BaseDataType.ARRAY_INDEX:
-				case BaseDataType.EXCEPTION_INDEX:
-				case BaseDataType.CREATION_TYPE_INDEX:
+				case BaseDataType.Integer:
+				case BaseDataType.Enumerated:
+				case BaseDataType.Combinable:
+				case BaseDataType.BaseDataType_:
 					return string.Format("{0} int", name);
 				
-				case BaseDataType.REFERENCE:
-				case BaseDataType.MULTIMEMBER_INDEX:
+				case BaseDataType.Reference:
+				case BaseDataType.LongInteger:
 					return string.Format("{0} dec({1},0)", name, LongReferencePrecision);
 				
-				case BaseDataType.FLOAT:
+				case BaseDataType.Float:
 					return string.Format("{0} float(24)", name);
 				
-				case BaseDataType.DOUBLE:
+				case BaseDataType.DoubleFloat:
 					return string.Format("{0} float(53)", name);
 				
-				case BaseDataType.DECIMAL:
+				case BaseDataType.Decimal:
 					return string.Format("{0} dec({1},{2})", name, length, scale);
 				
-				case BaseDataType.MONEY:
+				case BaseDataType.CurrencyAmount:
 					return string.Format("{0} money", name);
 				
-				case BaseDataType.DATE:
+				case BaseDataType.Datetime:
 					return string.Format("{0} datetime", name);
 				
-				case BaseDataType.ID:
+				case BaseDataType.Text:
 					if (UseVarchar(length, typicalLength))
 						return string.Format("{0} varchar({1})", name, length);
 					else
 						return string.Format("{0} char({1})", name, length);
 
-				case BaseDataType.TEXT:
+				case BaseDataType.CoercedText:
 					return string.Format("{0} varchar({1})", name, length);
 
-				case BaseDataType.LONGTEXT:
+				case BaseDataType.LongText:
 					return string.Format("{0} text", name);
 				
-				case BaseDataType.BYTEARRAY:
+				case BaseDataType.Binary:
 					return string.Format("{0} varbinary({1})", name, length);
 				
-				case BaseDataType.BIGBYTEARRAY:
-				case BaseDataType.LARGEOBJECT:
+				case BaseDataType.LongBinary:
+				case BaseDataType.Image:
 					return string.Format("{0} image", name);
 				
-				case BaseDataType.FONT:
+				case BaseDataType.Font:
 					return string.Format("{0} char({1})", name, fontLength);
 				
-				case BaseDataType.UPDATED_TYPE_INDEX:
+				case BaseDataType.Colour:
 					return string.Format("{0} dec({1},0)", name, LongReferencePrecision);
 
 				default:
@@ -235,36 +235,36 @@ namespace Ixdevex
 			string noDefault = string.Format(" NOT NULL CONSTRAINT [{0}_{1}_Default] DEFAULT", tableName, fieldName);
 			switch (bdt)
 			{
-				case BaseDataType.BOOLEAN:
-				case BaseDataType.BYTE:
-				case BaseDataType.SHORT:
-				case BaseDataType.INTEGER:
-				case BaseDataType.ARRAY_INDEX:
-				case BaseDataType.EXCEPTION_INDEX:
-				case BaseDataType.CREATION_TYPE_INDEX:
-				case BaseDataType.REFERENCE:
-				case BaseDataType.MULTIMEMBER_INDEX:
-				case BaseDataType.UPDATED_TYPE_INDEX:
+				case BaseDataType.Boolean:
+				case BaseDataType.Byte:
+				case BaseDataType.ShortInteger:
+				case BaseDataType.Integer:
+				case BaseDataType.Enumerated:
+				case BaseDataType.Combinable:
+				case BaseDataType.BaseDataType_:
+				case BaseDataType.Reference:
+				case BaseDataType.LongInteger:
+				case BaseDataType.Colour:
 					return noDefault + " 0";
 
-				case BaseDataType.FLOAT:
-				case BaseDataType.DOUBLE:
-				case BaseDataType.DECIMAL:
-				case BaseDataType.MONEY:
+				case BaseDataType.Float:
+				case BaseDataType.DoubleFloat:
+				case BaseDataType.Decimal:
+				case BaseDataType.CurrencyAmount:
 					return noDefault + " 0.0";
 
-				case BaseDataType.DATE:
+				case BaseDataType.Datetime:
 					return noDefault + string.Format(" '{0:yyyyMMdd}'", minDateTime);
 
-				case BaseDataType.ID:
-				case BaseDataType.TEXT:
-				case BaseDataType.LONGTEXT:
-				case BaseDataType.FONT:
+				case BaseDataType.Text:
+				case BaseDataType.CoercedText:
+				case BaseDataType.LongText:
+				case BaseDataType.Font:
 					return noDefault + " ''";
 
-				case BaseDataType.BYTEARRAY:
-				case BaseDataType.BIGBYTEARRAY:
-				case BaseDataType.LARGEOBJECT:
+				case BaseDataType.Binary:
+				case BaseDataType.LongBinary:
+				case BaseDataType.Image:
 					return noDefault + " CAST ('' AS BINARY)";
 
 				default:
@@ -279,66 +279,66 @@ namespace Ixdevex
 			short ns = (short) row["NumericScale"];
 			int pt = (int) row["ProviderType"];
 			BaseDataType bdt = memClass == null ? 
-				BaseDataType.REFERENCE : // after column delete, memClass == null
+				BaseDataType.Reference : // after column delete, memClass == null
 				memClass.BaseDataType;		// entered from CheckFields() foreach loop
 			switch (bdt)
 			{
-				case BaseDataType.BOOLEAN:
+				case BaseDataType.Boolean:
 					return pt == 2; // bit
 				
-				case BaseDataType.BYTE:
+				case BaseDataType.Byte:
 					return pt == 20; // tinyint
 				
-				case BaseDataType.SHORT:
+				case BaseDataType.ShortInteger:
 					return pt == 16; // smallint
 				
-				case BaseDataType.INTEGER:
-				case BaseDataType.ARRAY_INDEX:
-				case BaseDataType.EXCEPTION_INDEX:
-				case BaseDataType.CREATION_TYPE_INDEX:
+				case BaseDataType.Integer:
+				case BaseDataType.Enumerated:
+				case BaseDataType.Combinable:
+				case BaseDataType.BaseDataType_:
 					return pt == 8; // (signed) int
 				
-				case BaseDataType.REFERENCE:
-				case BaseDataType.MULTIMEMBER_INDEX:
-				case BaseDataType.UPDATED_TYPE_INDEX:
+				case BaseDataType.Reference:
+				case BaseDataType.LongInteger:
+				case BaseDataType.Colour:
 					return pt == (int) SqlDbType.Decimal && np == LongReferencePrecision && ns == 0;
 				
 // can't check for constraints now
-				case BaseDataType.FLOAT:
+				case BaseDataType.Float:
 					return pt == 13; // real
 				
-				case BaseDataType.DOUBLE:
+				case BaseDataType.DoubleFloat:
 					return pt == 6; // float
 
-				case BaseDataType.DECIMAL:
+				case BaseDataType.Decimal:
 					return pt == (int) SqlDbType.Decimal && np == memClass.Length && ns == memClass.Scale;
 
-				case BaseDataType.MONEY:
+				case BaseDataType.CurrencyAmount:
 					return pt == 9; // money
 
-				case BaseDataType.DATE:
+				case BaseDataType.Datetime:
 					return pt == 4; // datetime
 
-				case BaseDataType.ID:
+				case BaseDataType.Text:
 					if (UseVarchar(memClass.Length, memClass.TypicalLength))
 						return pt == (int) SqlDbType.VarChar && cs == memClass.Length;
 					else
 						return pt == (int) SqlDbType.Char && cs == memClass.Length;
 
-				case BaseDataType.TEXT:
+				case BaseDataType.CoercedText:
 					return pt == (int) SqlDbType.VarChar && cs == memClass.Length;
 
-				case BaseDataType.LONGTEXT:
+				case BaseDataType.LongText:
 					return pt == (int) SqlDbType.Text;
 				
-				case BaseDataType.BYTEARRAY:
+				case BaseDataType.Binary:
 					return pt == (int) SqlDbType.VarBinary && cs == memClass.Length;
 				
-				case BaseDataType.BIGBYTEARRAY:
-				case BaseDataType.LARGEOBJECT:
+				case BaseDataType.LongBinary:
+				case BaseDataType.Image:
 					return pt == (int) SqlDbType.Image;
 				
-				case BaseDataType.FONT:
+				case BaseDataType.Font:
 					return pt == (int) SqlDbType.VarChar && cs == fontLength;
 
 				default:
@@ -484,13 +484,13 @@ namespace Ixdevex
 		{
 			switch (rhsType)
 			{
-				case RhsType.INTEGER:
+				case RhsType.NullConstant:
 					return simpleCondition.RhsLongInteger.ToString();
-				case RhsType.FLOAT:
+				case RhsType.RealConstant:
 					return simpleCondition.RhsDoubleFloat.ToString();
-				case RhsType.TEXT:
+				case RhsType.StringConstant:
 					return "'" + (simpleCondition.RhsText == null ? null : simpleCondition.RhsText.Replace("'", "''")) + "'";
-				case RhsType.DATE:
+				case RhsType.DateConstant:
 					return string.Format(@"'{0:yyyy\-MM\-dd\THH\:mm\:ss\.FFF}'", simpleCondition.RhsDatetime);
 				default:
 					return string.Empty;
@@ -515,7 +515,7 @@ namespace Ixdevex
 			else
 			{
 				string fieldAccess = FieldAccess(tableName, fieldName);
-				if (aggregate != AggregateFunction.UNDEFINED)
+				if (aggregate != AggregateFunction._undefined_)
 					item = string.Format("{0}({1}) AS [{2}]", AggText(aggregate), fieldAccess, 
 						columnName);
 				else
@@ -583,25 +583,25 @@ namespace Ixdevex
 		{
 			switch (aggregate)
 			{
-				case AggregateFunction.COUNT:
+				case AggregateFunction.Count:
 					return "COUNT";
 				
-				case AggregateFunction.AVG:
+				case AggregateFunction.Mean:
 					return "AVG";
 
-				case AggregateFunction.SUM:
+				case AggregateFunction.Sum:
 					return "SUM";
 
-				case AggregateFunction.MIN:
+				case AggregateFunction.Minimum:
 					return "MIN";
 
-				case AggregateFunction.MAX:
+				case AggregateFunction.Maximum:
 					return "MAX";
 
-				case AggregateFunction.STDEV:
+				case AggregateFunction.Deviation:
 					return "STDEV";
 
-				case AggregateFunction.VAR:
+				case AggregateFunction.Variance:
 					return "VAR";
 
 				default:
@@ -613,32 +613,26 @@ namespace Ixdevex
 		{
 			switch (comparator)
 			{
-				case Comparator.EQUAL:
+				case Comparator.Equal:
 					return " = ";
 				
-				case Comparator.NOT_EQUAL:
+				case Comparator.NotEqual:
 					return " != ";
 
-				case Comparator.LESS:
+				case Comparator.LessThan:
 					return " < ";
 
-				case Comparator.LESS_EQUAL:
+				case Comparator.LessOrEqual:
 					return " <= ";
 
-				case Comparator.GREATER:
+				case Comparator.GreaterThan:
 					return " > ";
 
-				case Comparator.GREATER_EQUAL:
+				case Comparator.GreaterOrEqual:
 					return " >= ";
 
-				case Comparator.LIKE:
+				case Comparator.Matches:
 					return " LIKE ";
-
-				case Comparator.IS_NULL:
-					return string.Empty;
-
-				case Comparator.IS_NOT_NULL:
-					return string.Empty;
 
 				default:
 					return string.Empty;
@@ -707,9 +701,9 @@ namespace Ixdevex
 		{
 			switch (wc)
 			{
-				case WildCard.SINGLE_CHAR:
+				case WildCard.OneChar:
 					return "_";
-				case WildCard.MULTI_CHAR:
+				case WildCard.ManyChars:
 					return "%";
 				default:
 					return "";

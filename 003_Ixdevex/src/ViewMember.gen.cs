@@ -16,9 +16,9 @@ namespace Ixdevex
 
         #region Slot Numbers and Column Names
 
-        private const int slotNum_traverse = 9;
-        private const int slotNum_aggregate = 10;
-        private const int slotNum_ordinal = 11;
+        private const int slotNum_traverse = 11;
+        private const int slotNum_aggregate = 12;
+        private const int slotNum_ordinal = 13;
 
         private const string dbColName_traverse = "ViewMember_traverse";
         private const string dbColName_aggregate = "ViewMember_aggregate";
@@ -153,9 +153,9 @@ namespace Ixdevex
             {
                 // Set all the fields
 
-                case 9 : traverse = message__.ReadCoercedString(); break;
-                case 10 : aggregate = (AggregateFunction)message__.ReadInt32(); break;
-                case 11 : ordinal = message__.ReadInt32(); break;
+                case 11 : traverse = message__.ReadCoercedString(); break;
+                case 12 : aggregate = (AggregateFunction)message__.ReadInt32(); break;
+                case 13 : ordinal = message__.ReadInt32(); break;
 
                 // Let parent class handle the rest
                 default : base.SetMemberFromMessage(slot__, length__, message__); break;
@@ -169,9 +169,9 @@ namespace Ixdevex
             base.SaveToMessage(message__, false);
 
             // Save each member or container
-            message__.Append(9, traverse);
-            message__.Append(10, (int)aggregate);
-            message__.Append(11, ordinal);
+            message__.Append(11, traverse);
+            message__.Append(12, (int)aggregate);
+            message__.Append(13, ordinal);
 
             if (topLevel__)
                 message__.Append(-1);
