@@ -30,7 +30,7 @@ namespace IxdevexVs
         [STAThread]
         internal static void Main(string[] args)
         {
-            Logger.LoggerLevel = TraceLevel.Arch;
+            Logger.LoggerLevel = TraceLevel.Info;
 
             Assembly ixdevexDll = typeof(Persistent).Assembly;
             Ixdevex.ExecutionContext.IxdevexFolder = Path.GetDirectoryName(ixdevexDll.Location);

@@ -123,6 +123,25 @@ namespace Ixdevex
         }
 
         /// <summary>
+        /// Creates this database on its server with its commander's commands (dropping one of the
+        /// same name first), giving it the next free database number of the domain if it has none.
+        /// </summary>
+        internal void CreateDatabase()
+        {
+            if (Order == 0)
+            {
+                int highest = 0;
+                foreach (Database d in The.Domain.Databases)
+                    if (d.Order > highest)
+                        highest = d.Order;
+                Order = highest + 1;
+            }
+            string command;
+            for (int i = 0; (command = Commander.CreateDatabaseCommands(i, this)) != null; i++)
+                ExecNonQuery(command);
+        }
+
+        /// <summary>
         /// Runs a command that returns nothing. A leading '?' means that an error is ignored;
         /// "&lt;setdb&gt;" makes the following commands run in this database (named by Name).
         /// </summary>
