@@ -36,6 +36,15 @@ namespace Ixdevex
         }
 
         /// <summary>
+        /// Makes references that carry this database's number reach this object.
+        /// </summary>
+        internal void MakeKnown()
+        {
+            lock (known)
+                known[Order] = this;
+        }
+
+        /// <summary>
         /// The commander that writes the SQL for this database's engine.
         /// </summary>
         internal IDbCommander Commander

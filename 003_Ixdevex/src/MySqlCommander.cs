@@ -58,7 +58,11 @@ namespace Ixdevex {
 
         public string CreateConnectionString(ConnectParameterSet cps) {
             MySqlConnectionStringBuilder conStrBuilder= new MySqlConnectionStringBuilder();
-            conStrBuilder.Server= cps.DatabaseServer;
+            // "host:port" names a server that listens on another port than MySQL's own
+            string[] serverAndPort= cps.DatabaseServer.Split(':');
+            conStrBuilder.Server= serverAndPort[0];
+            if (serverAndPort.Length > 1)
+                conStrBuilder.Port= uint.Parse(serverAndPort[1]);
             if (!cps.CreateRootDatabase)
                 conStrBuilder.Database= cps.RootDatabase;
             conStrBuilder.UserID= cps.UserName;
