@@ -308,16 +308,6 @@ namespace Ixdevex.Controller
             }
             fieldDefinitions += keyDefinition;
             string classExpression = objectClass.ClassFlagSet.CodeExpression(orOperator);
-            if (objectClass.HasBaseClass)
-            {
-                readFromSources += Snippet("FillFieldFromDr", "baseClassReference", "", "ReadIReference",
-                    objectClassName + "_parent");
-                fieldDefinitions += Snippet("ParentPointerProperty", objectClassName);
-                int messagePart = objectClass.FirstSlot - 1;
-                setUpFieldsFromMessage += Snippet("SetFieldFromMsg", messagePart, "baseClassReference", "",
-                    "ReadIReference");
-                appendFieldsToMessage += Snippet("AppendFieldToMsg", messagePart, "baseClassReference"); 
-            }
             if (objectClass.ClassOfParent != null)
             {
                 fieldDefinitions = Snippet("FieldTypedParent",

@@ -336,7 +336,8 @@ namespace Ixdevex.Controller
 						if (Format.CentreOnForm) currentBounds.X = (parentLayout.DefaultWidth - currentBounds.Width) / 2;
 						if ("nac|nlk".Contains(implementation.NamePrefix)) currentBounds.Width -= AttachedButtonWidth;
 						else if (implementation.NamePrefix == "nal") currentBounds.Width -= (AttachedButtonWidth * 2);
-						int y = nextLocation.Y + currentBounds.Height + style.ControlVerticalSeparation;
+						int captionHeight = style.DefaultCaptionPosition.IsAlongside() ? 0 : style.FormTextStyle.TextHeight() + style.DefaultCaptionDistance;
+						int y = nextLocation.Y + currentBounds.Height + style.ControlVerticalSeparation + captionHeight;
 						nextLocation = new PPoint(nextLocation.X, y);
 					}
 				}
