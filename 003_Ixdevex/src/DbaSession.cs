@@ -204,7 +204,10 @@ namespace Ixdevex
                 result = ReferenceEquals(operation, Operation.Revert) ? ExecutionResult.RollbackResult : ExecutionResult.CommitResult;
                 EndExecution(outstandingModifications, ref result);
                 if (result.IsException)     // We block the original operation if this fails, but we block it one step removed, so that Monitors can end review
-                    operatingOnSessionData = true;
+                {
+                    SessionThreadContext.TransferToCaller(outstandingModifications);    // still outstanding, to be corrected, saved or reverted
+                    return null;
+                }
             }
 
             result = ExecutionResult.CommitResult;

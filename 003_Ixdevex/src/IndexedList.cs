@@ -100,7 +100,14 @@ namespace Ixdevex
     /// <summary>
     /// Returns the <see cref="ObjectClass">dynamic class</see> for the elements in the collection
     /// </summary>
-    public ObjectClass Class { get { return (ObjectClass)elementClass.DeReference(null); } }
+    public ObjectClass Class {
+      get {
+        // a list made before its element class was bound takes the class bound since
+        if( elementClass==null )
+          elementClass = (ObjectClass)typeof(T).GetProperty("ItsObjectClass", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static).GetValue(null, null);
+        return elementClass==null ? null : (ObjectClass)elementClass.DeReference(null);
+      }
+    }
 
     /// <summary>
     /// Returns the number of elements in the collection
@@ -201,6 +208,29 @@ namespace Ixdevex
         ObjectRetriever.GetObjects<T>(this, Class, null, null);
         return this;
       }
+    }
+
+    /// <summary>
+    /// The choices among the saved elements of this collection (of the search class, or else of
+    /// the collection's class) whose members have the given values: keys are pairs of a member and
+    /// a value. A choice has the reference of its element and the values of the element's
+    /// discriminating members (a lookup's search).
+    /// </summary>
+    public IndexedList<Choice> Discriminate(ObjectClass searchClass, object[] keys) {
+      IndexedList<Choice> choices = Choice.Collection();
+      if (parent == null || !parent.IsPersisted)
+        return choices;
+      Database db = parent.Database;
+      string query = new DatabaseObjectFactory(searchClass ?? Class, db).CreateDiscriminateQuery(this, keys);
+      List<Choice> found = (List<Choice>)db.Execute(DbWorkItemType.Select, query, delegate(System.Data.IDataReader dr) {
+        List<Choice> read = new List<Choice>();
+        while (dr.Read())
+          read.Add(Choice.CreateFromDatabase(db, dr, db.ReadIReference(dr, "id"), null));
+        return read;
+      });
+      foreach (Choice choice in found)
+        choices.Include(choice, false);
+      return choices;
     }
 
     /// <summary>

@@ -322,6 +322,8 @@ namespace Ixdevex
             Session session = Session.ActiveSession;
             ExecutionResult result;
             Execution execution = session.StartExecution(this, target, collection, out result);
+            if (result.IsException)     // the outstanding modifications could not be committed: the operation is blocked
+                return result;
             try
             {
                 result = Invoke(execution, args);
