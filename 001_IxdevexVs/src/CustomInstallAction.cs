@@ -111,12 +111,13 @@ namespace IxdevexVs
 		private void CopyFiles(string source, string dest, string filter)
 		{
 			string[] files = Directory.GetFiles(source, filter);
+			// The edition's folder is made when absent, and a copy from an earlier install is
+			// replaced.
+			Directory.CreateDirectory(dest);
 			foreach (string file in files)
 			{
 				string destFile = dest + Path.GetFileName(file);
-				// The two-argument File.Copy does not overwrite, so a same-named file already in
-				// the destination throws and ends the commit.
-				File.Copy(file, destFile);
+				File.Copy(file, destFile, true);
 			}
 		}
 
