@@ -24,6 +24,8 @@ namespace Ixdevex.Controller
 			{
 				session.RunningPackage = package;
 				session.CurrentEnvironment = originalTargetEnvironment;
+				// the objects are instances of the package's built model (its deployed code)
+				package.SetPackageMetaData(package.Model.Load());
 				IndexedList<ObjectClass> singletons = package.FindSingletons();
 				if (singletons.Count == 0) 
 				{

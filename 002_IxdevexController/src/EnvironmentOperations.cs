@@ -69,6 +69,12 @@ namespace Ixdevex.Controller
 					String definitions = File.ReadAllText(theParameters.DefinitionFile);
 					thePackage.Model.WriteItemFile(thePackage.DefinitionFileName, null, definitions, false);
 				}
+				else
+				{
+					// A new definition file: its classes derive from those of the Ixdevex package
+					// (persistent, text, integer...), which a definition sees only when it uses it.
+					thePackage.Model.WriteItemFile(thePackage.DefinitionFileName, null, "uses ixdevex.\n", false);
+				}
 
 				IDevelopmentEnvironment de = ExecutionContext.DevelopmentEnvironment;
 				de.SaveAllOpenFiles();

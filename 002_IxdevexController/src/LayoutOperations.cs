@@ -18,7 +18,7 @@ namespace Ixdevex.Controller
             Layout l = (Layout)execution.Target;
             UserInterface ui = execution.UI;
             Package package = l.ParentObjectClass.ParentPackage;
-            if (package.Model.GetProject() == null)
+            if (!package.SolutionIsLoaded || package.Model.GetProject() == null)
             {
                 ui.Warn("The project for the package '{0}' is not open.", package.Name);
                 return ExecutionResult.NoActionResult;

@@ -17,7 +17,7 @@ namespace Ixdevex.Controller
 		{
 			Package package = (Package)execution.Target;
 			UserInterface ui = execution.UI;
-			if (package.Model.GetProject() == null)
+			if (!package.SolutionIsLoaded || package.Model.GetProject() == null)
 			{
 				return new ExecutionResult(ResultAction.Warning, 
 					string.Format("The project for the package '{0}' is not open.  You must open it if you want to generate source code.", package.Name));

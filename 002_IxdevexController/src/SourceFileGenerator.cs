@@ -193,7 +193,7 @@ namespace Ixdevex.Controller
                             {
                                 initialisation = Snippet("CreateEmptyString", member.FieldName);
                             }
-                            else if (dataBase.IsBinary())
+                            else if (dataBase.IsBinary() && dataBase.SystemType() == typeof(byte[]))   // an image is no array
                             {
                                 initialisation = Snippet("CreateEmptyBytes", member.FieldName);
                             }

@@ -217,7 +217,7 @@ namespace Ixdevex.Controller
 				subBuilder.GetCodeProperties(classCode);
 			
 			PRectangle currentBounds;
-			this.codeProperties = string.IsNullOrEmpty(typeName) ? new IndexedList<ControlProperty>() : GetControlProperties(Language, classCode, Language.Snippet("This") + "." + searchName);
+			this.codeProperties = string.IsNullOrEmpty(typeName) ? ControlProperty.Collection() : GetControlProperties(Language, classCode, Language.Snippet("This") + "." + searchName);
 			this.hasCurrentBounds = ControlProperty.FindBounds(codeProperties, Language, out currentBounds);
 			if (hasCurrentBounds) this.currentBounds = currentBounds;
 

@@ -39,23 +39,27 @@ namespace Ixdevex
         {
             if (!newObjects.Contains(obj))
                 newObjects.Add(obj);
+            session.OnTransactionListsUpdated();
         }
 
         internal void AddModified(Persistent obj)
         {
             if (!modifiedObjects.Contains(obj))
                 modifiedObjects.Add(obj);
+            session.OnTransactionListsUpdated();
         }
 
         internal void AddDeleted(Persistent obj)
         {
             if (!deletedObjects.Contains(obj))
                 deletedObjects.Add(obj);
+            session.OnTransactionListsUpdated();
         }
 
         internal void AddLink(LinkAction link)
         {
             linkActions.Add(link);
+            session.OnTransactionListsUpdated();
         }
 
         internal void RemoveNew(Persistent obj)
@@ -128,6 +132,7 @@ namespace Ixdevex
             modifiedObjects.Clear();
             deletedObjects.Clear();
             linkActions.Clear();
+            session.OnTransactionListsUpdated();
         }
 
         #endregion

@@ -35,7 +35,7 @@ namespace Ixdevex
         private bool overwriteScalarObjects;
         private bool includeMemberName;
         private IndexedList<ObjectClass> objectClasses = null;
-        private static readonly FlagSet ObjectClassesFlagSet = FlagSet.MultipleObject;
+        private static readonly FlagSet ObjectClassesFlagSet = FlagSet.MultipleObject | FlagSet.Associated | FlagSet.UseLinkTable;
         private System.Random random = new Random();
         public CreateTestDataParameterSet(bool initScalars, bool initCollections)
             : base(false, false)

@@ -297,6 +297,22 @@ namespace Ixdevex
 
         #region Public
 
+        /// <summary>
+        /// The packages of the domain's environments that target this database.
+        /// </summary>
+        public IndexedList<Package> SupportedPackages
+        {
+            get
+            {
+                IndexedList<Package> packages = Package.Collection();
+                foreach (Environment environment in The.Domain.Environments)
+                    foreach (Package package in environment.ProductPackages)
+                        if (package.TargetDatabases.Contains(this))
+                            packages.AddIfAbsent(package);
+                return packages;
+            }
+        }
+
         public Reference ReadIReference(IDataReader dr, string column)
         {
             object value = dr[column];
@@ -320,6 +336,18 @@ namespace Ixdevex
             return !(value is DBNull) && Convert.ToBoolean(value);
         }
 
+        public byte ReadByte(IDataReader dr, string column)
+        {
+            object value = dr[column];
+            return value is DBNull ? (byte)0 : Convert.ToByte(value);
+        }
+
+        public short ReadInt16(IDataReader dr, string column)
+        {
+            object value = dr[column];
+            return value is DBNull ? (short)0 : Convert.ToInt16(value);
+        }
+
         public int ReadInt32(IDataReader dr, string column)
         {
             object value = dr[column];
@@ -330,6 +358,12 @@ namespace Ixdevex
         {
             object value = dr[column];
             return value is DBNull ? 0L : Convert.ToInt64(value);
+        }
+
+        public float ReadSingle(IDataReader dr, string column)
+        {
+            object value = dr[column];
+            return value is DBNull ? 0.0F : Convert.ToSingle(value);
         }
 
         public double ReadDouble(IDataReader dr, string column)
@@ -372,6 +406,14 @@ namespace Ixdevex
         public PFont ReadPFont(IDataReader dr, string column)
         {
             return new PFont(ReadString(dr, column));
+        }
+
+        /// <summary>
+        /// Reads an image stored as its bytes (see SetParameter); none reads as the empty image.
+        /// </summary>
+        public PImage ReadPImage(IDataReader dr, string column)
+        {
+            return new PImage(ReadBytes(dr, column));
         }
 
         #endregion

@@ -667,6 +667,9 @@ namespace Ixdevex
 				{
 					ws = new Workspace();
 					ws.Name = name;
+					// the package's first workspace is the one its program starts in
+					// (Principal.FindStartupWorkspace)
+					ws.StartupWorkspace = package.Workspaces.Count == 0;
 					package.Workspaces.Add(ws);
 				}
 				else

@@ -621,7 +621,7 @@ public class Layout : Persistent {
     switch( layoutType ){
     case LayoutType.Empty: return "You must select a layout type";
     case LayoutType.MainForm: return "The 'main form' layout type is no longer supported";
-    case LayoutType.BuiltIn: return "You cannot create layouts with the 'built in' type";
+    case LayoutType.BuiltIn: if( ParentObjectClass != Persistent.ItsObjectClass ) return "You cannot create layouts with the 'built in' type"; break;
     }
     return null;
   }

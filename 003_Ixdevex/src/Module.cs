@@ -139,6 +139,15 @@ namespace Ixdevex
         /// </summary>
         public Assembly Load()
         {
+            Assembly assembly = LoadIfCoded();
+            if (assembly == null)
+                throw new InvalidOperationException("The module " + name + " has no deployed code");
+            return assembly;
+        }
+
+        // As Load, but null when the module has no code yet (before its first build).
+        private Assembly LoadIfCoded()
+        {
             if (loadedAssembly != null) return loadedAssembly;
 
             foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
@@ -147,16 +156,18 @@ namespace Ixdevex
 
             byte[] code = AssemblyCode;
             if (code == null || code.Length == 0)
-                throw new InvalidOperationException("The module " + name + " has no deployed code");
+                return null;
             return loadedAssembly = Assembly.Load(code);
         }
 
         /// <summary>
-        /// The type of the given name in the module's namespace (the module name), or null.
+        /// The type of the given name in the module's namespace (the module name), or null (also
+        /// when the module has no code yet).
         /// </summary>
         public Type FindType(string typeName)
         {
-            return Load().GetType(name + "." + typeName);
+            Assembly assembly = LoadIfCoded();
+            return assembly == null ? null : assembly.GetType(name + "." + typeName);
         }
 
         /// <summary>

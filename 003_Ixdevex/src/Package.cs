@@ -934,7 +934,7 @@ namespace Ixdevex
             }
 
             // store the package in the environment's database
-            Database database = environment.Database;
+            Database database = environment.HoldingDatabase;
             package.HoldingDatabase = database;
             package.StoreInDatabase(database);
             environment.ProductPackages.Add(package);

@@ -57,7 +57,7 @@ namespace Ixdevex.Language
         internal void AddIfAbsent(Configuration configuration)
         {
             // This is the same empty-element shift as in Add, written as its negation. A duplicate
-            // is not appended a second time, but the closure is still run for the configuration.
+            // is neither appended nor expanded again, so a left-recursive rule (A = A ...) ends.
             if (!(configuration.IsMatched || !configuration.NextElement.IsEmpty))
             {
                 configuration = configuration.Shift();
@@ -66,9 +66,8 @@ namespace Ixdevex.Language
             if (!this.configurations.Contains(configuration))
             {
                 this.configurations.Add(configuration);
+                this.Closure(configuration);
             }
-
-            this.Closure(configuration);
         }
 
         internal Configuration this[int i]

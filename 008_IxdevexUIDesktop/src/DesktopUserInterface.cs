@@ -130,6 +130,7 @@ namespace Ixdevex.UI.Desktop
                 Application.Run();  // End of the thread
             }); // delegate end
             newThread.SetApartmentState(ApartmentState.STA);
+            newThread.IsBackground = true;  // Mono's ExitThread doesn't end a loop that has no main form
             newThread.Name = "UI_" + tc.ActiveSession.ObjectNumber;
             newThread.Start(tc);
             return (PWindow)sync.Wait();
@@ -160,6 +161,7 @@ namespace Ixdevex.UI.Desktop
                     thread.Name = pWindow.Text + " Window";
                 pWindow.Show();
                 lastActive = pWindow;
+                PWindow.LastActive = pWindow;
             }
         }
 

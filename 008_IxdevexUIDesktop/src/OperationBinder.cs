@@ -45,7 +45,7 @@ namespace Ixdevex.UI.Desktop
 
     internal static void PopulateFormMenu(ToolStripDropDown menu, Persistent target)
     {
-      if (menu == null || target == null)
+      if (menu == null || target == null || target.Class == null)
         return;
 
       menu.Tag = target;

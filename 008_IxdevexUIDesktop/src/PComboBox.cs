@@ -219,6 +219,11 @@ namespace Ixdevex.UI.Desktop
                 DataBindings.Clear();
                 binding = DataBindings.Add("SelectedValue", containerDataSource, property.Name);
             }
+            else if (pc.DataSource != null && (containerDataSource == null || containerDataSource.Class == null))
+            {
+                DataBindings.Clear();
+                binding = DataBindings.Add("SelectedValue", pc.DataSource, dataPropertyName);  // extended data objects only
+            }
 
             if (property != null)
             {

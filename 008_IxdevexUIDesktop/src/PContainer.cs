@@ -887,7 +887,7 @@ namespace Ixdevex.UI.Desktop
 			// either way, since TitleText may have changed.
 			if (dataSource == null) return;
 			if (dataSource is Persistent)
-				BindingContext[dataSource].ResumeBinding();
+				foreach (Binding binding in BindingContext[dataSource].Bindings) binding.ReadValue();
 			else
 			{
 				PGrid grid = MainGrid();

@@ -110,6 +110,8 @@ namespace Ixdevex.UI.Desktop
 				e.Value = string.Empty;
 				e.FormattingApplied = true;
 			}
+			else if (e.Value == null && Columns[e.ColumnIndex] is DataGridViewImageColumn)   // Mono draws its error image for an empty cell
+				e.Value = ((DataGridViewImageColumn)Columns[e.ColumnIndex]).Image;
 			base.OnCellFormatting(e);
 		}
 

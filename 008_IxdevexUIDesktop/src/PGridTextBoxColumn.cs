@@ -25,7 +25,7 @@ namespace Ixdevex.UI.Desktop {
         /// <param name="ixdevexGrid"></param>
         public void SetBindings(PGrid ixdevexGrid) {
             columnMember = ((IClassified)ixdevexGrid.BoundCollection).Class.FindMember(0, DataPropertyName);   // misses if there are multiple static properties or slots of the same name
-            dataClass = columnMember.MemberClass as DataClass;
+            dataClass = columnMember == null ? null : columnMember.MemberClass as DataClass;
             if (dataClass != null) {
                 if (dataClass.BaseDataType.TakesLength()) MaxInputLength = dataClass.Length;
                 ValueType = ((PersistentClass)dataClass).TargetType;

@@ -266,12 +266,17 @@ namespace Ixdevex.UI.Desktop {
 								}
 							}
 						}
+					} else {
+						DataBindings.Clear();
+						binding = DataBindings.Add("Text", dataSource, dataPropertyName);  // a property of the class's code only
 					}
 				} else {
 					DataBindings.Clear();
 					binding = DataBindings.Add("Text", pContainer.DataSource, dataPropertyName);  // extended data objects only
                 }
 
+                if (binding != null)
+                    binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;  // OnValidated writes an edit; Mono's binding writes unchanged text too
                 if (!string.IsNullOrEmpty(format) && binding != null) {
                     binding.FormatString = format;
                     binding.FormattingEnabled = true;
@@ -339,6 +344,14 @@ namespace Ixdevex.UI.Desktop {
 			Binding binding = DataBindings["Text"];
 			if (binding != null) binding.ReadValue();
 		}
+
+        protected override void OnValidated(EventArgs e) {
+            if (Modified && binding != null) {
+                binding.WriteValue();
+                Modified = false;
+            }
+            base.OnValidated(e);
+        }
 
         private void IxdevexTextBox_Validating(object sender, CancelEventArgs e) {
             if (dataClass != null && dataClass.ValidationRequired) {

@@ -137,6 +137,7 @@ namespace Ixdevex.UI.Desktop
 		internal static PWindow LastActive
 		{
 			get { return lastActive; }
+			set { lastActive = value; }
 		}
 
 		//Interface IPWindow
