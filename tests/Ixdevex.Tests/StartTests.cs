@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Ixdevex.UI.Desktop;
+using IxdevexVs;
+using Microsoft.Win32;
+using MySql.Data.MySqlClient;
+using Xunit;
+
+namespace Ixdevex.Tests
+{
+    /// <summary>
+    /// The program's own start path (StartUp.Main) with the real connect dialog, on the project's
+    /// MariaDB, each start in an application domain of its own as a new process would be.
+    /// </summary>
+    public class StartTests
+    {
+        const string Profile = "ixdevex_test_startup";
+        const string ProfilesKey = @"Software\Ixdevex";
+        static readonly string Port = System.Environment.GetEnvironmentVariable("IXDEVEX_DB_PORT") ?? "3307";
+        static readonly string[] PaneNames = { "navigation", "content", "controls", "status bar" };
+
+        [Fact]
+        public void FirstStartCreatesTheDomainAndALaterStartConnectsToIt()
+        {
+            RegistryKey profiles = Registry.CurrentUser.CreateSubKey(ProfilesKey);
+            object lastUsed = profiles.GetValue("LastUsed");
+            using (MySqlConnection connection = new MySqlConnection("Server=localhost;Port=" + Port + ";User ID=ixdevex;Password=ixdevex"))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Profile, connection).ExecuteNonQuery();
+            }
+            RegistryKey profile = profiles.CreateSubKey(Profile);
+            foreach (string[] value in new[] { new[] { "DatabaseProfile", Profile }, new[] { "DatabaseType", "MySQL" },
+                new[] { "DatabaseServer", "localhost:" + Port }, new[] { "RootDatabase", Profile }, new[] { "DomainName", "Start" },
+                new[] { "UserName", "ixdevex" }, new[] { "Password", "ixdevex" }, new[] { "IntegratedSecurity", "no" },
+                new[] { "AlwaysRequestDetails", "yes" } })
+                profile.SetValue(value[0], value[1]);
+            profile.Flush();    // the program's domain reads the registry's files
+            try
+            {
+                AppDomain first = Start(true);
+                Assert.Equal("Ixdevex Generator", first.GetData("title"));
+                Assert.Equal("navigation:DomainTree content:ServerGrid controls:MainControls status bar:StatusStrip", first.GetData("panes"));
+                Assert.Equal(true, first.GetData("filled"));
+                Assert.Equal(true, first.GetData("ended"));
+                AppDomain.Unload(first);
+
+                AppDomain later = Start(false);
+                Assert.Equal("navigation:DomainTree content:ServerGrid controls:MainControls status bar:StatusStrip", later.GetData("panes"));
+                Assert.Equal("Start", later.GetData("domain"));
+                Assert.Equal(77, later.GetData("saved"));
+                Assert.Equal(true, later.GetData("ended"));
+                AppDomain.Unload(later);
+            }
+            finally
+            {
+                profiles.DeleteSubKeyTree(Profile);
+                if (lastUsed != null)
+                    profiles.SetValue("LastUsed", lastUsed);
+            }
+        }
+
+        static AppDomain Start(bool create)
+        {
+            AppDomain domain = AppDomain.CreateDomain(create ? "first start" : "later start", null, AppDomain.CurrentDomain.SetupInformation);
+            domain.SetData("create", create);
+            domain.DoCallBack(RunProgram);
+            return domain;
+        }
+
+        /// <summary>
+        /// In the program's domain: runs Main, answers the connect dialog (ticking create on the
+        /// first start), notes the main window's panes, saves a change with the toolbar's Save on
+        /// the first start, and closes the window, which ends the session and Main.
+        /// </summary>
+        static void RunProgram()
+        {
+            AppDomain domain = AppDomain.CurrentDomain;
+            bool create = (bool)domain.GetData("create");
+            MethodInfo main = typeof(StartUp).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
+            Thread program = new Thread(() => main.Invoke(null, new object[] { new[] { Profile } }));
+            program.SetApartmentState(ApartmentState.STA);
+            program.Start();
+
+            DialogContainer dialog = WaitFor(() => Application.OpenForms.OfType<DialogContainer>().FirstOrDefault(d => d.Visible));
+            dialog.BeginInvoke(new MethodInvoker(() =>
+            {
+                ((CheckBox)dialog.Controls.Find("chkCreateRootDatabase", true)[0]).Checked = create;
+                ((Button)dialog.AcceptButton).PerformClick();
+            }));
+
+            PWindow window = WaitFor(() => Application.OpenForms.OfType<PWindow>().FirstOrDefault(w => w.Visible && w.Text == "Ixdevex Generator"));
+            window.Invoke(new MethodInvoker(() =>
+            {
+                domain.SetData("title", window.Text);
+                domain.SetData("panes", string.Join(" ", PaneNames.Select(name => name + ":" + window.GetPane(name).Layout.Name)));
+                List<string> shown = Descendants(window).Select(c => c.GetType().Name).ToList();
+                domain.SetData("filled", window.GetPane("navigation").Content == The.Domain && window.GetPane("content").Content == The.Domain.Servers
+                    && new[] { "DomainTree", "ServerGrid", "MainControls", "PStatusStrip" }.All(shown.Contains) && window.Icon != null);
+                domain.SetData("domain", The.Domain.Name);
+                domain.SetData("saved", The.Domain.HoldingDatabase.QueryTimeout);
+                if (create)
+                    The.Domain.HoldingDatabase.QueryTimeout = 77;
+            }));
+            if (create)
+            {
+                Thread.Sleep(1000);     // the toolbar shows Save once the window is idle
+                window.Invoke(new MethodInvoker(() => Descendants(window).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>())
+                    .First(item => "Ixdevex.Persistent.File.Save".Equals(item.Tag) && item.Enabled).PerformClick()));
+            }
+            window.Invoke(new MethodInvoker(window.Close));
+            domain.SetData("ended", program.Join(60000));
+        }
+
+        static T WaitFor<T>(Func<T> find) where T : class
+        {
+            T found = null;
+            for (int i = 0; found == null && i < 1200; i++, Thread.Sleep(100))
+                found = find();
+            Assert.NotNull(found);
+            return found;
+        }
+
+        static IEnumerable<Control> Descendants(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in Descendants(child))
+                    yield return grandChild;
+            }
+        }
+    }
+}
