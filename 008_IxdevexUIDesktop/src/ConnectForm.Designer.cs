@@ -266,7 +266,7 @@ namespace Ixdevex.UI.Desktop {
 			this.txtPassword.Margin = new System.Windows.Forms.Padding(10);
 			this.txtPassword.MaxLength = 100;
 			this.txtPassword.Name = "txtPassword";
-			this.txtPassword.PasswordChar = '�';
+			this.txtPassword.PasswordChar = '*';
 			this.txtPassword.Size = new System.Drawing.Size(121, 20);
 			this.txtPassword.TabIndex = 10;
 			this.toolTip1.SetToolTip(this.txtPassword, "The password required to access the root database on the server");

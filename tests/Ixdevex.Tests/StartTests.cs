@@ -19,6 +19,7 @@ namespace Ixdevex.Tests
     public class StartTests
     {
         const string Profile = "ixdevex_test_startup";
+        const string WrongPasswordProfile = "ixdevex_test_wrong_password";
         const string ProfilesKey = @"Software\Ixdevex";
         static readonly string Port = System.Environment.GetEnvironmentVariable("IXDEVEX_DB_PORT") ?? "3307";
         static readonly string[] PaneNames = { "navigation", "content", "controls", "status bar" };
@@ -33,13 +34,7 @@ namespace Ixdevex.Tests
                 connection.Open();
                 new MySqlCommand("DROP DATABASE IF EXISTS " + Profile, connection).ExecuteNonQuery();
             }
-            RegistryKey profile = profiles.CreateSubKey(Profile);
-            foreach (string[] value in new[] { new[] { "DatabaseProfile", Profile }, new[] { "DatabaseType", "MySQL" },
-                new[] { "DatabaseServer", "localhost:" + Port }, new[] { "RootDatabase", Profile }, new[] { "DomainName", "Start" },
-                new[] { "UserName", "ixdevex" }, new[] { "Password", "ixdevex" }, new[] { "IntegratedSecurity", "no" },
-                new[] { "AlwaysRequestDetails", "yes" } })
-                profile.SetValue(value[0], value[1]);
-            profile.Flush();    // the program's domain reads the registry's files
+            WriteProfile(profiles, Profile, "ixdevex");
             try
             {
                 AppDomain first = Start(true);
@@ -64,6 +59,66 @@ namespace Ixdevex.Tests
             }
         }
 
+        [Fact]
+        public void AWrongPasswordIsReportedAndTheDialogComesBackWhereCancelEndsTheProgram()
+        {
+            RegistryKey profiles = Registry.CurrentUser.CreateSubKey(ProfilesKey);
+            object lastUsed = profiles.GetValue("LastUsed");
+            WriteProfile(profiles, WrongPasswordProfile, "not the password");
+            try
+            {
+                AppDomain domain = AppDomain.CreateDomain("wrong password", null, AppDomain.CurrentDomain.SetupInformation);
+                domain.DoCallBack(RunWrongPassword);
+                Assert.StartsWith("Could not connect to the domain's database '" + WrongPasswordProfile + "'", (string)domain.GetData("reported"));
+                Assert.Equal(true, domain.GetData("ended"));
+                AppDomain.Unload(domain);
+            }
+            finally
+            {
+                profiles.DeleteSubKeyTree(WrongPasswordProfile);
+                if (lastUsed != null)
+                    profiles.SetValue("LastUsed", lastUsed);
+            }
+        }
+
+        static void WriteProfile(RegistryKey profiles, string name, string password)
+        {
+            RegistryKey profile = profiles.CreateSubKey(name);
+            foreach (string[] value in new[] { new[] { "DatabaseProfile", name }, new[] { "DatabaseType", "MySQL" },
+                new[] { "DatabaseServer", "localhost:" + Port }, new[] { "RootDatabase", name }, new[] { "DomainName", "Start" },
+                new[] { "UserName", "ixdevex" }, new[] { "Password", password }, new[] { "IntegratedSecurity", "no" },
+                new[] { "AlwaysRequestDetails", "yes" } })
+                profile.SetValue(value[0], value[1]);
+            profile.Flush();    // the program's domain reads the registry's files
+        }
+
+        /// <summary>
+        /// In the program's domain: answers the connect dialog, notes the error report and closes
+        /// it, then cancels the dialog that comes back, which must end Main without another report.
+        /// </summary>
+        static void RunWrongPassword()
+        {
+            Thread program = StartMain(WrongPasswordProfile);
+            DialogContainer dialog = WaitFor(() => Application.OpenForms.OfType<DialogContainer>().FirstOrDefault(d => d.Visible));
+            dialog.BeginInvoke(new MethodInvoker(((Button)dialog.AcceptButton).PerformClick));
+            ReportErrorForm report = WaitFor(() => Application.OpenForms.OfType<ReportErrorForm>().FirstOrDefault(f => f.Visible));
+            report.Invoke(new MethodInvoker(() => AppDomain.CurrentDomain.SetData("reported", report.Controls.Find("simpleMessageLabel", true)[0].Text)));
+            report.BeginInvoke(new MethodInvoker(((Button)report.AcceptButton).PerformClick));
+            DialogContainer again = WaitFor(() => Application.OpenForms.OfType<DialogContainer>().FirstOrDefault(d => d.Visible && d != dialog));
+            again.BeginInvoke(new MethodInvoker(((Button)again.CancelButton).PerformClick));
+            AppDomain.CurrentDomain.SetData("ended", program.Join(60000));
+        }
+
+        static Thread StartMain(string profile)
+        {
+            MethodInfo main = typeof(StartUp).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
+            Thread program = new Thread(() => main.Invoke(null, new object[] { new[] { profile } }));
+            program.SetApartmentState(ApartmentState.STA);
+            program.IsBackground = true;    // a start that hangs doesn't keep the test process alive
+            program.Start();
+            return program;
+        }
+
         static AppDomain Start(bool create)
         {
             AppDomain domain = AppDomain.CreateDomain(create ? "first start" : "later start", null, AppDomain.CurrentDomain.SetupInformation);
@@ -81,10 +136,7 @@ namespace Ixdevex.Tests
         {
             AppDomain domain = AppDomain.CurrentDomain;
             bool create = (bool)domain.GetData("create");
-            MethodInfo main = typeof(StartUp).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
-            Thread program = new Thread(() => main.Invoke(null, new object[] { new[] { Profile } }));
-            program.SetApartmentState(ApartmentState.STA);
-            program.Start();
+            Thread program = StartMain(Profile);
 
             DialogContainer dialog = WaitFor(() => Application.OpenForms.OfType<DialogContainer>().FirstOrDefault(d => d.Visible));
             dialog.BeginInvoke(new MethodInvoker(() =>
