@@ -59,6 +59,14 @@ namespace Ixdevex
             return SystemEnvironment;
         }
 
+        /// <summary>
+        /// The choices among the principals that match the pairs of members and values (PrincipalLookup's search).
+        /// </summary>
+        public IndexedList<Choice> PrincipalsLike(params object[] keys)
+        {
+            return Principals.Discriminate(null, keys);
+        }
+
         #endregion
 
         #region IMetaReferable Implementation

@@ -533,7 +533,7 @@ yen|yen";
 					int tenMultiple = (i + 2) * 10;
 					if (suffix == "ieth")
 						return tenMultiple;
-					if (suffix[0] != 'y')
+					if (suffix.Length < 2 || suffix[0] != 'y')
 						return 0;
 					int step = (suffix[1] == '-') ? 2 : 1;
 					suffix = suffix.Substring(step);

@@ -1,0 +1,147 @@
+using System;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Xunit;
+
+namespace Ixdevex.Tests
+{
+    /// <summary>
+    /// A new session of the starter domain that the started session created, connected as the
+    /// program's later start connects (Internet.Initialise with InitSystem) in an application
+    /// domain of its own, with the controller and the desktop UI module registered as at start-up.
+    /// </summary>
+    public class ReconnectedDomain : MarshalByRefObject, IDisposable
+    {
+        readonly AppDomain domain;
+        readonly ReconnectedDomain remote;
+        SessionThreadContext context;
+
+        public ReconnectedDomain()
+        {
+            domain = AppDomain.CreateDomain("reconnected", null, AppDomain.CurrentDomain.SetupInformation);
+            remote = (ReconnectedDomain)domain.CreateInstanceAndUnwrap(typeof(ReconnectedDomain).Assembly.FullName,
+                typeof(ReconnectedDomain).FullName, false,
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new object[] { true }, null, null);
+        }
+
+        // in the application domain of the new session
+        internal ReconnectedDomain(bool connect)
+        {
+            DbaSession session = DbaSession.StartNewSession(new AnsweringUserInterface { RootDatabase = StartedSession.RootDatabase },
+                typeof(Persistent).Assembly, StartedSession.Profile);
+            context = Session.SessionThreadContext;
+            Controller.InitialiseController.InitController(session);
+            RuntimeHelpers.RunClassConstructor(typeof(Desktop.InitialiseUserInterface).TypeHandle);
+        }
+
+        /// <summary>
+        /// What <paramref name="read"/> gives in the new session (a lambda that captures nothing).
+        /// </summary>
+        internal T Read<T>(Func<T> read)
+        {
+            return remote.ReadHere(read);
+        }
+
+        public T ReadHere<T>(Func<T> read)
+        {
+            Session.SessionThreadContext = context;
+            return read();
+        }
+
+        public void Dispose()
+        {
+            AppDomain.Unload(domain);
+        }
+    }
+
+    /// <summary>
+    /// The starter domain as a later start finds it in the database, and the login that starts
+    /// the user interface.
+    /// </summary>
+    [Collection("Started session")]
+    public class StarterDomainTests : IClassFixture<ReconnectedDomain>
+    {
+        readonly ReconnectedDomain reconnected;
+
+        public StarterDomainTests(ReconnectedDomain reconnected)
+        {
+            this.reconnected = reconnected;
+        }
+
+        // the panes of a pane by name: their places are their pane types, not their order
+        static string PaneTree(Pane pane)
+        {
+            return pane.Name + (pane.Panes.Count == 0 ? "" : "(" + string.Join(", ", pane.Panes.Select(PaneTree).OrderBy(p => p)) + ")");
+        }
+
+        [Fact]
+        public void ConnectingAgainFindsTheStoredPackageWithItsMetamodel()
+        {
+            string package = reconnected.Read(() =>
+            {
+                Package ixdevex = The.Domain.IxdevexPackage;
+                return ixdevex.Name + " " + ixdevex.IsPersisted + " " + ixdevex.TargetLanguage.Name;
+            });
+            string layoutClass = reconnected.Read(() =>
+            {
+                ObjectClass layout = (ObjectClass)The.Domain.IxdevexPackage.PersistentClasses["Layout"];
+                Property placements = (Property)layout.Members["Placements"];
+                return (layout == Layout.ItsObjectClass) + " " + layout.IsPersisted + " "
+                    + string.Join(",", layout.Members.Select(m => m.Name).OrderBy(n => n)) + " "
+                    + ((Property)layout.Members["Name"]).MemberClass.Name + " " + placements.ActualQuantity.IsCollection + " "
+                    + placements.MemberClass.Name;
+            });
+
+            Assert.Equal("Ixdevex True C Sharp", package);
+            Assert.Equal("True True DefaultForType,DefaultHeight,DefaultWidth,FriendlyName,Layout,LayoutStyle,LayoutType,Name,Placements,UseForNew"
+                + " Text True Placement", layoutClass);
+        }
+
+        [Fact]
+        public void ConnectingAgainFindsTheDomainTreeTheWorkspaceAndTheSnippets()
+        {
+            string domainTree = reconnected.Read(() =>
+            {
+                Layout tree = The.Domain.Class.Layouts[Layout.NameKey, "DomainTree"];
+                return tree.FriendlyName + " " + tree.LayoutType + " " + tree.IsPersisted + " " + tree.DefaultForType;
+            });
+            string panes = reconnected.Read(() => PaneTree(The.Domain.IxdevexPackage.FindWorkspace("ixdevex").RootPane));
+            string snippets = reconnected.Read(() =>
+            {
+                TargetLanguage cSharp = The.Domain.TargetLanguages["C Sharp"];
+                return cSharp.HexLiteral(255) + " " + cSharp.Snippet("TemplateCodeFile").StartsWith("// Generated by Ixdevex");
+            });
+
+            Assert.Equal("Domain Tree tree True True", domainTree);
+            Assert.EndsWith("(controls, main(content, navigation), status bar)", panes);
+            Assert.Equal("0xFF True", snippets);
+        }
+
+        [Fact]
+        public void LoginFailsForAnUnknownUserAndSucceedsForTheCurrentOne()
+        {
+            string unknown = reconnected.Read(() =>
+            {
+                // credentials as a remote client sends them
+                Message message = new Message(MessageType.ObjectValue);
+                message.Append(System.Environment.UserDomainName);
+                message.Append("nobody");
+                message.Append((string)null);
+                message.Append(true);
+                message.Readable = true;
+                ExecutionResult result = Operation.Login.Execute(null, null, Credentials.ReadFromMessage(message));
+                return (result.ResultAction == ResultAction.Commit) + " " + result.SimpleMessage + " "
+                    + (Session.ActiveSession.ParentPrincipal == Principal.UnauthenticatedPrincipal);
+            });
+            string current = reconnected.Read(() =>
+            {
+                ExecutionResult result = Operation.Login.Execute(null, null, Credentials.CurrentUserCredentials());
+                Session session = Session.ActiveSession;
+                return (result.ResultAction == ResultAction.Commit) + " " + session.ParentPrincipal.Identification + " " + session.Authorised;
+            });
+
+            Assert.Equal("False Authentication failed for credentials '" + System.Environment.UserDomainName + "/nobody (pre-authenticated)' True", unknown);
+            Assert.Equal("True " + System.Environment.UserName + " True", current);
+        }
+    }
+}
