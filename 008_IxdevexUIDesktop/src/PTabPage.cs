@@ -59,7 +59,7 @@ namespace Ixdevex.UI.Desktop {
             if (extraSpaces == null) {
                 extraSpaces = new string(' ', 50);
                 TextStyle style = ((PWindow) FindForm()).LayoutStyle.FormTextStyle;
-                int width = style.TextWidth(extraSpaces);
+                int width = style.TextWidth("n" + extraSpaces + "n") - style.TextWidth("nn");  // spaces between letters: trailing ones may measure nothing
                 int numSpaces = 1500 / width;
                 extraSpaces = extraSpaces.Substring(0, numSpaces);
             }

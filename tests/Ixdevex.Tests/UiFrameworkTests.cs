@@ -1,0 +1,254 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Ixdevex.UI.Desktop;
+using Xunit;
+
+namespace Ixdevex.Tests
+{
+    /// <summary>
+    /// The desktop framework as the program joins it: a DesktopUserInterface on the started
+    /// session opens the program's "ixdevex" workspace in a window on a UI thread of its own, shows
+    /// the generated forms of the starter domain in it, and is driven as a user drives it. The
+    /// operations run through the session, whose own user interface answers their questions.
+    /// </summary>
+    [Collection("Started session")]
+    public class UiFrameworkTests : IDisposable
+    {
+        readonly StartedSession started;
+        readonly DesktopUserInterface ui = new DesktopUserInterface();
+        readonly PWindow window;
+
+        public UiFrameworkTests(StartedSession started)
+        {
+            this.started = started;
+            Session.SessionThreadContext = started.Context;
+            started.UI.FillForm = null;
+            started.UI.Shown.Clear();
+            lock (started.UI.Messages)
+                started.UI.Messages.Clear();
+            ui.SetSession(started.Session);
+            window = (PWindow)ui.CreateWindow("ixdevex", "UI framework");
+            ui.ShowWindow(window);
+            WaitFor(() => OnUi(() => window.Visible));
+        }
+
+        public void Dispose()
+        {
+            // disposed rather than closed: closing the last window exits the session
+            OnUi(() =>
+            {
+                window.Dispose();
+                Application.ExitThread();
+                return true;
+            });
+        }
+
+        T OnUi<T>(Func<T> work)
+        {
+            return (T)window.Invoke(work);
+        }
+
+        static void WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; !condition() && i < 100; i++)
+                Thread.Sleep(100);
+            Assert.True(condition());
+        }
+
+        static IEnumerable<Control> Descendants(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in Descendants(child))
+                    yield return grandChild;
+            }
+        }
+
+        // The container that shows the named pane's content.
+        PContainer Shown(string paneName)
+        {
+            Pane pane = window.GetPane(paneName);
+            return Descendants(window).OfType<PContainer>().First(c => c.Pane == pane && c.DataSource == pane.Content);
+        }
+
+        static T Named<T>(Control container, string name) where T : Control
+        {
+            return (T)container.Controls.Find(name, true).Single();
+        }
+
+        static Pane AddPane(Pane parent, string name, PaneType paneType)
+        {
+            Pane pane = new Pane { Name = name, PaneType = paneType, Closable = true };
+            parent.Panes.Add(pane);
+            return pane;
+        }
+
+        static Workspace StoredWorkspace(string name)
+        {
+            Workspace workspace = new Workspace(name);
+            Execution execution = Session.ActiveSession.StartExecution();
+            Session.ActiveSession.ParentPrincipal.Workspaces.Add(workspace);
+            Assert.False(Session.ActiveSession.EndExecution(execution).IsException);
+            return workspace;
+        }
+
+        // As a user types into a text box.
+        static void Type(TextBox textBox, string text)
+        {
+            textBox.Focus();
+            textBox.Text = text;
+            textBox.Modified = true;
+        }
+
+        [Fact]
+        public void WindowMapsSplitAndTabPanesAndShowsAnObjectInANamedPane()
+        {
+            Workspace workspace = new Workspace("framework");
+            Pane tabs = AddPane(workspace.RootPane, "tabs", PaneType.Left);
+            AddPane(tabs, "first", PaneType.Tab);
+            AddPane(tabs, "second", PaneType.Tab);
+            AddPane(workspace.RootPane, "centre", PaneType.Centre);
+            AddPane(workspace.RootPane, "right", PaneType.Right);
+            Database database = The.Domain.HoldingDatabase;
+
+            window.Workspace = workspace;
+            window.Show(database, "second");
+
+            OnUi(() =>
+            {
+                PTwoSplitContainer split = Descendants(window).OfType<PTwoSplitContainer>().Single();
+                PTabContainer tabControl = Descendants(split.Panel1).OfType<PTabContainer>().Single();
+                Assert.Equal(new[] { "first", "second" }, tabControl.TabPages.Cast<PTabPage>().Select(p => p.Pane.Name));
+                PContainer form = Shown("second");
+                Assert.Equal("DatabaseForm", form.GetType().Name);
+                Assert.Same(tabControl.TabPages[1], form.Parent);
+                Assert.Equal(database.Name, Named<PTextBox>(form, "txtName").Text);
+                return true;
+            });
+            // the window saves the sizes of the three-way split into its panes
+            Assert.All(OnUi(() => window.Workspace).RootPane.Panes, pane => Assert.True(pane.PaneSize > 0, pane.Name));
+        }
+
+        [Fact]
+        public void BoundTextBoxAndCheckBoxWriteAnEditBackToTheObject()
+        {
+            Workspace workspace = StoredWorkspace("bound workspace");
+
+            window.Show(workspace, Workspace.ItsObjectClass.Layouts[Layout.NameKey, "WorkspaceSaveDialogue"], "content");
+            OnUi(() =>
+            {
+                PContainer form = Shown("content");
+                Type(Named<PTextBox>(form, "txtName"), "edited workspace");
+                PCheckBox startup = Named<PCheckBox>(form, "chkStartupWorkspace");
+                startup.Focus();
+                startup.Checked = true;
+                return true;
+            });
+
+            Assert.Equal("edited workspace", workspace.Name);
+            Assert.True(workspace.StartupWorkspace);
+        }
+
+        [Fact]
+        public void GridOperationColumnAndMenuItemRunTheirOperation()
+        {
+            window.Show(The.Domain.Databases, "content");
+            Database shown = OnUi(() =>
+            {
+                PGrid grid = Shown("content").FindGrid();
+                DataGridViewColumn show = grid.Columns.OfType<PGridOperationColumn>().Single(c => c.OperationName == "Ixdevex.Persistent.Object.Show");
+                System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(show.Index, 0, false);
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+                foreach (string raise in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                    typeof(DataGridView).GetMethod(raise, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { click });
+                return (Database)grid.GetRowObject(0);
+            });
+            WaitFor(() => started.UI.Shown.Contains(shown));
+
+            Server server = new Server { HostName = "menu deleted host" };
+            Execution execution = Session.ActiveSession.StartExecution();
+            The.Domain.Servers.Add(server);
+            Assert.False(Session.ActiveSession.EndExecution(execution).IsException);
+            window.Show(The.Domain.Servers, "content");
+            long id = server.ToReference().ToDatabaseParameter();
+            OnUi(() =>
+            {
+                PGrid grid = Shown("content").FindGrid();
+                Assert.True(grid.SetCurrent(server));
+                grid.ContextMenuStrip.Show(grid, new System.Drawing.Point(5, 5));
+                grid.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => "Ixdevex.Persistent.Collection.Delete".Equals(i.Tag)).PerformClick();
+                return true;
+            });
+            Assert.DoesNotContain(server, The.Domain.Servers);
+            Assert.Equal(0L, Convert.ToInt64(StartedSession.Scalar("SELECT COUNT(*) FROM Server WHERE id = " + id)));
+        }
+
+        [Fact]
+        public void ModalFormReturnsItsResultAndCancelLeavesTheObjectUnchanged()
+        {
+            Workspace workspace = StoredWorkspace("modal workspace");
+            Layout dialogue = Workspace.ItsObjectClass.Layouts[Layout.NameKey, "WorkspaceSaveDialogue"];
+
+            ModalResult cancelled = ShowModal(workspace, dialogue, "cancelled name", false);
+            Assert.True(cancelled.IsNegative);
+            Assert.Equal("modal workspace", workspace.Name);
+
+            ModalResult accepted = ShowModal(workspace, dialogue, "accepted name", true);
+            Assert.True(accepted.IsPositive);
+            Assert.Equal("accepted name", workspace.Name);
+        }
+
+        // Shows the object modally with OK and Cancel, types the name into its form and clicks OK
+        // or presses Esc.
+        ModalResult ShowModal(Workspace workspace, Layout layout, string name, bool ok)
+        {
+            SessionThreadContext context = started.Context;
+            Task<ModalResult> modal = Task.Run(() =>
+            {
+                Session.SessionThreadContext = context;
+                return ui.ShowModalOkCancel(workspace, layout, "Workspace");
+            });
+            DialogContainer dialog = null;
+            WaitFor(() => (dialog = OnUi(() => Application.OpenForms.OfType<DialogContainer>().FirstOrDefault(d => d.Visible))) != null);
+            dialog.Invoke(new MethodInvoker(() =>
+            {
+                Type(Named<PTextBox>(dialog, "txtName"), name);
+                if (ok)
+                {
+                    Button button = (Button)dialog.AcceptButton;
+                    button.Focus();
+                    button.PerformClick();
+                }
+                else
+                    typeof(Form).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { Keys.Escape });
+            }));
+            Assert.True(modal.Wait(10000));
+            return modal.Result;
+        }
+
+        [Fact]
+        public void CloseAllButThisLeavesOneTab()
+        {
+            string[] tabs = { window.AddTab("content"), window.AddTab("content"), window.AddTab("content"), window.AddTab("content") };
+            window.Show(The.Domain.Databases, tabs[1]);
+
+            OnUi(() =>
+            {
+                PTabContainer tabControl = Descendants(window).OfType<PTabContainer>().Single();
+                tabControl.SelectedIndex = 1;
+                ContextMenuStrip menu = (ContextMenuStrip)typeof(PTabContainer).GetField("contextMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tabControl);
+                menu.Items["closeAllButThis"].PerformClick();
+
+                Assert.Equal(tabs[1], ((PTabPage)tabControl.TabPages.Cast<TabPage>().Single()).Pane.Name);
+                Assert.Equal(tabs[1], window.GetPane("content").Panes.Single().Name);
+                return true;
+            });
+        }
+    }
+}
