@@ -69,6 +69,9 @@ namespace Ixdevex
         /// database can't be created or reached the error is reported and the details are asked
         /// again.
         /// </summary>
+        /// <summary>The connection profile of this process's domain, which worker domains connect with.</summary>
+        internal static string SettingsName;
+
         public static void Initialise(Execution execution, string settingsName)
         {
             UserInterface ui = execution.UI;
@@ -99,6 +102,7 @@ namespace Ixdevex
                         ConnectInternet(root);
                     cps.CreateRootDatabase = false;
                     cps.SaveToRegistry();
+                    SettingsName = cps.DatabaseProfile;
                     Logger.LogInfo("Domain {0} {1} in database {2}.", The.Domain.Name, create ? "created" : "connected", root.Name);
                     return;
                 }

@@ -17,6 +17,11 @@ namespace Ixdevex
 		{
 		}
 
+		protected IxdevexDeReferenceException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+			: base(info, context)
+		{
+		}
+
 		// D A T A
 
 		IReference reference;

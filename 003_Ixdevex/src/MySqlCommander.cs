@@ -74,7 +74,7 @@ namespace Ixdevex {
         public DbConnection OpenConnection(DbWorker dbWorker) {
             string conString= dbWorker == null ? string.Empty : dbWorker.Database.ConnectString;
             if (dbWorker != null)
-                conString+= ";Allow User Variables = true;";
+                conString+= ";Allow User Variables = true;Procedure Cache Size = 0;";
             var conn = new MySqlConnection(conString);
             conn.Open();
             return conn;

@@ -955,8 +955,10 @@ namespace Ixdevex
             package.AddTargetDatabase(database, ui);
             session.Commit();
             package.SetPackageMetaData(modelAssembly);
+            // a class not bound to code (no model built yet) gets its singleton at the package's first session
             foreach (ObjectClass oc in package.FindSingletons())
-                environment.GetEntryPoint(oc, true).GetEntryObject();
+                if (oc.TargetType != null)
+                    environment.GetEntryPoint(oc, true).GetEntryObject();
             session.Commit();
 
             return package;

@@ -154,6 +154,7 @@ namespace Ixdevex
             string ixdevexFolder;
             object parameter;
             Reference environmentRef;
+            string settingsName = Internet.SettingsName;
 
             internal WorkStarter(Work<object> work, IDevelopmentEnvironment developmentEnvironment,
                      string ixdevexFolder, Reference environmentRef, object parameter)
@@ -173,7 +174,7 @@ namespace Ixdevex
                 Logger.LoggerLevel = TraceLevel.Verbose;
                 Assembly metaAssembly = typeof(Persistent).Assembly;
                 LoggingUserInterface loggingUi = new LoggingUserInterface();
-                Session session = DbaSession.StartNewSession((UserInterface)loggingUi, metaAssembly, null);
+                Session session = DbaSession.StartNewSession((UserInterface)loggingUi, metaAssembly, settingsName);
                 session.CurrentEnvironment = (Environment)environmentRef.DeReference(null);
                 Execution execution = session.StartExecution();
                 work(parameter);
