@@ -135,6 +135,16 @@ namespace Ixdevex.Tests
             RuntimeHelpers.RunClassConstructor(typeof(Desktop.InitialiseUserInterface).TypeHandle);
         }
 
+        /// <summary>Makes this session the test thread's, with no answers or messages left from an earlier test.</summary>
+        internal void Use()
+        {
+            Ixdevex.Session.SessionThreadContext = Context;
+            UI.FillForm = null;
+            UI.Shown.Clear();
+            lock (UI.Messages)
+                UI.Messages.Clear();
+        }
+
         public void Dispose()
         {
             if (lastUsed != null)
@@ -169,11 +179,7 @@ namespace Ixdevex.Tests
         public OperationTests(StartedSession started)
         {
             this.started = started;
-            Session.SessionThreadContext = started.Context;
-            started.UI.FillForm = null;
-            started.UI.Shown.Clear();
-            lock (started.UI.Messages)
-                started.UI.Messages.Clear();
+            started.Use();
         }
 
         static ExecutionResult Execute(string fullName, Persistent target, IIxdevexList collection, params object[] args)
@@ -403,17 +409,26 @@ namespace Ixdevex.Tests
             Assert.Equal(2, Count("information_schema`.`tables", "table_schema = DATABASE() AND table_name IN ('Shelf', 'Item')"));
         }
 
-        [Fact]
-        public void PackageThatAServerServesIsNotRemoved()
+        // A new server serving the Ixdevex package in the system environment, stored.
+        static ServicedPackage ServeIxdevexPackage(string hostName)
         {
             Domain domain = The.Domain;
-            Server server = new Server { HostName = "serving host" };
+            Server server = new Server { HostName = hostName };
             ServicedPackage serviced = new ServicedPackage { Package = domain.IxdevexPackage, Environment = domain.SystemEnvironment };
             Assert.False(Commit(() =>
             {
                 domain.Servers.Add(server);
                 server.ServicedPackages.Add(serviced);
             }).IsException);
+            return serviced;
+        }
+
+        [Fact]
+        public void PackageThatAServerServesIsNotRemoved()
+        {
+            Domain domain = The.Domain;
+            ServicedPackage serviced = ServeIxdevexPackage("serving host");
+            Server server = serviced.ParentServer;
 
             ExecutionResult result = Execute("Ixdevex.Persistent.Collection.Remove", domain.IxdevexPackage, domain.SystemEnvironment.AvailablePackages);
 
@@ -425,14 +440,8 @@ namespace Ixdevex.Tests
         [Fact]
         public void ServicedPackageIsDeletedWhenTheServiceIsNotRunning()
         {
-            Domain domain = The.Domain;
-            Server server = new Server { HostName = "stopped host" };
-            ServicedPackage serviced = new ServicedPackage { Package = domain.IxdevexPackage, Environment = domain.SystemEnvironment };
-            Assert.False(Commit(() =>
-            {
-                domain.Servers.Add(server);
-                server.ServicedPackages.Add(serviced);
-            }).IsException);
+            ServicedPackage serviced = ServeIxdevexPackage("stopped host");
+            Server server = serviced.ParentServer;
             long id = Id(serviced);
 
             ExecutionResult result = Execute("Ixdevex.Persistent.Collection.Delete", serviced, server.ServicedPackages);

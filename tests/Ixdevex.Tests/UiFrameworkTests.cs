@@ -26,11 +26,7 @@ namespace Ixdevex.Tests
         public UiFrameworkTests(StartedSession started)
         {
             this.started = started;
-            Session.SessionThreadContext = started.Context;
-            started.UI.FillForm = null;
-            started.UI.Shown.Clear();
-            lock (started.UI.Messages)
-                started.UI.Messages.Clear();
+            started.Use();
             ui.SetSession(started.Session);
             window = (PWindow)ui.CreateWindow("ixdevex", "UI framework");
             ui.ShowWindow(window);
