@@ -20,7 +20,7 @@ namespace Ixdevex.Controller
 			newStyle.MenuTextStyle.CopyFrom(theStyle.MenuTextStyle);
 
 			// find unused name
-			Int32 index = 1;
+			Int32 index = 2;
 			String newName;
 			IndexedList<LayoutStyle> layoutStyles = The.Domain.LayoutStyles;
 			do

@@ -44,10 +44,10 @@ namespace Ixdevex.Controller
 			if (parameterSet.GenerateOperationClasses)
 			{
 				confirmMessage.Append("Generate source code for operation classes.\n");
-				confirmMessage.Append("   <operation group name>Operations.cs in the controller    created if absent.\n");
-				confirmMessage.Append("      Method  Execute<operation name>    added if absent.\n");
-				confirmMessage.Append("   <operation group name>Operations.cs in the desktop user interface    created if absent.\n");
-				confirmMessage.Append("      Method  <operation name>Presence    added if absent.\n\n");
+				confirmMessage.Append("   Execute<operation group name>Operations.cs    created if absent.\n");
+				confirmMessage.Append("      Method  Execute<operation name>    created if absent.\n");
+				confirmMessage.Append("   Enable<operation group name>Operations.cs    created if absent.\n");
+				confirmMessage.Append("      Method  Is<operation name>Enabled    created if absent.\n\n");
 			}
 			
 			if (parameterSet.GenerateDefaultLayouts)

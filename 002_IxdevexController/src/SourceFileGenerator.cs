@@ -308,6 +308,16 @@ namespace Ixdevex.Controller
             }
             fieldDefinitions += keyDefinition;
             string classExpression = objectClass.ClassFlagSet.CodeExpression(orOperator);
+            if (objectClass.HasBaseClass)
+            {
+                readFromSources += Snippet("FillFieldFromDr", "baseClassReference", "", "ReadIReference",
+                    objectClassName + "_parent");
+                fieldDefinitions += Snippet("ParentPointerProperty", objectClassName);
+                int messagePart = objectClass.FirstSlot - 1;
+                setUpFieldsFromMessage += Snippet("SetFieldFromMsg", messagePart, "baseClassReference", "",
+                    "ReadIReference");
+                appendFieldsToMessage += Snippet("AppendFieldToMsg", messagePart, "baseClassReference"); 
+            }
             if (objectClass.ClassOfParent != null)
             {
                 fieldDefinitions = Snippet("FieldTypedParent",
@@ -388,7 +398,6 @@ namespace Ixdevex.Controller
 
         internal void GenerateStartUpClass()
         {
-            if (desktopUi == null) return;
             string template = "TemplateStartUp", def;
             def = Snippet(template, model.Name, desktopUi.Name, controller.Name, package.StartUp.Name, package.Name, package.FriendlyName);
             string path = "StartUp" + lang.CodeFileExtension;
@@ -496,7 +505,6 @@ namespace Ixdevex.Controller
 
         internal void GenerateDesktopUiClasses()
         {
-            if (desktopUi == null) return;
             ui.SetStatus("Generating layout classes", 5.0F);
             List<Layout> subLayouts = new List<Layout>();
             int layoutCount = 0;

@@ -137,6 +137,7 @@ namespace Ixdevex
             highFixed = db__.ReadDecimal(dr__, dbColName_highFixed);
             lowDatetime = db__.ReadDateTime(dr__, dbColName_lowDatetime);
             highDatetime = db__.ReadDateTime(dr__, dbColName_highDatetime);
+            baseClassReference = db__.ReadIReference(dr__, "DataClass_parent");
         }
 
         public override bool SaveToDatabase(Database db__, Reference id__, object context__)
@@ -405,6 +406,15 @@ namespace Ixdevex
         #endregion
 
         #region Membership/Auxiliary Properties
+
+        /// <summary>
+        /// The row of the DataClass in the table of its base class.
+        /// </summary>
+        private Reference baseClassReference
+        {
+            get { return BaseClassRow(objClass.BaseObjectClass); }
+            set { BaseClassReference(this, value); }
+        }
 
         private BaseDataType baseDataType;
 

@@ -30,7 +30,7 @@ namespace Ixdevex
     string ModifyField(string tableName, string fieldDef);
 
     string CreateRecord(string tableName, Reference parent);
-    string CreateRecord(string tableName, Reference reference, Reference parent);
+    string CreateRecord(string tableName, Reference parent, Reference reference);
 
     string DeleteRecord(string tableName, Reference reference);
     string GetCurrentVersion(string tableName, Reference reference);

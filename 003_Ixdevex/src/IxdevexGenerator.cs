@@ -525,8 +525,6 @@ namespace Ixdevex
 				if (sb.Length > 0) sb.Append(',');
 				string s = st.Value;
 				if (s == "readonly") s = "read only";
-				if (s == "linked") s = "use link table";
-				if (FlagSet.Parse(s) == 0) return new ErrorToken(st.Section, "Invalid qualifier for properties");
 				sb.Append(s);
 			}
 			FlagSet functions = FlagSet.Parse(sb.ToString());

@@ -72,7 +72,7 @@ namespace Ixdevex {
         }
 
         public DbConnection OpenConnection(DbWorker dbWorker) {
-            string conString= dbWorker == null ? string.Empty : dbWorker.Database.ConnectString;
+            string conString= dbWorker.Database.ConnectString;
             if (dbWorker != null)
                 conString+= ";Allow User Variables = true;Procedure Cache Size = 0;";
             var conn = new MySqlConnection(conString);

@@ -686,7 +686,7 @@ namespace Ixdevex
                 if (m != null)
                     taken.Add(m.Slot);
 
-            int next = (IsRootClass ? 0 : BaseObjectClass.LastSlot) + 1;
+            int next = (IsRootClass ? 0 : BaseObjectClass.LastSlot) + (HasBaseClass ? 2 : 1);    // one left for the base class reference
             for (int i = 0; i < memberTokens.Count; i++)
             {
                 ProductionToken memberToken = memberTokens[i];

@@ -119,6 +119,7 @@ namespace Ixdevex
             classFlagSet = (FlagSet)db__.ReadInt32(dr__, dbColName_classFlagSet);
             order = db__.ReadInt32(dr__, dbColName_order);
             databaseObjectsCreated = db__.ReadCoercedString(dr__, dbColName_databaseObjectsCreated);
+            baseClassReference = db__.ReadIReference(dr__, "ObjectClass_parent");
         }
 
         public override bool SaveToDatabase(Database db__, Reference id__, object context__)
@@ -361,6 +362,15 @@ namespace Ixdevex
         #endregion
 
         #region Membership/Auxiliary Properties
+
+        /// <summary>
+        /// The row of the ObjectClass in the table of its base class.
+        /// </summary>
+        private Reference baseClassReference
+        {
+            get { return BaseClassRow(objClass.BaseObjectClass); }
+            set { BaseClassReference(this, value); }
+        }
 
         private IReference baseObjectClass;
 

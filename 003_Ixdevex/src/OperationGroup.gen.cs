@@ -101,6 +101,7 @@ namespace Ixdevex
 
             base.FillFromDatabase(db__, dr__);
 
+            baseClassReference = db__.ReadIReference(dr__, "OperationGroup_parent");
         }
 
         public override bool SaveToDatabase(Database db__, Reference id__, object context__)
@@ -277,6 +278,15 @@ namespace Ixdevex
         #endregion
 
         #region Membership/Auxiliary Properties
+
+        /// <summary>
+        /// The row of the OperationGroup in the table of its base class.
+        /// </summary>
+        private Reference baseClassReference
+        {
+            get { return BaseClassRow(objClass.BaseObjectClass); }
+            set { BaseClassReference(this, value); }
+        }
 
         public IndexedList<Operation> Operations
         {

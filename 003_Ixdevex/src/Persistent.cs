@@ -174,13 +174,6 @@ namespace Ixdevex
 			else if (parent.ToReference() != parentRef)
 				throw new IxdevexDatabaseException("Retrieved object does not belong to parent");
 			versionNumber = db.ReadInt32(dr, "versionNumber");
-			// a derived class level's parent is the object's row in its base class table
-			for (ObjectClass oc = Class; oc != null && oc.HasBaseClass; oc = oc.BaseObjectClass)
-			{
-				Reference row = db.ReadIReference(dr, oc.Name + "_parent");
-				if (row != null)
-					BaseClassReference(this, row);
-			}
 			flags.Clear(FlagSet.Invalid);
 			flags.Set(FlagSet.Attached);
 		}
@@ -315,7 +308,7 @@ namespace Ixdevex
 		/// <summary>
 		/// The object's row in the table of the base class, or the empty reference.
 		/// </summary>
-		internal Reference BaseClassRow(ObjectClass baseClass)
+		protected internal Reference BaseClassRow(ObjectClass baseClass)
 		{
 			lock (locker)
 			{

@@ -110,6 +110,7 @@ namespace Ixdevex
             fromClauseAccessString = db__.ReadCoercedString(dr__, dbColName_fromClauseAccessString);
             within = db__.ReadBoolean(dr__, dbColName_within);
             fromClauseSourceMember = db__.ReadIReference(dr__, dbColName_fromClauseSourceMember);
+            baseClassReference = db__.ReadIReference(dr__, "Property_parent");
         }
 
         public override bool SaveToDatabase(Database db__, Reference id__, object context__)
@@ -323,6 +324,15 @@ namespace Ixdevex
         #endregion
 
         #region Membership/Auxiliary Properties
+
+        /// <summary>
+        /// The row of the Property in the table of its base class.
+        /// </summary>
+        private Reference baseClassReference
+        {
+            get { return BaseClassRow(objClass.BaseObjectClass); }
+            set { BaseClassReference(this, value); }
+        }
 
         private string sourceName;
 

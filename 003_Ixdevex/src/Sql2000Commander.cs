@@ -124,7 +124,7 @@ OR ROUND(([link].[child] % {1}) / {2}, 0, 1) = @_param1
 		/// <param name="dbWorker">The DbWorker that will do the connecting (can be null)</param>
 		public DbConnection OpenConnection(DbWorker dbWorker) {
 			// This string needs to be set in order to find the target database.
-			string connectString = dbWorker == null ? string.Empty : dbWorker.Database.ConnectString;
+			string connectString = dbWorker.Database.ConnectString;
 			// Add a parameter so that the SQLServer DMBS will recognize what this
 			// process is doing.  Useful when debugging SQLServer issues.
 			if (dbWorker != null)

@@ -131,7 +131,7 @@ namespace Ixdevex
         /// <returns>The open connection.</returns>
         public DbConnection OpenConnection(DbWorker dbWorker)
         {
-            string connectString = dbWorker == null ? string.Empty : dbWorker.Database.ConnectString;
+            string connectString = dbWorker.Database.ConnectString;
             if (dbWorker != null) connectString = connectString + ";Application Name='" + dbWorker.ThreadName + "'";
             SqlConnection cn = new SqlConnection(connectString);
             cn.Open();

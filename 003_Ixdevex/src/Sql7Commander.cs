@@ -80,7 +80,7 @@ namespace Ixdevex
 
 		public DbConnection OpenConnection(DbWorker dbWorker)
 		{
-			string connectionString = dbWorker == null ? string.Empty : dbWorker.Database.ConnectString;
+			string connectionString = dbWorker.Database.ConnectString;
 			if (dbWorker != null)
 				connectionString += ";Application Name='" + dbWorker.ThreadName + "'";
 			SqlConnection sqlc = new SqlConnection(connectionString);

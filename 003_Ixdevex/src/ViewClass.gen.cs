@@ -95,6 +95,7 @@ namespace Ixdevex
             base.FillFromDatabase(db__, dr__);
 
             rootViewNode = db__.ReadIReference(dr__, dbColName_rootViewNode);
+            baseClassReference = db__.ReadIReference(dr__, "ViewClass_parent");
         }
 
         public override bool SaveToDatabase(Database db__, Reference id__, object context__)
@@ -272,6 +273,15 @@ namespace Ixdevex
         #endregion
 
         #region Membership/Auxiliary Properties
+
+        /// <summary>
+        /// The row of the ViewClass in the table of its base class.
+        /// </summary>
+        private Reference baseClassReference
+        {
+            get { return BaseClassRow(objClass.BaseObjectClass); }
+            set { BaseClassReference(this, value); }
+        }
 
         private IReference rootViewNode;
 

@@ -101,6 +101,7 @@ namespace Ixdevex
             traverse = db__.ReadCoercedString(dr__, dbColName_traverse);
             aggregate = (AggregateFunction)db__.ReadInt32(dr__, dbColName_aggregate);
             ordinal = db__.ReadInt32(dr__, dbColName_ordinal);
+            baseClassReference = db__.ReadIReference(dr__, "ViewMember_parent");
         }
 
         public override bool SaveToDatabase(Database db__, Reference id__, object context__)
@@ -285,6 +286,15 @@ namespace Ixdevex
         #endregion
 
         #region Membership/Auxiliary Properties
+
+        /// <summary>
+        /// The row of the ViewMember in the table of its base class.
+        /// </summary>
+        private Reference baseClassReference
+        {
+            get { return BaseClassRow(objClass.BaseObjectClass); }
+            set { BaseClassReference(this, value); }
+        }
 
         private string traverse;
 

@@ -486,9 +486,6 @@ namespace Ixdevex.Ide
             int frameworkInt = Convert.ToInt32(result1);
             int hi = frameworkInt >> 16;
             int lo = frameworkInt & 65535;
-            // every .NET Framework 4.x project (net48 gives 4.8) runs on the V4.0 Ixdevex assemblies
-            if (hi == 4)
-                lo = 0;
             return "V" + hi + "." + lo;
         }
 

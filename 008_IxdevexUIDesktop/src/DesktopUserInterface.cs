@@ -126,11 +126,12 @@ namespace Ixdevex.UI.Desktop
                 IntPtr handle = pWindow.Handle;
                 pWindow.Text = title;
                 AddWindow(pWindow, workspace);
+                ApplicationContext context = new ApplicationContext();
+                pWindow.Shown += delegate { context.MainForm = pWindow; };  // The loop ends with its shown window (Mono's ExitThread ends only a loop with a main form)
                 sync.Signal(pWindow);
-                Application.Run();  // End of the thread
+                Application.Run(context);  // End of the thread
             }); // delegate end
             newThread.SetApartmentState(ApartmentState.STA);
-            newThread.IsBackground = true;  // Mono's ExitThread doesn't end a loop that has no main form
             newThread.Name = "UI_" + tc.ActiveSession.ObjectNumber;
             newThread.Start(tc);
             return (PWindow)sync.Wait();

@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using System.Configuration.Install;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -159,42 +157,55 @@ namespace Ixdevex.Tests
         public void InstallWritesAManifestPerEditionAndUninstallRemovesThem()
         {
             string target = Path.Combine(Path.GetTempPath(), "ixdevex-install-" + Guid.NewGuid().ToString("N"));
-            string addInFolder = Path.GetDirectoryName(typeof(Connect).Assembly.Location);
+            string myDocs = target + "-documents";
+            string addIn = typeof(Connect).Assembly.Location;
             Directory.CreateDirectory(target);
-            File.Copy(Path.Combine(addInFolder, "IxdevexVs.AddIn"), Path.Combine(target, "IxdevexVs.AddIn"));
-            File.WriteAllText(Path.Combine(target, "IxdevexVs.dll"), "add-in");
+            File.Copy(Path.Combine(Path.GetDirectoryName(addIn), "IxdevexVs.AddIn"), Path.Combine(target, "IxdevexVs.AddIn"));
+            File.Copy(addIn, Path.Combine(target, Path.GetFileName(addIn)));
             File.WriteAllText(Path.Combine(target, "Ixdevex.dll"), "model");
             // the editions whose documents folders exist get a manifest: here 2005 and 2010
-            string myDocs = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
             string[] editions = { "Visual Studio 2005", "Visual Studio 2010" };
-            string[] created = editions.Select(e => Path.Combine(myDocs, e)).Where(f => !Directory.Exists(f)).ToArray();
-            foreach (string folder in created)
-                Directory.CreateDirectory(folder);
+            foreach (string edition in editions)
+                Directory.CreateDirectory(Path.Combine(myDocs, edition));
             try
             {
-                CustomInstallAction action = new CustomInstallAction();
-                action.Context = new InstallContext();
-                action.Context.Parameters["TargetFolder"] = target;
-                IDictionary state = new Hashtable();
-                action.Install(state);
-                action.Commit(state);
-                // a second install replaces the copies
-                action.Commit(state);
+                // a second commit, as a second install does, replaces the copies
+                RunInstallAction(target, myDocs, "a.Install(s); a.Commit(s); a.Commit(s);");
 
                 Assert.Equal(new[] { "8.0", target + "/V2.0/IxdevexVs.dll" }, Manifest(myDocs, editions[0]));
                 Assert.Equal(new[] { "10.0", target + "/V4.0/IxdevexVs.dll" }, Manifest(myDocs, editions[1]));
+                Assert.Equal(File.ReadAllBytes(addIn), File.ReadAllBytes(Path.Combine(target, "V4.0", "IxdevexVs.dll")));
                 Assert.Equal("model", File.ReadAllText(Path.Combine(target, "V4.0", "Ixdevex.dll")));
 
-                action.Uninstall(state);
+                RunInstallAction(target, myDocs, "a.Uninstall(s);");
                 Assert.False(File.Exists(Path.Combine(myDocs, editions[0], "Addins", "IxdevexVs.AddIn")));
                 Assert.False(File.Exists(Path.Combine(myDocs, editions[1], "Addins", "IxdevexVs.AddIn")));
                 Assert.False(File.Exists(Path.Combine(target, "V2.0", "IxdevexVs.dll")));
             }
             finally
             {
-                foreach (string folder in created)
-                    Directory.Delete(folder, true);
+                Directory.Delete(myDocs, true);
                 Directory.Delete(target, true);
+            }
+        }
+
+        /// <summary>
+        /// Runs the install action on the folder in a process of its own, as an installer does, whose
+        /// documents folder (under Mono the home folder, which a process reads once) is the given one.
+        /// </summary>
+        static void RunInstallAction(string target, string myDocs, string calls)
+        {
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("csharp",
+                "-r:" + Path.Combine(target, "IxdevexVs.dll") + " -r:System.Configuration.Install -e '" +
+                "var a = new IxdevexVs.CustomInstallAction(); a.Context = new System.Configuration.Install.InstallContext(); " +
+                "a.Context.Parameters[\"TargetFolder\"] = \"" + target + "\"; var s = new System.Collections.Hashtable(); " + calls + "'");
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            start.EnvironmentVariables["HOME"] = myDocs;
+            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(start))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                Assert.True(process.WaitForExit(60000) && process.ExitCode == 0, output);
             }
         }
 

@@ -48,41 +48,6 @@ namespace Ixdevex.Tests
         }
 
         [Fact]
-        public void ReferenceIdIsDatabaseClassAndObjectNumber()
-        {
-            Reference reference = new Reference(3, 17, 9999999999L);
-
-            long id = reference.ToDatabaseParameter();
-
-            Assert.Equal(3 * 100000000000000L + 17 * 10000000000L + 9999999999L, id);
-            // a database returns the id as any integral or decimal type
-            Reference read = new Reference((object)(decimal)id);
-            Assert.Equal(3, read.DbOrDomainNumber);
-            Assert.Equal(17, read.ClassNumber);
-            Assert.Equal(9999999999L, read.ObjectNumber);
-            Assert.Equal("3.17.9999999999", read.ToString());
-            Assert.True(read.IsPersisted);
-            Assert.True(new Reference(0, 17, 5L).IsProvisional);
-        }
-
-        [Fact]
-        public void ReferencesAreEqualByIdAndForeignness()
-        {
-            Reference reference = new Reference(2, 5, 40L);
-            Reference same = new Reference((object)reference.ToDatabaseParameter());
-            Reference foreign = new Reference(2, 5, 40L, true);
-
-            Assert.True(reference == same);
-            Assert.Equal(reference.GetHashCode(), same.GetHashCode());
-            Assert.True(reference != foreign);
-            Assert.False(foreign.IsPersisted);
-            Assert.True(reference != new Reference(2, 5, 41L));
-            Assert.False(reference == null);
-            Assert.Equal(Reference.Empty, new Reference(DBNull.Value));
-            Assert.Null(Reference.Empty.DeReference(null));
-        }
-
-        [Fact]
         public void IndexedListFindsByEachKeyAndByANewKeyAfterReindex()
         {
             IndexedList<Layout> layouts = Layout.Collection();

@@ -37,6 +37,17 @@ namespace Ixdevex.Tests
         }
 
         [Fact]
+        public void AViewThatTraversesPastADataMemberIsADefinitionError()
+        {
+            string definitions = Utl.ReadEmbeddedTextResource(ModelAssembly, "Ixdevex.per")
+                + "\nview class names is a plain persistent of package with the n is name persistent classes .\n";
+
+            ErrorToken errors = new DefinitionProcessor(NewIxdevexPackage(), null).ProcessDefinitions(definitions);
+
+            Assert.Contains("Invalid section following a data member", errors.Select(e => e.Value));
+        }
+
+        [Fact]
         public void GrammarGeneratesWithoutConflicts()
         {
             string grammar = Utl.ReadEmbeddedTextResource(ModelAssembly, "Ixdevex.ebnf");
@@ -102,10 +113,13 @@ namespace Ixdevex.Tests
                         continue;
                     if (property.ActualQuantity.IsCollection)
                     {
-                        // a collection knows its slot and has the member's collection flags
+                        // a collection knows its slot and has the member's collection flags, but for
+                        // the link table of a collection that isn't associated, which the definition
+                        // language has no word for
                         IIxdevexList list = instance.GetMemberValue(property.Slot) as IIxdevexList;
                         Assert.True(list != null && list.Slot == property.Slot, what);
-                        Assert.True((int)list.Flags == (property.FlagSet & FlagSet.CollectionFlags), what + ": flags");
+                        int linkTable = property.IsAssociated ? 0 : FlagSet.UseLinkTable;
+                        Assert.True(((int)list.Flags & ~linkTable) == (property.FlagSet & FlagSet.CollectionFlags & ~linkTable), what + ": flags");
                     }
                     else
                     {

@@ -307,7 +307,7 @@ namespace Ixdevex.Tests
         public void DefinitionErrorsAreOpenedInTheIde()
         {
             string definitionFile = session.PathOf("Shop.Model", "Shop.per");
-            File.WriteAllText(definitionFile, AddInSession.Definitions.Replace("a name as text (", "a name as text (("));
+            File.WriteAllText(definitionFile, AddInSession.Definitions.Replace("a name as text (", "a name as text )"));
             ExecutionResult result;
             try
             {
@@ -462,6 +462,7 @@ namespace Ixdevex.Tests
             {
                 domain.DoCallBack(StartShop);
                 Assert.Equal("Shop controls:StoreControls navigation:StoreTree", domain.GetData("title"));
+                Assert.Equal(true, domain.GetData("kept"));
                 Assert.Equal(true, domain.GetData("ended"));
                 Assert.Equal(1, AddInSession.Count(ShopProgram + ".Package", "Name = 'Shop'"));
                 Assert.Equal(1, AddInSession.Count(ShopProgram + ".Store", "parent <> 0"));
@@ -502,8 +503,11 @@ namespace Ixdevex.Tests
             UI.Desktop.PWindow window = WaitFor(() => System.Windows.Forms.Application.OpenForms.OfType<UI.Desktop.PWindow>().FirstOrDefault(w => w.Visible && !(w is UI.Desktop.DialogContainer)));
             window.Invoke(new System.Windows.Forms.MethodInvoker(() => AppDomain.CurrentDomain.SetData("title", window.Text + " " +
                 string.Join(" ", new[] { "controls", "navigation" }.Select(name => name + ":" + window.GetPane(name).Layout.Name)))));
+            // Main returns once the window shows; the window's thread keeps the process until it closes
+            System.Threading.Thread windowThread = (System.Threading.Thread)window.Invoke(new Func<System.Threading.Thread>(() => System.Threading.Thread.CurrentThread));
+            AppDomain.CurrentDomain.SetData("kept", program.Join(60000) && !windowThread.IsBackground && window.Visible);
             window.Invoke(new System.Windows.Forms.MethodInvoker(window.Close));
-            AppDomain.CurrentDomain.SetData("ended", program.Join(60000));
+            AppDomain.CurrentDomain.SetData("ended", windowThread.Join(60000));
         }
 
         static T WaitFor<T>(Func<T> find) where T : class

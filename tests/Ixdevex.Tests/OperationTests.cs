@@ -349,7 +349,7 @@ namespace Ixdevex.Tests
             ExecutionResult result = Execute("Ixdevex.LayoutStyle.LayoutStyle.CopyStyle", system, null);
 
             Assert.False(result.IsException, result.DetailMessage);
-            LayoutStyle copy = The.Domain.LayoutStyles["System(1)"];
+            LayoutStyle copy = The.Domain.LayoutStyles["System(2)"];
             Assert.NotNull(copy);
             Assert.Equal(1, Count("LayoutStyle", "id = " + Id(copy)));
             Assert.Equal(4, Count("TextStyle", "parent = " + Id(copy)));

@@ -77,7 +77,7 @@ namespace Ixdevex.Tests
                     failures.Add(layout.Name + ": " + (e is System.Reflection.TargetInvocationException ? e.InnerException : e).Message);
                 }
             }
-            window.Invoke(new MethodInvoker(() => { window.ClearPane(window.GetPane("content")); window.Hide(); }));
+            window.Invoke(new MethodInvoker(() => { window.ClearPane(window.GetPane("content")); window.Dispose(); }));
             Operation.FindOperation("Ixdevex.Persistent.File.Revert").Execute(null, null);
             Assert.True(failures.Count == 0, string.Join("\n", failures));
         }

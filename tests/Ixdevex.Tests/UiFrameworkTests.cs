@@ -36,12 +36,13 @@ namespace Ixdevex.Tests
         public void Dispose()
         {
             // disposed rather than closed: closing the last window exits the session
+            Thread uiThread = OnUi(() => Thread.CurrentThread);
             OnUi(() =>
             {
                 window.Dispose();
-                Application.ExitThread();
                 return true;
             });
+            Assert.True(uiThread.Join(10000), "the window's thread goes on");
         }
 
         T OnUi<T>(Func<T> work)

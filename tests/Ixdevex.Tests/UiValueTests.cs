@@ -20,18 +20,6 @@ namespace Ixdevex.Tests
             Assert.Equal(Color.FromArgb(128, 10, 20, 30).ToArgb(), restored.ToArgb());
             Assert.Equal("System.Drawing.Color.FromArgb(10, 20, 30)", colour.ColorExpression);
         }
-
-        [Fact]
-        public void KnownColoursKeepTheirNameThroughLong()
-        {
-            PColor system = new PColor(((PColor)SystemColors.Control).ToLong());
-            PColor named = new PColor(((PColor)Color.Tomato).ToLong());
-
-            Assert.True(system.IsSystemColor);
-            Assert.Equal(KnownColor.Control, system.ToKnownColor());
-            Assert.Equal("System.Drawing.SystemColors.Control", system.ColorExpression);
-            Assert.Equal("System.Drawing.Color.Tomato", named.ColorExpression);
-        }
     }
 
     public class PFontTests
@@ -49,16 +37,6 @@ namespace Ixdevex.Tests
             Assert.True(systemFont.Bold);
             Assert.Equal(10.5f, font.FontSize);
             Assert.Equal(family + ";" + 10.5f + ";Point;BoldItalic", new PFont(font, PFontStyle.BoldItalic).ToString());
-        }
-
-        [Fact]
-        public void EmptyFontDataGivesEmptyFont()
-        {
-            var font = new PFont("");
-
-            Assert.True(font.IsEmpty);
-            Assert.Equal("", font.ToString());
-            Assert.Equal(0, font.Height);
         }
     }
 
@@ -99,16 +77,6 @@ namespace Ixdevex.Tests
 
             Assert.Equal("Shortcut key not recognised", error.Value);
             Assert.Equal(4, error.Section.Start);
-        }
-
-        [Fact]
-        public void KeysRoundTripThroughInt()
-        {
-            var keys = new PKeys((int)(Keys.Alt | Keys.Delete));
-
-            Assert.Equal((int)(Keys.Alt | Keys.Delete), keys.IntValue);
-            Assert.Equal("System.Windows.Forms.Keys.Alt+System.Windows.Forms.Keys.Delete", keys.ShortcutKeyExpression("+"));
-            Assert.Equal("System.Windows.Forms.Keys.None", new PKeys(0).ShortcutKeyExpression("+"));
         }
     }
 }

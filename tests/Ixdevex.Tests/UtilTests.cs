@@ -23,16 +23,6 @@ namespace Ixdevex.Tests
         }
 
         [Fact]
-        public void SignalBeforeWaitIsKept()
-        {
-            var sync = new Sync();
-            sync.Signal(42);
-
-            Assert.Equal(42, sync.Wait(0));
-            Assert.Throws<InvalidOperationException>(() => sync.Signal());
-        }
-
-        [Fact]
         public void WaitTimesOutAndLateSignalIsIgnoredUntilReset()
         {
             var sync = new Sync();

@@ -97,12 +97,13 @@ namespace VisualStudioStandIn
             return setting == null ? string.Empty : setting.Value;
         }
 
-        /// The host's encoding: major version in the high 16 bits, minor in the low (net48 gives 4.8).
+        /// The host's encoding: major version in the high 16 bits, minor in the low. A project built
+        /// for net4x answers 4.0, as the host answers for the .NET Framework 4 projects of its templates.
         private int TargetFrameworkVersion()
         {
             string moniker = Setting("TargetFramework");
             int major = moniker[3] - '0';
-            int minor = moniker.Length > 4 ? moniker[4] - '0' : 0;
+            int minor = moniker.Length > 4 && major < 4 ? moniker[4] - '0' : 0;
             return (major << 16) | minor;
         }
 
