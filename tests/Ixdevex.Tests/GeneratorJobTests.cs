@@ -51,6 +51,7 @@ namespace Ixdevex.Tests
             "the store is a stored persistent with\n" +
             "   a name as text ( distinctive nominative discriminative );\n" +
             "   several customers as customer;\n" +
+            "   several regulars as regular;\n" +
             "   operations store ( [ menu toolbar ] open ).\n" +
             "a customer in a store is a stored persistent with\n" +
             "   a name as text ( distinctive nominative discriminative );\n" +
@@ -64,6 +65,8 @@ namespace Ixdevex.Tests
             "an order in a customer is a stored persistent with\n" +
             "   a number as integer ( distinctive nominative discriminative );\n" +
             "   a referrer as customer ( associated ) from parent parent customers.\n" +
+            "a regular in a store is a stored customer with\n" +
+            "   a discount as integer.\n" +
             "workspace shop size 800 by 600 (\n" +
             "   controls 50 [ fixed ] above shows store as control,\n" +
             "   main centre (\n" +
@@ -384,7 +387,9 @@ namespace Ixdevex.Tests
             AddInSession.Succeeds(AddInSession.Execute("Ixdevex.Package.Package.CreateTestData", session.Shop, null));
 
             long store = Id(session.Environment.GetEntryPoint((ObjectClass)session.Shop.PersistentClasses["Store"], false).GetEntryObject());
-            Assert.Equal(3, AddInSession.Count("Customer", "parent = " + store));
+            // three customers, and three regulars with their rows in their base class's table
+            Assert.Equal(6, AddInSession.Count("Customer", "parent = " + store));
+            Assert.Equal(3, AddInSession.Count("Regular", "parent IN (SELECT id FROM Customer WHERE parent = " + store + ")"));
             string customers = "parent IN (SELECT id FROM Customer WHERE parent = " + store + ")";
             Assert.Equal(9, AddInSession.Count("Order", customers));
             Assert.Equal(9, AddInSession.Count("Order", customers + " AND referrer <> 0"));
