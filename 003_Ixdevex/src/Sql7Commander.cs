@@ -576,7 +576,7 @@ namespace Ixdevex
 
 		public string OrderItem(string orderList, string columnName)
 		{ // columnName must be SELECTed item
-			return "[" + columnName + "]" + (orderList.Length == 0 ? "" : "," + orderList);
+			return orderList + (orderList.Length == 0 ? "" : ",") + "[" + columnName + "]";
 		}
 
 		private string AggText(AggregateFunction aggregate)

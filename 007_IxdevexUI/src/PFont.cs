@@ -145,7 +145,7 @@ namespace Ixdevex.UI
         /// <summary>
         /// An expression for the FontStyle of this font.
         /// </summary>
-        public string FontStyleExpression { get { return systemFont == null ? String.Empty : Enum.GetName(typeof(FontStyle), systemFont.Style); } }
+        public string FontStyleExpression { get { return systemFont == null ? String.Empty : systemFont.Style.ToString().Replace(", ", " | System.Drawing.FontStyle."); } }
         /// <summary>
         /// An enumeration of this font, family name, size in points and style.
         /// </summary>

@@ -139,6 +139,13 @@ namespace Ixdevex.Tests
                 new DbaSession().InitialiseSession(null, new LoggingUserInterface());
         }
 
+        [Fact]
+        public void EachCommanderOrdersByTheColumnsInTheOrderTheyAreAdded()
+        {
+            foreach (IDbCommander commander in new IDbCommander[] { new MySqlCommander(), new Sql7Commander(), new Sql2000Commander(), new Sql2005Commander() })
+                Assert.Matches(@"^\W?name\W?,\W?born\W?$", commander.OrderItem(commander.OrderItem("", "name"), "born"));
+        }
+
         static object Scalar(string sql)
         {
             using (MySqlConnection connection = new MySqlConnection(PersistenceFixture.ServerConnectString + ";Database=" + PersistenceFixture.DatabaseName))

@@ -38,6 +38,14 @@ namespace Ixdevex.Tests
             Assert.Equal(10.5f, font.FontSize);
             Assert.Equal(family + ";" + 10.5f + ";Point;BoldItalic", new PFont(font, PFontStyle.BoldItalic).ToString());
         }
+
+        [Fact]
+        public void ACombinedStyleIsAnExpressionOfItsStyles()
+        {
+            PFont font = new Font(FontFamily.GenericSansSerif, 10, FontStyle.Bold | FontStyle.Italic);
+
+            Assert.Equal("Bold | System.Drawing.FontStyle.Italic", font.FontStyleExpression);
+        }
     }
 
     /// <summary>Turns a shortcut written as words, such as "control shift F5", into PKeys.</summary>
