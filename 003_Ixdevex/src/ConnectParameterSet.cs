@@ -862,6 +862,10 @@ namespace Ixdevex
 	        // With false, no exception is thrown when the profile subkey is absent; DeleteSubKey
 	        // still throws if the profile has subkeys of its own.
 	        topKey.DeleteSubKey(databaseProfile, false);
+	        // The profile opened by default is then the first one left, as the dialog shows it.
+	        string[] names = topKey.GetSubKeyNames();
+	        if ((string)topKey.GetValue("LastUsed", null) == databaseProfile)
+	            if (names.Length > 0) topKey.SetValue("LastUsed", names[0]); else topKey.DeleteValue("LastUsed", false);
 
 	        topKey.Close();
 	    }

@@ -81,6 +81,31 @@ namespace Ixdevex.Tests
             }
         }
 
+        [Fact]
+        public void ADeletedProfileIsNotTheOneTheNextStartOpens()
+        {
+            const string deleted = "ixdevex_test_deleted";
+            RegistryKey profiles = Registry.CurrentUser.CreateSubKey(ProfilesKey);
+            object lastUsed = profiles.GetValue("LastUsed");
+            WriteProfile(profiles, deleted, "ixdevex");
+            profiles.SetValue("LastUsed", deleted);
+            try
+            {
+                // as the connect dialog's Delete does, then a start with no profile named
+                ConnectParameterSet.CreateFromRegistry(deleted).DeleteFromRegistry();
+                ConnectParameterSet next = ConnectParameterSet.CreateFromRegistry(null);
+
+                Assert.NotEqual(deleted, next.DatabaseProfile);
+                Assert.DoesNotContain(deleted, Registry.CurrentUser.OpenSubKey(ProfilesKey).GetSubKeyNames());
+            }
+            finally
+            {
+                // the program closed the key that it deleted the profile from: set through another
+                if (lastUsed != null && (string)lastUsed != deleted)
+                    Registry.SetValue(@"HKEY_CURRENT_USER\" + ProfilesKey, "LastUsed", lastUsed);
+            }
+        }
+
         static void WriteProfile(RegistryKey profiles, string name, string password)
         {
             RegistryKey profile = profiles.CreateSubKey(name);
