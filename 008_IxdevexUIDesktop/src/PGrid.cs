@@ -346,7 +346,11 @@ namespace Ixdevex.UI.Desktop
 			if (this.InvokeRequired)
 				this.Invoke(new Work(RefreshFromDataSource));
 			else
+			{
+				noRefresh = true;   // the reset ends the cell's edit, whose commit modifies the object again
 				((BindingSource)DataSource).ResetBindings(false);
+				noRefresh = false;
+			}
 		}
 
 		void ElementModified(object sender, PersistentEventArgs args)

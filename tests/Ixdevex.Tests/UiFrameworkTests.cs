@@ -153,6 +153,28 @@ namespace Ixdevex.Tests
         }
 
         [Fact]
+        public void AnEditCommittedInAGridIsKeptAndSaved()
+        {
+            Workspace workspace = StoredWorkspace("grid workspace");
+            window.Show(Session.ActiveSession.ParentPrincipal.Workspaces, "content");
+
+            OnUi(() =>
+            {
+                PGrid grid = Shown("content").FindGrid();
+                Assert.True(grid.SetCurrent(workspace));
+                grid.CurrentCell = grid.CurrentRow.Cells[grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Name").Index];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "edited in a grid";
+                grid.EndEdit();     // as Enter does
+                return true;
+            });
+
+            Assert.Equal("edited in a grid", workspace.Name);
+            Assert.False(Operation.FindOperation("Ixdevex.Persistent.File.Save").Execute(null, null).IsException);
+            Assert.Equal("edited in a grid", StartedSession.Scalar("SELECT Name FROM Workspace WHERE id = " + workspace.ToReference().ToDatabaseParameter()));
+        }
+
+        [Fact]
         public void GridOperationColumnAndMenuItemRunTheirOperation()
         {
             window.Show(The.Domain.Databases, "content");
