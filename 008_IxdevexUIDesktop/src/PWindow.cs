@@ -291,6 +291,17 @@ namespace Ixdevex.UI.Desktop
 			return true;
 		}
 
+		private bool TakeContent(IClassified target, int slot, CallTreeData callTreeData)
+		{
+			Pane pane = target as Pane, shown;
+			if (pane != null && pane.Content == null && nameToPane.TryGetValue(pane.Name, out shown))
+			{
+				pane.Content = shown.Content;
+				pane.Layout = shown.Layout;
+			}
+			return true;
+		}
+
 		private void SetWorkspace(Workspace newWorkspace)
 		{
 			if (InvokeRequired)
@@ -305,6 +316,8 @@ namespace Ixdevex.UI.Desktop
 			if (newWorkspace.IsPersisted) newWorkspace = newWorkspace.DeepClone();
 			if (workspace != null)
 			{
+				// a stored workspace keeps no content: each pane shows what the pane of its name showed
+				newWorkspace.RootPane.CallTree(new CallTreeData(new TreeCallContained(TakeContent), new object[0]));
 				foreach (Control control in RootHost.Controls) control.Dispose();
 				RootHost.Controls.Clear();
 				nameToPane.Clear();

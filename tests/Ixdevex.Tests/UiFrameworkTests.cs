@@ -133,6 +133,17 @@ namespace Ixdevex.Tests
         }
 
         [Fact]
+        public void ARestoredWorkspaceShowsWhatItsPanesShowed()
+        {
+            window.Show(The.Domain.Databases, "content");
+
+            // a stored workspace, whose panes keep no content
+            window.Workspace = Session.ActiveSession.RunningPackage.FindWorkspace("ixdevex");
+
+            Assert.Same(The.Domain.Databases, OnUi(() => Shown("content").DataSource));
+        }
+
+        [Fact]
         public void BoundTextBoxAndCheckBoxWriteAnEditBackToTheObject()
         {
             Workspace workspace = StoredWorkspace("bound workspace");
