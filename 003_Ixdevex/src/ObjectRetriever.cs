@@ -48,6 +48,7 @@ namespace Ixdevex
             }, obj.ToReference());
             if (!(bool)found)
                 throw new IxdevexDatabaseException(DatabaseResultType.ObjectNotFound, obj);
+            obj.OnModified();   // the screens that show the object read its stored values
         }
 
         /// <summary>

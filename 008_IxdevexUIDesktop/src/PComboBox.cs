@@ -258,6 +258,8 @@ namespace Ixdevex.UI.Desktop
                 if (binding != null)
                     binding.ReadValue();
             }
+            if (binding != null)
+                binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;  // a choice writes it; Mono's binding writes an unchanged value too
         }
 
         private void IxdevexComboBox_Leave(object sender, EventArgs e)
@@ -265,6 +267,19 @@ namespace Ixdevex.UI.Desktop
             Persistent persistent = this.SelectedValue as Persistent;
             if (Persistent.IsEmptyOrNull(persistent) && property != null && containerDataSource != null)
                 property.SetMemberValueFor(containerDataSource, null);
+        }
+
+        protected override void OnSelectionChangeCommitted(EventArgs e)
+        {
+            base.OnSelectionChangeCommitted(e);
+            if (!readOnly && binding != null) binding.WriteValue();
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            int before = SelectedIndex;
+            base.OnKeyDown(e);
+            if (SelectedIndex != before && !readOnly && binding != null) binding.WriteValue();  // Mono commits no choice made with the keys
         }
 
         protected override void OnSelectedValueChanged(EventArgs e)

@@ -186,6 +186,56 @@ namespace Ixdevex.Tests
         }
 
         [Fact]
+        public void AComboBoxLeftWithoutAChoiceLeavesItsObjectUnchanged()
+        {
+            Database database = The.Domain.HoldingDatabase;
+            window.Show(database, "content");
+
+            OnUi(() =>
+            {
+                PContainer form = Shown("content");
+                Named<PComboBox>(form, "cboDatabaseType").Focus();
+                Named<PTextBox>(form, "txtName").Focus();
+                return form.Validate();
+            });
+
+            Assert.False(database.IsModified);
+        }
+
+        [Fact]
+        public void AChoiceMadeInAComboBoxIsWrittenToItsObject()
+        {
+            Environment environment = new Environment { Name = "chosen" };
+            window.Show(environment, Environment.ItsObjectClass.Layouts[Layout.NameKey, "NewEnvironmentForm"], "content");
+
+            OnUi(() =>
+            {
+                PComboBox combo = Named<PComboBox>(Shown("content"), "cboHoldingDatabase");
+                // as a click in the list does
+                combo.SelectedIndex = combo.Items.Count - 1;
+                typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(combo, new object[] { EventArgs.Empty });
+                return true;
+            });
+
+            Assert.NotNull(environment.HoldingDatabase);
+        }
+
+        [Fact]
+        public void RefreshShowsTheStoredValuesAndWritesNothing()
+        {
+            Workspace workspace = StoredWorkspace("refreshed workspace");
+            long id = workspace.ToReference().ToDatabaseParameter();
+            window.Show(workspace, Workspace.ItsObjectClass.Layouts[Layout.NameKey, "WorkspaceSaveDialogue"], "content");
+            StartedSession.Scalar("UPDATE Workspace SET Name = 'stored elsewhere', versionNumber = versionNumber + 1 WHERE id = " + id);
+            object version = StartedSession.Scalar("SELECT versionNumber FROM Workspace WHERE id = " + id);
+
+            Assert.False(Operation.FindOperation("Ixdevex.Persistent.Object.Refresh").Execute(workspace, null).IsException);
+
+            Assert.Equal("stored elsewhere", OnUi(() => Named<PTextBox>(Shown("content"), "txtName").Text));
+            Assert.Equal(version, StartedSession.Scalar("SELECT versionNumber FROM Workspace WHERE id = " + id));
+        }
+
+        [Fact]
         public void GridOperationColumnAndMenuItemRunTheirOperation()
         {
             window.Show(The.Domain.Databases, "content");
