@@ -100,7 +100,14 @@ namespace Ixdevex
     /// <summary>
     /// Returns the <see cref="ObjectClass">dynamic class</see> for the elements in the collection
     /// </summary>
-    public ObjectClass Class { get { return (ObjectClass)elementClass.DeReference(null); } }
+    public ObjectClass Class {
+      get {
+        // a list made before its element class was bound takes the class bound since
+        if( elementClass==null )
+          elementClass = (ObjectClass)typeof(T).GetProperty("ItsObjectClass", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static).GetValue(null, null);
+        return elementClass==null ? null : (ObjectClass)elementClass.DeReference(null);
+      }
+    }
 
     /// <summary>
     /// Returns the number of elements in the collection

@@ -77,6 +77,7 @@ namespace Ixdevex
                 dr => ReadObjects(db, oc, diverse, dr, owner), parameters.ToArray());
             foreach (Persistent obj in found)
                 list.Include(obj, false);
+            list.OnChanged();   // the views of the list show what was read
         }
 
         /// <summary>

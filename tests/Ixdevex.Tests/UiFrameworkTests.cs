@@ -221,6 +221,20 @@ namespace Ixdevex.Tests
         }
 
         [Fact]
+        public void RefreshAllShowsWhatIsStored()
+        {
+            IndexedList<Format> formats = The.Domain.Formats;
+            window.Show(formats, "content");
+            int shown = OnUi(() => Shown("content").FindGrid().Rows.Count);
+
+            // on the window's thread, as its menu runs it
+            Assert.False(OnUi(() => Operation.FindOperation("Ixdevex.Persistent.Collection.RefreshAll").Execute(null, formats).IsException));
+
+            Assert.True(shown > 0);
+            Assert.Equal(shown, OnUi(() => Shown("content").FindGrid().Rows.Count));
+        }
+
+        [Fact]
         public void RefreshShowsTheStoredValuesAndWritesNothing()
         {
             Workspace workspace = StoredWorkspace("refreshed workspace");
