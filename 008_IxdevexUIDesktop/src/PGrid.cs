@@ -346,16 +346,13 @@ namespace Ixdevex.UI.Desktop
 			if (this.InvokeRequired)
 				this.Invoke(new Work(RefreshFromDataSource));
 			else
-			{
-				noRefresh = true;   // the reset ends the cell's edit, whose commit modifies the object again
 				((BindingSource)DataSource).ResetBindings(false);
-				noRefresh = false;
-			}
 		}
 
 		void ElementModified(object sender, PersistentEventArgs args)
 		{
-			if (((System.Collections.IList)boundCollection).Contains(args.Target))
+			// an edit committed in this grid's own cell shows already; a reset would take the rows from under the cell it moves to
+			if (!IsCurrentCellInEditMode && ((System.Collections.IList)boundCollection).Contains(args.Target))
 				RefreshFromDataSource();
 		}
 

@@ -167,16 +167,20 @@ namespace Ixdevex.Tests
         public void AnEditCommittedInAGridIsKeptAndSaved()
         {
             Workspace workspace = StoredWorkspace("grid workspace");
+            StoredWorkspace("the row below");
             window.Show(Session.ActiveSession.ParentPrincipal.Workspaces, "content");
 
             OnUi(() =>
             {
                 PGrid grid = Shown("content").FindGrid();
                 Assert.True(grid.SetCurrent(workspace));
+                int row = grid.CurrentCell.RowIndex;
                 grid.CurrentCell = grid.CurrentRow.Cells[grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Name").Index];
                 grid.BeginEdit(true);
                 grid.EditingControl.Text = "edited in a grid";
-                grid.EndEdit();     // as Enter does
+                // Enter, which commits the edit and moves down a row
+                typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { Keys.Enter });
+                Assert.Equal(row + 1, grid.CurrentCell.RowIndex);
                 return true;
             });
 
