@@ -21,6 +21,26 @@ namespace Ixdevex.UI.Desktop {
         /// </summary>
         public PGridComboBoxColumn() {
             addedObjectHandler = AllObjects_Changed;
+            CellTemplate = new PGridComboBoxCell();
+        }
+
+        /// <summary>
+        /// A combo box cell that commits the value of the item chosen (none for the empty object), where
+        /// Mono's own commits the item's text; and writes it to its row only when it differs from the row's.
+        /// </summary>
+        class PGridComboBoxCell : DataGridViewComboBoxCell {
+            public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle,
+                System.ComponentModel.TypeConverter formattedValueTypeConverter, System.ComponentModel.TypeConverter valueTypeConverter) {
+                ComboBox editor = DataGridView == null ? null : DataGridView.EditingControl as ComboBox;
+                if (editor == null || editor.SelectedIndex < 0)
+                    return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+                Persistent chosen = editor.SelectedValue as Persistent;
+                return chosen != null && Persistent.IsEmptyOrNull(chosen) ? null : editor.SelectedValue;
+            }
+
+            protected override bool SetValue(int rowIndex, object value) {
+                return !object.Equals(value, GetValue(rowIndex)) && base.SetValue(rowIndex, value);
+            }
         }
 
         protected override void Dispose(bool disposing) {

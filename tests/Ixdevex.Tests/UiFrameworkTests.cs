@@ -190,6 +190,38 @@ namespace Ixdevex.Tests
         }
 
         [Fact]
+        public void AChoiceMadeInAGridsComboColumnIsStoredInItsRow()
+        {
+            PackageGrant grant = new PackageGrant();
+            Execution execution = Session.ActiveSession.StartExecution();
+            Session.ActiveSession.ParentPrincipal.PackageGrants.Add(grant);
+            Assert.False(Session.ActiveSession.EndExecution(execution).IsException);
+            window.Show(Session.ActiveSession.ParentPrincipal.PackageGrants, "content");
+
+            // an environment, then one of its packages, each chosen as a click in the cell's list does
+            Persistent[] chosen = OnUi(() =>
+            {
+                PGrid grid = Shown("content").FindGrid();
+                Assert.True(grid.SetCurrent(grant));
+                return new[] { "Environment", "Package" }.Select(column =>
+                {
+                    grid.CurrentCell = grid.CurrentRow.Cells[grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == column).Index];
+                    grid.BeginEdit(true);
+                    ComboBox combo = (ComboBox)grid.EditingControl;
+                    combo.SelectedIndex = combo.Items.Count - 1;
+                    Assert.True(grid.EndEdit());
+                    return (Persistent)combo.SelectedValue;
+                }).ToArray();
+            });
+
+            Assert.Equal(chosen, new Persistent[] { grant.Environment, grant.Package });
+            Assert.Contains((Package)chosen[1], grant.Environment.AvailablePackages);
+            Assert.False(Operation.FindOperation("Ixdevex.Persistent.File.Save").Execute(null, null).IsException);
+            Assert.Equal(chosen[1].ToReference().ToDatabaseParameter(), Convert.ToInt64(StartedSession.Scalar(
+                "SELECT Package FROM PackageGrant WHERE id = " + grant.ToReference().ToDatabaseParameter())));
+        }
+
+        [Fact]
         public void AComboBoxLeftWithoutAChoiceLeavesItsObjectUnchanged()
         {
             Database database = The.Domain.HoldingDatabase;
