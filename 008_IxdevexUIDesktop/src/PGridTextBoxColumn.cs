@@ -13,7 +13,18 @@ namespace Ixdevex.UI.Desktop {
         /// <summary>
         /// A new TextBoxGridColumn should be created in the Visual Studio 2005 designer.
         /// </summary>
-        public PGridTextBoxColumn() {}
+        public PGridTextBoxColumn() { CellTemplate = new PGridTextBoxCell(); }
+
+        /// <summary>
+        /// A text box cell that writes to its row only an edit that changed its text, as .NET's grid
+        /// does; Mono's grid writes every edit it ends, and a click on a cell begins one.
+        /// </summary>
+        class PGridTextBoxCell : DataGridViewTextBoxCell {
+            protected override bool SetValue(int rowIndex, object value) {
+                if (IsInEditMode && !((IDataGridViewEditingControl)DataGridView.EditingControl).EditingControlValueChanged) return false;
+                return base.SetValue(rowIndex, value);
+            }
+        }
 
         private DesktopUserInterface UI {
             get { return ((PWindow)DataGridView.FindForm()).UI; }

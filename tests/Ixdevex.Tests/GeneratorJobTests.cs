@@ -469,6 +469,7 @@ namespace Ixdevex.Tests
                 Assert.Equal("Shop controls:StoreControls navigation:StoreTree", domain.GetData("title"));
                 Assert.Equal(true, domain.GetData("kept"));
                 Assert.Equal(true, domain.GetData("ended"));
+                Assert.Equal(1L, domain.GetData("unwritten"));
                 Assert.Equal(1, AddInSession.Count(ShopProgram + ".Package", "Name = 'Shop'"));
                 Assert.Equal(1, AddInSession.Count(ShopProgram + ".Store", "parent <> 0"));
             }
@@ -511,8 +512,58 @@ namespace Ixdevex.Tests
             // Main returns once the window shows; the window's thread keeps the process until it closes
             System.Threading.Thread windowThread = (System.Threading.Thread)window.Invoke(new Func<System.Threading.Thread>(() => System.Threading.Thread.CurrentThread));
             AppDomain.CurrentDomain.SetData("kept", program.Join(60000) && !windowThread.IsBackground && window.Visible);
+            // a grid of the store's customers: a new customer made from its menu while the first row is
+            // selected by a click (which begins an edit of the cell) leaves that row unwritten
+            Persistent store = (Persistent)window.Invoke(new Func<object>(() => window.GetPane("controls").Content));
+            IIxdevexList customers = (IIxdevexList)store.GetType().GetProperty("Customers").GetValue(store, null);
+            window.Show(customers, "content");
+            UI.Desktop.PGrid grid = WaitFor(() => (UI.Desktop.PGrid)window.Invoke(new Func<object>(() =>
+                Descendants(window).OfType<UI.Desktop.PGrid>().FirstOrDefault(g => g.BoundCollection == customers))));
+            NewCustomer(grid, "first");
+            window.Invoke(new System.Windows.Forms.MethodInvoker(() =>
+            {
+                System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns.Cast<System.Windows.Forms.DataGridViewColumn>().Single(c => c.HeaderText == "Name").Index, 0, false);
+                System.Windows.Forms.MouseEventArgs click = new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0);
+                foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
+                    typeof(System.Windows.Forms.DataGridView).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { click });
+            }));
+            NewCustomer(grid, "second");
+            AppDomain.CurrentDomain.SetData("unwritten", AddInSession.Count(ShopProgram + ".Customer", "Name = 'first' AND versionNumber = 1"));
             window.Invoke(new System.Windows.Forms.MethodInvoker(window.Close));
             AppDomain.CurrentDomain.SetData("ended", windowThread.Join(60000));
+        }
+
+        // As a user makes a customer from the grid's menu, naming it in the form that shows.
+        static void NewCustomer(UI.Desktop.PGrid grid, string name)
+        {
+            int count = grid.BoundCollection.Count;
+            grid.BeginInvoke(new System.Windows.Forms.MethodInvoker(() =>
+            {
+                grid.Focus();
+                grid.ContextMenuStrip.Items.Cast<System.Windows.Forms.ToolStripItem>().Single(i => i.Text == "new").PerformClick();
+            }));
+            UI.Desktop.DialogContainer form = WaitFor(() => System.Windows.Forms.Application.OpenForms.OfType<UI.Desktop.DialogContainer>().FirstOrDefault(d => d.Visible));
+            form.Invoke(new System.Windows.Forms.MethodInvoker(() =>
+            {
+                System.Windows.Forms.TextBox text = (System.Windows.Forms.TextBox)form.Controls.Find("txtName", true).Single();
+                text.Focus();
+                text.Text = name;
+                text.Modified = true;
+                System.Windows.Forms.Button ok = (System.Windows.Forms.Button)form.AcceptButton;
+                ok.Focus();
+                ok.PerformClick();
+            }));
+            WaitFor(() => grid.BoundCollection.Count > count ? name : null);
+        }
+
+        static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control control)
+        {
+            foreach (System.Windows.Forms.Control child in control.Controls)
+            {
+                yield return child;
+                foreach (System.Windows.Forms.Control grandChild in Descendants(child))
+                    yield return grandChild;
+            }
         }
 
         static T WaitFor<T>(Func<T> find) where T : class
