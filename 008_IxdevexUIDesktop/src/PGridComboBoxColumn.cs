@@ -25,17 +25,25 @@ namespace Ixdevex.UI.Desktop {
         }
 
         /// <summary>
-        /// A combo box cell that commits the value of the item chosen (none for the empty object), where
-        /// Mono's own commits the item's text; and writes it to its row only when it differs from the row's.
+        /// A combo box cell that commits the value of the item chosen (none for the empty object, the row's
+        /// own when nothing is chosen), where Mono's own commits the item's text; that begins an edit with
+        /// the row's value chosen; and writes to its row only a value that differs from the row's.
         /// </summary>
         class PGridComboBoxCell : DataGridViewComboBoxCell {
             public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle,
                 System.ComponentModel.TypeConverter formattedValueTypeConverter, System.ComponentModel.TypeConverter valueTypeConverter) {
                 ComboBox editor = DataGridView == null ? null : DataGridView.EditingControl as ComboBox;
-                if (editor == null || editor.SelectedIndex < 0)
+                if (editor == null)
                     return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+                if (editor.SelectedIndex < 0) return GetValue(RowIndex);    // nothing chosen: the row keeps its value
                 Persistent chosen = editor.SelectedValue as Persistent;
                 return chosen != null && Persistent.IsEmptyOrNull(chosen) ? null : editor.SelectedValue;
+            }
+
+            public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle) {
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+                object value = GetValue(rowIndex);
+                if (value != null) ((ComboBox)DataGridView.EditingControl).SelectedValue = value;    // Mono's chooses the list's first item
             }
 
             protected override bool SetValue(int rowIndex, object value) {

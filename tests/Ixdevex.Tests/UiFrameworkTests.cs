@@ -219,6 +219,17 @@ namespace Ixdevex.Tests
             Assert.False(Operation.FindOperation("Ixdevex.Persistent.File.Save").Execute(null, null).IsException);
             Assert.Equal(chosen[1].ToReference().ToDatabaseParameter(), Convert.ToInt64(StartedSession.Scalar(
                 "SELECT Package FROM PackageGrant WHERE id = " + grant.ToReference().ToDatabaseParameter())));
+
+            // an edit begun on a cell with a value and ended, as a click and a click elsewhere do, leaves the row as it is
+            Assert.True(OnUi(() =>
+            {
+                PGrid grid = Shown("content").FindGrid();
+                grid.CurrentCell = grid.CurrentRow.Cells[grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Environment").Index];
+                grid.BeginEdit(true);
+                return grid.EndEdit();
+            }));
+            Assert.Same(chosen[0], grant.Environment);
+            Assert.False(grant.IsModified);
         }
 
         [Fact]
