@@ -113,6 +113,22 @@ namespace Ixdevex.Tests
             }));
         }
 
+        // Whether a thread of this name runs in the process (Linux keeps a thread's first 15 characters).
+        static bool ThreadRuns(string name)
+        {
+            foreach (string task in Directory.GetDirectories("/proc/self/task"))
+                try
+                {
+                    if (File.ReadAllText(Path.Combine(task, "comm")).Trim() == name.Substring(0, 15))
+                        return true;
+                }
+                catch (IOException)
+                {
+                    // the thread has ended
+                }
+            return false;
+        }
+
         [Fact]
         public void TheCommandStartsTheGeneratorInAddInMode()
         {
@@ -138,12 +154,11 @@ namespace Ixdevex.Tests
                 Assert.Equal(Profile, generator.GetData("database"));
                 Assert.Equal(true, generator.GetData("content"));
                 Assert.Equal(true, generator.GetData("create package"));
-                // the add-in unloads its domain when the session ends
-                Assert.Throws<AppDomainUnloadedException>(() =>
-                {
-                    for (int i = 0; i < 600; i++, Thread.Sleep(100))
-                        generator.GetData("ide");
-                });
+                // the add-in unloads its domain when the session ends, on its thread, which then ends; the domain
+                // isn't asked before: under Mono a call into a domain that is unloading corrupts the heap now and then
+                for (int i = 0; i < 600 && ThreadRuns("Ixdevex Generator"); i++)
+                    Thread.Sleep(100);
+                Assert.Throws<AppDomainUnloadedException>(() => generator.GetData("ide"));
             }
             finally
             {
