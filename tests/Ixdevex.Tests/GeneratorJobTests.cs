@@ -518,11 +518,11 @@ namespace Ixdevex.Tests
             IIxdevexList customers = (IIxdevexList)store.GetType().GetProperty("Customers").GetValue(store, null);
             window.Show(customers, "content");
             UI.Desktop.PGrid grid = WaitFor(() => (UI.Desktop.PGrid)window.Invoke(new Func<object>(() =>
-                Descendants(window).OfType<UI.Desktop.PGrid>().FirstOrDefault(g => g.BoundCollection == customers))));
+                UiFrameworkTests.Descendants(window).OfType<UI.Desktop.PGrid>().FirstOrDefault(g => g.BoundCollection == customers))));
             NewCustomer(grid, "first");
             window.Invoke(new System.Windows.Forms.MethodInvoker(() =>
             {
-                System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns.Cast<System.Windows.Forms.DataGridViewColumn>().Single(c => c.HeaderText == "Name").Index, 0, false);
+                System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(UiFrameworkTests.ColumnIndex(grid, "Name"), 0, false);
                 System.Windows.Forms.MouseEventArgs click = new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0);
                 foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
                     typeof(System.Windows.Forms.DataGridView).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { click });
@@ -545,25 +545,12 @@ namespace Ixdevex.Tests
             UI.Desktop.DialogContainer form = WaitFor(() => System.Windows.Forms.Application.OpenForms.OfType<UI.Desktop.DialogContainer>().FirstOrDefault(d => d.Visible));
             form.Invoke(new System.Windows.Forms.MethodInvoker(() =>
             {
-                System.Windows.Forms.TextBox text = (System.Windows.Forms.TextBox)form.Controls.Find("txtName", true).Single();
-                text.Focus();
-                text.Text = name;
-                text.Modified = true;
+                UiFrameworkTests.Type((System.Windows.Forms.TextBox)form.Controls.Find("txtName", true).Single(), name);
                 System.Windows.Forms.Button ok = (System.Windows.Forms.Button)form.AcceptButton;
                 ok.Focus();
                 ok.PerformClick();
             }));
             WaitFor(() => grid.BoundCollection.Count > count ? name : null);
-        }
-
-        static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control control)
-        {
-            foreach (System.Windows.Forms.Control child in control.Controls)
-            {
-                yield return child;
-                foreach (System.Windows.Forms.Control grandChild in Descendants(child))
-                    yield return grandChild;
-            }
         }
 
         static T WaitFor<T>(Func<T> find) where T : class

@@ -57,7 +57,7 @@ namespace Ixdevex.Tests
             Assert.True(condition());
         }
 
-        static IEnumerable<Control> Descendants(Control control)
+        internal static IEnumerable<Control> Descendants(Control control)
         {
             foreach (Control child in control.Controls)
             {
@@ -79,6 +79,12 @@ namespace Ixdevex.Tests
             return (T)container.Controls.Find(name, true).Single();
         }
 
+        // The index of the grid's column of this header.
+        internal static int ColumnIndex(DataGridView grid, string header)
+        {
+            return grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == header).Index;
+        }
+
         static Pane AddPane(Pane parent, string name, PaneType paneType)
         {
             Pane pane = new Pane { Name = name, PaneType = paneType, Closable = true };
@@ -96,7 +102,7 @@ namespace Ixdevex.Tests
         }
 
         // As a user types into a text box.
-        static void Type(TextBox textBox, string text)
+        internal static void Type(TextBox textBox, string text)
         {
             textBox.Focus();
             textBox.Text = text;
@@ -175,7 +181,7 @@ namespace Ixdevex.Tests
                 PGrid grid = Shown("content").FindGrid();
                 Assert.True(grid.SetCurrent(workspace));
                 int row = grid.CurrentCell.RowIndex;
-                grid.CurrentCell = grid.CurrentRow.Cells[grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Name").Index];
+                grid.CurrentCell = grid.CurrentRow.Cells[ColumnIndex(grid, "Name")];
                 grid.BeginEdit(true);
                 grid.EditingControl.Text = "edited in a grid";
                 // Enter, which commits the edit and moves down a row
@@ -205,7 +211,7 @@ namespace Ixdevex.Tests
                 Assert.True(grid.SetCurrent(grant));
                 return new[] { "Environment", "Package" }.Select(column =>
                 {
-                    grid.CurrentCell = grid.CurrentRow.Cells[grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == column).Index];
+                    grid.CurrentCell = grid.CurrentRow.Cells[ColumnIndex(grid, column)];
                     grid.BeginEdit(true);
                     ComboBox combo = (ComboBox)grid.EditingControl;
                     combo.SelectedIndex = combo.Items.Count - 1;
@@ -224,7 +230,7 @@ namespace Ixdevex.Tests
             Assert.True(OnUi(() =>
             {
                 PGrid grid = Shown("content").FindGrid();
-                grid.CurrentCell = grid.CurrentRow.Cells[grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Environment").Index];
+                grid.CurrentCell = grid.CurrentRow.Cells[ColumnIndex(grid, "Environment")];
                 grid.BeginEdit(true);
                 return grid.EndEdit();
             }));
