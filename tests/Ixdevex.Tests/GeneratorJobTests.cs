@@ -475,9 +475,12 @@ namespace Ixdevex.Tests
             }
             finally
             {
-                AppDomain.Unload(domain);
+                // a program that hasn't ended may wait in an error report, which Mono's unload doesn't end
+                if (Equals(domain.GetData("ended"), true))
+                    AppDomain.Unload(domain);
                 if (lastUsed != null)
-                    Microsoft.Win32.Registry.SetValue(@"HKEY_CURRENT_USER\Software\Ixdevex", "LastUsed", lastUsed);
+                    using (Microsoft.Win32.RegistryKey profiles = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Ixdevex"))
+                        profiles.SetValue("LastUsed", lastUsed);    // closed, so written now: Mono writes an open key's change 3 s later, over what the next test wrote
             }
         }
 

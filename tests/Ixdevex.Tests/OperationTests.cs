@@ -148,7 +148,8 @@ namespace Ixdevex.Tests
         public void Dispose()
         {
             if (lastUsed != null)
-                Registry.SetValue(@"HKEY_CURRENT_USER\Software\Ixdevex", "LastUsed", lastUsed);
+                using (RegistryKey profiles = Registry.CurrentUser.CreateSubKey(@"Software\Ixdevex"))
+                    profiles.SetValue("LastUsed", lastUsed);    // closed, so written now: Mono writes an open key's change 3 s later, over what the next test wrote
         }
 
         internal static object Scalar(string sql)

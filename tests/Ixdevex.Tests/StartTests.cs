@@ -56,6 +56,7 @@ namespace Ixdevex.Tests
                 profiles.DeleteSubKeyTree(Profile);
                 if (lastUsed != null)
                     profiles.SetValue("LastUsed", lastUsed);
+                profiles.Close();   // written now: Mono writes an open key's change 3 s later, over what the next test wrote
             }
         }
 
@@ -78,6 +79,7 @@ namespace Ixdevex.Tests
                 profiles.DeleteSubKeyTree(WrongPasswordProfile);
                 if (lastUsed != null)
                     profiles.SetValue("LastUsed", lastUsed);
+                profiles.Close();   // written now: Mono writes an open key's change 3 s later, over what the next test wrote
             }
         }
 
@@ -89,6 +91,7 @@ namespace Ixdevex.Tests
             object lastUsed = profiles.GetValue("LastUsed");
             WriteProfile(profiles, deleted, "ixdevex");
             profiles.SetValue("LastUsed", deleted);
+            profiles.Close();
             try
             {
                 // as the connect dialog's Delete does, then a start with no profile named
@@ -100,9 +103,9 @@ namespace Ixdevex.Tests
             }
             finally
             {
-                // the program closed the key that it deleted the profile from: set through another
                 if (lastUsed != null && (string)lastUsed != deleted)
-                    Registry.SetValue(@"HKEY_CURRENT_USER\" + ProfilesKey, "LastUsed", lastUsed);
+                    using (RegistryKey restored = Registry.CurrentUser.CreateSubKey(ProfilesKey))
+                        restored.SetValue("LastUsed", lastUsed);    // closed, so written now: Mono writes an open key's change 3 s later, over what the next test wrote
             }
         }
 
