@@ -164,7 +164,7 @@ namespace Ixdevex.Tests
             {
                 if (lastUsed != null)
                     profiles.SetValue("LastUsed", lastUsed);
-                profiles.Close();   // written now: Mono writes an open key's change 3 s later, over what the next test wrote
+                profiles.Close();   // written now, as StartTests.RestoreLastUsed writes
                 Directory.Delete(projects, true);
             }
         }

@@ -478,9 +478,7 @@ namespace Ixdevex.Tests
                 // a program that hasn't ended may wait in an error report, which Mono's unload doesn't end
                 if (Equals(domain.GetData("ended"), true))
                     AppDomain.Unload(domain);
-                if (lastUsed != null)
-                    using (Microsoft.Win32.RegistryKey profiles = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Ixdevex"))
-                        profiles.SetValue("LastUsed", lastUsed);    // closed, so written now: Mono writes an open key's change 3 s later, over what the next test wrote
+                StartTests.RestoreLastUsed(lastUsed);
             }
         }
 

@@ -147,9 +147,7 @@ namespace Ixdevex.Tests
 
         public void Dispose()
         {
-            if (lastUsed != null)
-                using (RegistryKey profiles = Registry.CurrentUser.CreateSubKey(@"Software\Ixdevex"))
-                    profiles.SetValue("LastUsed", lastUsed);    // closed, so written now: Mono writes an open key's change 3 s later, over what the next test wrote
+            StartTests.RestoreLastUsed(lastUsed);
         }
 
         internal static object Scalar(string sql)

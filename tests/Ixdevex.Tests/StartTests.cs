@@ -56,7 +56,7 @@ namespace Ixdevex.Tests
                 profiles.DeleteSubKeyTree(Profile);
                 if (lastUsed != null)
                     profiles.SetValue("LastUsed", lastUsed);
-                profiles.Close();   // written now: Mono writes an open key's change 3 s later, over what the next test wrote
+                profiles.Close();   // written now, as RestoreLastUsed writes
             }
         }
 
@@ -79,7 +79,7 @@ namespace Ixdevex.Tests
                 profiles.DeleteSubKeyTree(WrongPasswordProfile);
                 if (lastUsed != null)
                     profiles.SetValue("LastUsed", lastUsed);
-                profiles.Close();   // written now: Mono writes an open key's change 3 s later, over what the next test wrote
+                profiles.Close();   // written now, as RestoreLastUsed writes
             }
         }
 
@@ -103,10 +103,20 @@ namespace Ixdevex.Tests
             }
             finally
             {
-                if (lastUsed != null && (string)lastUsed != deleted)
-                    using (RegistryKey restored = Registry.CurrentUser.CreateSubKey(ProfilesKey))
-                        restored.SetValue("LastUsed", lastUsed);    // closed, so written now: Mono writes an open key's change 3 s later, over what the next test wrote
+                if ((string)lastUsed != deleted)
+                    RestoreLastUsed(lastUsed);
             }
+        }
+
+        /// <summary>
+        /// Gives LastUsed back the profile a test found there, through a key that is closed so that it's
+        /// written now: Mono writes an open key's change 3 s later, over what the next test wrote.
+        /// </summary>
+        internal static void RestoreLastUsed(object lastUsed)
+        {
+            if (lastUsed != null)
+                using (RegistryKey profiles = Registry.CurrentUser.CreateSubKey(ProfilesKey))
+                    profiles.SetValue("LastUsed", lastUsed);
         }
 
         static void WriteProfile(RegistryKey profiles, string name, string password)
