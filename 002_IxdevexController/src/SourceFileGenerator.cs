@@ -479,7 +479,7 @@ namespace Ixdevex.Controller
                 }
                 string content = operation.ExecutesInUi ? uiContent : functionalContent;
                 insertionMarker = Utl.Format(lang.Snippet("MarkerExecute"), operation.Name);
-                if (!content.Contains(insertionMarker))
+                if (content != null && !content.Contains(insertionMarker))
                 {
                     string template = operation.StandardOperation ? "MethodExecuteStandard" : "MethodExecute";
                     string method = Utl.Format(lang.Snippet(template),
