@@ -51,14 +51,19 @@ namespace Ixdevex
 			}
 
 			Logger.LogInfo("Added Explicitly: {0}", fullName);
-			cache[fullName] = assembly;
-			runtimeCache[moduleType] = assembly;
+			lock (cache)
+			{
+				cache[fullName] = assembly;
+				runtimeCache[moduleType] = assembly;
+			}
 		}
 
 		internal static Assembly Find(string nameKey)
 		{
 			Assembly assembly;
-			bool found = cache.TryGetValue(nameKey, out assembly);
+			bool found;
+			lock (cache)
+				found = cache.TryGetValue(nameKey, out assembly);
 			Logger.LogInfo("Cache Lookup: {0},    Found: {1}", nameKey, found);
 			return assembly;
 		}
@@ -78,6 +83,7 @@ namespace Ixdevex
 
 			Assembly assembly2 = null;
 
+			lock (cache)
 			if (cache.TryGetValue(assemblyFullName, out assembly2))
 			{
 				// There is an existing cache entry
@@ -133,7 +139,7 @@ namespace Ixdevex
 			{
 				// Is a Ixdevex intrinsic. Loaded from the Ixdevex directory
 
-				string frameworkVersion = assemblyName.Version.Revision == 20 ? "V2.0" : assemblyName.Version.Revision == 35 ? "V3.5" : assemblyName.Version.Revision == 40 ? "V4.0" : string.Empty;
+				string frameworkVersion = assemblyName.Version == null ? string.Empty : assemblyName.Version.Revision == 20 ? "V2.0" : assemblyName.Version.Revision == 35 ? "V3.5" : assemblyName.Version.Revision == 40 ? "V4.0" : string.Empty;
 				string assemblyFilePath = Utl.IxdevexFileVersion(assemblyKey + ".dll", frameworkVersion);
 				if (!File.Exists(assemblyFilePath))
 					return null;
