@@ -752,7 +752,9 @@ namespace Ixdevex
 	        // Reads the per-user top key, creating it when absent, so on a first run this returns
 	        // an empty array rather than failing.
 	        RegistryKey topKey = GetTopKey(false, false);
-	        return topKey.GetSubKeyNames();
+	        string[] names = topKey.GetSubKeyNames();
+	        topKey.Close();
+	        return names;
 	    }
 	    // Check the connection parameters are sensible
 	    public override string Validate()
@@ -883,7 +885,8 @@ namespace Ixdevex
 	        oldCp.SaveToRegistry();
 
 	        RegistryKey topKey = Registry.CurrentUser.OpenSubKey(topKeyName, true);
-	        topKey.DeleteSubKey(oldProfile, false);
+	        // Registry key names ignore case, so a name differing only in case is the same subkey.
+	        if (!string.Equals(oldProfile, newProfile, StringComparison.OrdinalIgnoreCase)) topKey.DeleteSubKey(oldProfile, false);
 	        topKey.Close();
 	    }
 	    /// <summary>

@@ -108,6 +108,28 @@ namespace Ixdevex.Tests
             }
         }
 
+        [Fact]
+        public void AProfileRenamedOnlyInCaseIsKept()
+        {
+            const string renamed = "ixdevex_test_renamed";
+            RegistryKey profiles = Registry.CurrentUser.CreateSubKey(ProfilesKey);
+            object lastUsed = profiles.GetValue("LastUsed");
+            WriteProfile(profiles, renamed, "ixdevex");
+            profiles.Close();
+            try
+            {
+                // as the connect dialog does when its profile name box is left with a new name
+                ConnectParameterSet.RenameProfile(renamed, renamed.ToUpperInvariant());
+
+                Assert.Equal("localhost:" + Port, ConnectParameterSet.CreateFromRegistry(renamed).DatabaseServer);
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(ProfilesKey + @"\" + renamed, false);
+                RestoreLastUsed(lastUsed);
+            }
+        }
+
         /// <summary>
         /// Gives LastUsed back the profile a test found there, through a key that is closed so that it's
         /// written now: Mono writes an open key's change 3 s later, over what the next test wrote.
