@@ -456,6 +456,8 @@ namespace Ixdevex
                             // response is still null and the entry is marked Complete, so a reply
                             // arriving later is only logged as a repeat.
                             state = State.Complete;
+                            if (responseTime == default(DateTime))
+                                responseTime = DateTime.Now;
                             return response;
                         case State.Complete:
                             return response;
