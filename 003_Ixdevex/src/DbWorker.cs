@@ -68,7 +68,18 @@ namespace Ixdevex
 
         internal void DestroyWorker()
         {
-            this.workQueue.Clear();  
+            DbWorkItem stop = new DbWorkItem(DbWorkItemType.CloseConnection);
+            lock (this.workQueue.SyncRoot)
+            {
+                this.workQueue.Enqueue(stop);
+                for (DbWorkItem item = this.workQueue.Dequeue(); item != stop; item = this.workQueue.Dequeue())
+                    if (item.Sync != null)
+                    {
+                        item.Result = new ObjectDisposedException(this.threadName);
+                        item.Sync.Signal();
+                    }
+                this.workQueue.Clear();  
+            }
             this.EnqueueAndWait(new DbWorkItem(DbWorkItemType.CloseConnection));
             this.workerThread.Abort();
             this.workerThread = null;
