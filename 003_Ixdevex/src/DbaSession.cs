@@ -104,6 +104,7 @@ namespace Ixdevex
         internal static object StartNewSession(Connection connection, UserInterface ui, Assembly modelAssembly, string environmentName, string settingsName)
         {
             DbaSession session = null;
+            Execution execution = null;
             try
             {
                 string modelAssemblyName = modelAssembly.GetName().Name;
@@ -115,7 +116,7 @@ namespace Ixdevex
                 if (ExecutionContext.IsServer)
                     session.mutationPropagator = new MutationPropagator(SessionThreadContext);
 
-                Execution execution = session.StartExecution();
+                execution = session.StartExecution();
                 Internet.Initialise(execution, settingsName);
 
                 Package package = null;
@@ -167,7 +168,10 @@ namespace Ixdevex
                 }
 
                 if (environment == null)
+                {
+                    AbandonSession(session, execution);
                     return "Could not find environment to run package " + name;
+                }
 
                 session.CurrentEnvironment = environment;
                 session.RunningPackage = package;
@@ -175,19 +179,25 @@ namespace Ixdevex
                 package.EnsureSingletons(environment);
 
                 Principal.UnauthenticatedPrincipal.Sessions.Add(session);
-                ExecutionResult er = session.EndExecution(execution);    // The execution commit becomes the session commit
+                Execution ending = execution;
+                execution = null;
+                ExecutionResult er = session.EndExecution(ending);    // The execution commit becomes the session commit
                 if (er.IsException)
                 {
                     session.DiscardSession();
+                    if (session.mutationPropagator != null)
+                        session.mutationPropagator.Dispose();
                     return er.DetailMessage;
                 }
             }
             catch (OperationCanceledException)
             {
+                AbandonSession(session, execution);
                 return null;
             }
             catch (Exception exc)
             {
+                AbandonSession(session, execution);
                 return Utl.ExceptionText(exc, true);
             }
             Logger.LogInfo("Session started: " + session.ObjectNumber);
@@ -280,6 +290,17 @@ namespace Ixdevex
                 execution.Commit(ref executionResult);
             }
             return executionResult;
+        }
+
+        private static void AbandonSession(DbaSession session, Execution execution)
+        {
+            if (session == null || execution == null)
+                return;
+            ExecutionResult rollback = ExecutionResult.RollbackResult;
+            session.EndExecution(execution, ref rollback);
+            session.DiscardSession();
+            if (session.mutationPropagator != null)
+                session.mutationPropagator.Dispose();
         }
 
         internal static void RollBackDbTxn()
