@@ -145,6 +145,8 @@ namespace Ixdevex {
          catch (Exception ex) {
             if (ui != null)
                ui.ReportError("Could not write errors to errors.txt file.", Utl.ExceptionText(ex, true));
+            else
+               throw;
          }
       }
 
