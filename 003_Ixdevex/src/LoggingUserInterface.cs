@@ -24,7 +24,7 @@ namespace Ixdevex {
 
 		#region public Methods
 		public override InitialisationType AskConnectionDetails(ConnectParameterSet cps) {
-			if (askConnectionCount++ > MaxAskConnectionCount)
+			if (askConnectionCount++ >= MaxAskConnectionCount)
 				return InitialisationType.CancelInit;
 			return InitialisationType.InitSystem;
 		}
