@@ -43,6 +43,8 @@ namespace Ixdevex
                 objectSubscriptions.Remove(reference);
                 obj = replacement;
             }
+            else if (newObjectSubscriptions.TryGetValue(reference, out replacement))
+                obj = replacement;
             else
             {
                 if (obj == null) obj = reference.DeReference(null);
@@ -54,6 +56,7 @@ namespace Ixdevex
 
         private bool EnsureSubscription(IIxdevexList list, Set<IIxdevexList> newListSubscriptions)
         {
+            if (newListSubscriptions.Contains(list)) return false;
             newListSubscriptions.Add(list);
             if (listSubscriptions.Contains(list))
             {
@@ -124,6 +127,7 @@ namespace Ixdevex
                 list.Changed -= listChanged;
             objectSubscriptions.Clear();
             listSubscriptions.Clear();
+            propagationTimer.Dispose();
         }
 
         internal void ExtractVisiblesFrom(Message message)
@@ -249,7 +253,9 @@ namespace Ixdevex
             {
                 int referenceMutationCount = referenceMutations.Count / 2;
                 int objectMutationCount = objectMutations.Count;
-                int listMutationCount = listMutations.Count;
+                int listMutationCount = 0;
+                foreach (List<LinkageEventArgs> mutations in listMutations.Values)
+                    listMutationCount += mutations.Count;
                 message.Append(referenceMutationCount);
                 foreach (Reference reference in referenceMutations)
                     message.Append(reference);
