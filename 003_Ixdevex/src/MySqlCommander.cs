@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 
 using MySql.Data.MySqlClient;
 
@@ -161,7 +162,7 @@ namespace Ixdevex {
 
        private bool UseLong(long length, bool forText) {
            if (forText)
-               length = (int)(length * textCharsPerByte);
+               length = (long)(length / textCharsPerByte);
            return length >= maxMediumBlob;
        } 
 
@@ -414,7 +415,7 @@ namespace Ixdevex {
             if (literal is string)
                 return "'" + ((string)literal).Replace("\\", "\\\\").Replace("'", "''") + "'";
             if (numericTypes.IndexOf(typeName) >= 0)
-                return literal.ToString();
+                return Convert.ToString(literal, CultureInfo.InvariantCulture);
             if (literal is DateTime)
                 return string.Format("'{0:yyyy\\-MM\\-dd HH\\:mm\\:ss}'", literal);
             if (literal is bool)
@@ -433,7 +434,7 @@ namespace Ixdevex {
                 case RhsType.NullConstant:
                     return simpleCondition.RhsLongInteger.ToString();
                 case RhsType.RealConstant:
-                    return simpleCondition.RhsDoubleFloat.ToString();
+                    return simpleCondition.RhsDoubleFloat.ToString(CultureInfo.InvariantCulture);
                 case RhsType.StringConstant:
                     return "'" + (simpleCondition.RhsText ?? string.Empty).Replace("\\", "\\\\").Replace("'", "''") + "'";
                 case RhsType.DateConstant:

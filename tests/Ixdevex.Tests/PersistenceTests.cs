@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.Reflection;
+using System.Threading;
 using MySql.Data.MySqlClient;
 using Xunit;
 
@@ -144,6 +146,25 @@ namespace Ixdevex.Tests
         {
             foreach (IDbCommander commander in new IDbCommander[] { new MySqlCommander(), new Sql7Commander(), new Sql2000Commander(), new Sql2005Commander() })
                 Assert.Matches(@"^\W?name\W?,\W?born\W?$", commander.OrderItem(commander.OrderItem("", "name"), "born"));
+        }
+
+        [Fact]
+        public void EachCommanderWritesANumberWithAPointUnderACommaCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                foreach (IDbCommander commander in new IDbCommander[] { new MySqlCommander(), new Sql7Commander(), new Sql2000Commander(), new Sql2005Commander(), new Oracle10gXeCommander() })
+                {
+                    Assert.Equal("1.5", commander.LiteralValue(1.5));
+                    Assert.Equal("2.25", commander.LiteralValue(RhsType.RealConstant, new SimpleCondition { RhsDoubleFloat = 2.25 }));
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         static object Scalar(string sql)
