@@ -133,6 +133,12 @@ namespace Ixdevex
 
 			lock (head)
 			{
+				if (head.session == null)								//The session was ended after the head was obtained. Close the connection down.
+				{
+					context.Response.Abort();
+					return;
+				}
+
 				OpenContext ptr = head;								//Traverse down the linked list, until it is empty.
 				while (ptr.nextContext != null)						//It is not empty if there are other waiting clients.
 					ptr = ptr.nextContext;
