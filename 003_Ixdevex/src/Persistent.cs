@@ -336,7 +336,7 @@ namespace Ixdevex
 			get
 			{
 				Persistent obj = this;
-				while (!( obj is Environment) && !( obj is Internet))
+				while (obj != null && !( obj is Environment) && !( obj is Internet))
 					obj = obj.Parent;
 				return obj as Environment;
 			}
