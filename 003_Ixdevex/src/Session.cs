@@ -406,7 +406,7 @@ namespace Ixdevex {
 		///<summary>User operations executed during the session</summary>
 		public IndexedList<Execution> Executions { get {
 		 var executions_ = executions.Value; if (executions_ == null) { lock(locker) { if
-		(executions.Value == null) { executions_ = Execution.Collection(this,
+		((executions_ = executions.Value) == null) { executions_ = Execution.Collection(this,
 		ExecutionsFlagSet, Session.__ExecutionsSlot, false); executions.Value =
 		 executions_; } } } return executions_; } }
 		
