@@ -3,6 +3,7 @@ namespace Ixdevex {
 	using System.Data;
 	using System.Data.Common;
 	using System.Data.SqlClient;
+	using System.Globalization;
 	using Ixdevex.Language;
 
 	/// <summary>
@@ -540,7 +541,7 @@ WHERE [id] = @_id
 			if (literal is string)
 				return "'" + ((string)literal).Replace("'", "''") + "'";
 			else if (numericTypes.IndexOf(tName) >= 0)
-				return literal.ToString();
+				return Convert.ToString(literal, CultureInfo.InvariantCulture);
 			else if (literal is DateTime)
 				return string.Format(@"'{0:yyyy\-MM\-dd\THH\:mm\:ss\.FFF}'", literal);
 			else if (literal is bool)
@@ -562,7 +563,7 @@ WHERE [id] = @_id
 			case RhsType.NullConstant:
 				return simpleCondition.RhsLongInteger.ToString();
 			case RhsType.RealConstant:
-				return simpleCondition.RhsDoubleFloat.ToString();
+				return simpleCondition.RhsDoubleFloat.ToString(CultureInfo.InvariantCulture);
 			case RhsType.StringConstant:
 				return "'" + (simpleCondition.RhsText == null ? null : simpleCondition.RhsText.Replace("'", "''")) + "'";
 				// Since we're sending it back to an ADO connection,
