@@ -3,6 +3,7 @@ using System.Text;
 using System.Data.SqlClient;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 
 namespace Ixdevex
 {
@@ -665,7 +666,7 @@ namespace Ixdevex
             string typeName = litType.Name;
             if (literal is string) 
                 return "'" + ((string)literal).Replace("'", "''") + "'";
-            else if (numericTypes.IndexOf(typeName) >= 0) return literal.ToString();
+            else if (numericTypes.IndexOf(typeName) >= 0) return Convert.ToString(literal, CultureInfo.InvariantCulture);
             else if (literal is DateTime) return string.Format("'{0:yyyy\\-MM\\-dd\\THH\\:mm\\:ss\\.FFF}'", literal);
             else if (literal is bool) return (bool)literal ? "1" : "0";
             else if (literal is Reference) return ((Reference)literal).ToDatabaseParameter().ToString();
@@ -686,7 +687,7 @@ namespace Ixdevex
                 case RhsType.NullConstant:
                     return simpleCondition.RhsLongInteger.ToString();
                 case RhsType.RealConstant:
-                    return simpleCondition.RhsDoubleFloat.ToString();
+                    return Convert.ToString(simpleCondition.RhsDoubleFloat, CultureInfo.InvariantCulture);
                 case RhsType.StringConstant:
                     return "'" + (simpleCondition.RhsText ?? string.Empty).Replace("'", "''") + "'";
                 case RhsType.DateConstant:
