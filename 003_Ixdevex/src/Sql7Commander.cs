@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.Common;
+using System.Globalization;
 
 namespace Ixdevex
 {
@@ -339,7 +340,7 @@ namespace Ixdevex
 					return pt == (int) SqlDbType.Image;
 				
 				case BaseDataType.Font:
-					return pt == (int) SqlDbType.VarChar && cs == fontLength;
+					return pt == (int) SqlDbType.Char && cs == fontLength;
 
 				default:
 					throw new ArgumentOutOfRangeException("bdt", bdt, "Unhandled field type");
@@ -460,7 +461,7 @@ namespace Ixdevex
 				return "'" + ((string) literal).Replace("'", "''") + "'";
 			else
 				if (numericTypes.IndexOf(typeName) >= 0)
-				return literal.ToString();
+				return Convert.ToString(literal, CultureInfo.InvariantCulture);
 			else
 				if (literal is DateTime)
 				return string.Format(@"'{0:yyyy\-MM\-dd\THH\:mm\:ss\.FFF}'", literal);
@@ -487,7 +488,7 @@ namespace Ixdevex
 				case RhsType.NullConstant:
 					return simpleCondition.RhsLongInteger.ToString();
 				case RhsType.RealConstant:
-					return simpleCondition.RhsDoubleFloat.ToString();
+					return Convert.ToString(simpleCondition.RhsDoubleFloat, CultureInfo.InvariantCulture);
 				case RhsType.StringConstant:
 					return "'" + (simpleCondition.RhsText == null ? null : simpleCondition.RhsText.Replace("'", "''")) + "'";
 				case RhsType.DateConstant:
