@@ -45,8 +45,9 @@ namespace Ixdevex
                     if (n >= storage.Length)
                     {
                         T[] previousStorage = storage;
-                        storage = new T[Session.SessionCapacity];
-                        previousStorage.CopyTo(storage,0);
+                        T[] newStorage = new T[Session.SessionCapacity];
+                        previousStorage.CopyTo(newStorage,0);
+                        storage = newStorage;
                     }
                 }
             }
@@ -141,9 +142,14 @@ namespace Ixdevex
             WorkStarter ws = new WorkStarter(work, ExecutionContext.DevelopmentEnvironment
                                            , ids, The.Environment.ToReference(), parameter);
 
-            domain.DoCallBack(new CrossAppDomainDelegate(ws.StartWork));
-
-            AppDomain.Unload(domain);
+            try
+            {
+                domain.DoCallBack(new CrossAppDomainDelegate(ws.StartWork));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
         }
 
         [Serializable]
@@ -196,7 +202,7 @@ namespace Ixdevex
 
         public static Persistent Deserialise(string filePath)
         {
-            using (FileStream fs = new FileStream(filePath, FileMode.Open))
+            using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
                 return Deserialise(fs);
             }
