@@ -13,6 +13,7 @@ namespace Ixdevex.Desktop
         private Ixdevex.UI.Desktop.PGridTextBoxColumn txtColHostName;
 		private Ixdevex.UI.Desktop.PGridTextBoxColumn txtColServiceStateName;
 		private ServicedPackageGrid grdServicedPackages;
+		private bool statusInspectorRunning;
 
 		/// <summary>
         /// Required designer variable.
@@ -26,6 +27,7 @@ namespace Ixdevex.Desktop
 
             // Start inspecting Server status
             Server.StartStatusInspector();
+            statusInspectorRunning = true;
 			this.HandleDestroyed += ServerGrid_HandleDestroyed;
             }
 
@@ -33,6 +35,7 @@ namespace Ixdevex.Desktop
             {
             // Terminate Server status inspecting
             Server.StopStatusInspector();
+            statusInspectorRunning = false;
             }
 
         /// <summary>
@@ -46,6 +49,11 @@ namespace Ixdevex.Desktop
                 components.Dispose();
                 }
             base.Dispose(disposing);
+            if (disposing && statusInspectorRunning)
+                {
+                Server.StopStatusInspector();
+                statusInspectorRunning = false;
+                }
             }
 
         #region Component Designer generated code
