@@ -317,7 +317,7 @@ namespace Ixdevex.Ide
             if (string.Compare(dir, projSource, true) != 0)
             {
                 fullProjSourceItemName = projSource + Path.GetFileName(filePath);
-                System.IO.File.Copy(filePath, fullProjSourceItemName);
+                System.IO.File.Copy(filePath, fullProjSourceItemName, true);
             }
 
             // add
