@@ -5,6 +5,8 @@
  */
 using Ixdevex.Util;
 
+using System.Globalization;
+
 namespace Ixdevex.Language
 {
    public class FloatingToken : Token
@@ -45,11 +47,11 @@ namespace Ixdevex.Language
 
          string text = parser.SourceSection( section );
          double value;
-         // Both parses use the current culture. decimal.TryParse with default styles rejects
+         // Both parses use the invariant culture. decimal.TryParse with default styles rejects
          // exponents, so 1.5e3 gives Value 1500 with HasDecimalValue false and DecimalValue 0.
-         if( double.TryParse( text, out value ) ) {
+         if( double.TryParse( text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value ) ) {
             decimal decimalValue;
-            bool hasDecimal = decimal.TryParse( text, out decimalValue );
+            bool hasDecimal = decimal.TryParse( text, NumberStyles.Number, CultureInfo.InvariantCulture, out decimalValue );
 
             return new FloatingToken( section, value, decimalValue, hasDecimal );
          }

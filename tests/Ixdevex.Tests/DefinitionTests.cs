@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using Ixdevex.Language;
 using Xunit;
 
@@ -45,6 +47,28 @@ namespace Ixdevex.Tests
             ErrorToken errors = new DefinitionProcessor(NewIxdevexPackage(), null).ProcessDefinitions(definitions);
 
             Assert.Contains("Invalid section following a data member", errors.Select(e => e.Value));
+        }
+
+        [Fact]
+        public void ARealBoundIsReadWithAPointUnderACommaCulture()
+        {
+            string definitions = Utl.ReadEmbeddedTextResource(ModelAssembly, "Ixdevex.per")
+                + "\nratio is a double float between 0.5 and 1.5.\n";
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Package package = NewIxdevexPackage();
+                Assert.Null(new DefinitionProcessor(package, null).ProcessDefinitions(definitions));
+
+                DataClass ratio = (DataClass)package.PersistentClasses["Ratio"];
+                Assert.Equal(0.5, ratio.LowFloating);
+                Assert.Equal(1.5, ratio.HighFloating);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
