@@ -28,6 +28,9 @@ namespace Ixdevex.UI
 				int data = (int)(colourData & 0xFFFFFFFF);
 				systemColor = Color.FromKnownColor((KnownColor)data);
 			}
+			// 0 is what Color.Empty packs to, and Database reads a stored 0 as empty too.
+			else if (colourData == 0)
+				systemColor = Color.Empty;
 			else
 				systemColor = Color.FromArgb(
 					(int)(colourData >> 24) & 0xff,

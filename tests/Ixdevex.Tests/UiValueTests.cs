@@ -19,6 +19,7 @@ namespace Ixdevex.Tests
             Assert.Equal(0x800A141EL, stored);
             Assert.Equal(Color.FromArgb(128, 10, 20, 30).ToArgb(), restored.ToArgb());
             Assert.Equal("System.Drawing.Color.FromArgb(10, 20, 30)", colour.ColorExpression);
+            Assert.True(new PColor(PColor.Empty.ToLong()).IsEmpty);
         }
     }
 
