@@ -100,7 +100,7 @@ namespace Ixdevex.UI
         /// </summary>
         public static bool IsShiftPressed
         {
-            get { return Control.ModifierKeys == Keys.Shift; }
+            get { return (Control.ModifierKeys & Keys.Shift) == Keys.Shift; }
         }
         private Keys systemKeys;
     }
