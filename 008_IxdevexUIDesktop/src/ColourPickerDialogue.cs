@@ -50,6 +50,7 @@ namespace Ixdevex.UI.Desktop
 
             normal = Font;
             bold = new Font(normal, FontStyle.Bold);
+            Disposed += delegate { bold.Dispose(); };
         }
 
         private void AddColours(TabPage page, List<Color> colours)
@@ -98,10 +99,12 @@ namespace Ixdevex.UI.Desktop
 			dialogue.AnyColor = true;
 			dialogue.FullOpen = true;
 			dialogue.Color = colour;
-			dialogue.ShowDialog();
-			colour = dialogue.Color;
-			samplePanel.BackColor = colour;
-		    SetSelectedLabel(null);
+			if (dialogue.ShowDialog() == DialogResult.OK)
+			{
+				colour = dialogue.Color;
+				samplePanel.BackColor = colour;
+			    SetSelectedLabel(null);
+			}
 			dialogue.Dispose();
 		}
 
