@@ -17,11 +17,12 @@ namespace Ixdevex.UI.Desktop {
 			// An unchanged name skips the duplicate check. A duplicate cancels validation and
 			// keeps focus in the box.
 			if(newName == originalProfileName) return;
+			if(string.IsNullOrEmpty(newName)) { e.Cancel = !string.IsNullOrEmpty(originalProfileName); return; }
 			if(IsDuplicateName(newName)) e.Cancel = true;
 		}
 		private void txtDatabaseProfile_Validated(object sender, EventArgs e) {
 			string newName = txtDatabaseProfile.Text;
-			if(newName == originalProfileName) return;
+			if(newName == originalProfileName || string.IsNullOrEmpty(newName)) return;
 			ConnectParameterSet.RenameProfile(originalProfileName, newName);
 			// Repopulating also resets originalProfileName, so the next edit compares against the
 			// new name.
