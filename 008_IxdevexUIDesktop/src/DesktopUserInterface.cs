@@ -71,7 +71,7 @@ namespace Ixdevex.UI.Desktop
                 if(!exitAlreadyRequested) {
                     Session.ExitRequested = true;
                     if(!String.IsNullOrEmpty(exitText))
-                        Warn(exitText);
+                        Warn("{0}", exitText);
                 }
                 foreach(IPWindow pWindow in Windows)
                     CloseWindow(pWindow);
