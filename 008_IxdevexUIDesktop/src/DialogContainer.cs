@@ -108,9 +108,10 @@ namespace Ixdevex.UI.Desktop {
 			btnTwo.Top = top;
 			btnThree.Top = top;
 			this.Width = (int)(this.Width * sf);
-			// Height is rebuilt from the stored design size, not the current height. With sf 1.5,
-			// design height 445 and a 33 panel, this gives 667 + 33 = 700.
-			this.Height = (int)(designMainPanelSize.Height * sf) + buttonPanel.Height;
+			// Client height is rebuilt from the stored design size, not the current height. With sf 1.5,
+			// design height 445 and a 33 panel, this gives a client height of 667 + 33 = 700.
+			this.ClientSize = new Size(this.ClientSize.Width,
+					(int)(designMainPanelSize.Height * sf) + buttonPanel.Height);
 		}
 		[Category("Layout"), Description(
 				"The size of the main panel of the dialogue box, " +
