@@ -28,7 +28,7 @@ namespace Ixdevex.UI.Desktop
             // difference; for example, a preferred height of 180 against the current 23 adds 157
             // to each.
             Size maxSize = new Size(detailMessageLabel.Width, maxDetailHeight);
-            int preferredHeight = detailMessageLabel.GetPreferredSize(maxSize).Height;
+            int preferredHeight = Math.Min(detailMessageLabel.GetPreferredSize(maxSize).Height, maxDetailHeight);
             int heightOffset = preferredHeight - detailMessageLabel.Height;
             detailMessageLabel.Height = preferredHeight;
             this.Height += heightOffset;
