@@ -132,7 +132,7 @@ namespace Ixdevex.UI.Desktop
       PWindow window = PWindow.LastActive;
 
       bool presence = CheckPresence(menu.Items, window);
-      menu.Visible = presence;
+      ((CancelEventArgs)e).Cancel = !presence;
     }
 
     public static bool CheckPresence(ToolStripItemCollection items, PWindow window)
