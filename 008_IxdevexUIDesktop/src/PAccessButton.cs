@@ -136,8 +136,8 @@ namespace Ixdevex.UI.Desktop
             {
                 Persistent container = pContainer.DataSource as Persistent;
                 Member aMember = container.Class.FindMember(0, dataPropertyName);
-                if (aMember != null)
-                    boundTarget = aMember.GetMemberValueFor(container) as IClassified;
+                boundTarget = aMember == null ? null
+                  : aMember.GetMemberValueFor(container) as IClassified;
                 Enabled = boundTarget == null ? false : true;
                 string balloon = boundTarget == null
                   ? "No object is linked to this button"
