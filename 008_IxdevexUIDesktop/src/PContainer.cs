@@ -223,6 +223,11 @@ namespace Ixdevex.UI.Desktop
 			if (disposing)
 			{
 				if (components != null) components.Dispose();
+				if (masterGrid != null)
+				{
+					BindingSource masterSource = masterGrid.DataSource as BindingSource;
+					if (masterSource != null) masterSource.CurrentChanged -= new EventHandler(masterSource_CurrentChanged);
+				}
 				if (!DesignMode && dataSource != null) 
 				{
 					if (Pane != null) pane.Visibles.Remove(dataSource);
@@ -723,7 +728,7 @@ namespace Ixdevex.UI.Desktop
 				BindToMasterGrid();
 				return;
 			}
-			if (parent != null) 
+			if (parent != null && !boundToMasterGrid) 
 			{
 				// With no property name, the child shares the parent's object; otherwise the named
 				// property is read by reflection from the parent's object's runtime type.
@@ -731,6 +736,7 @@ namespace Ixdevex.UI.Desktop
 					dataSource = parent.DataSource;
 				else
 					dataSource = (IClassified)parent.DataSource.GetType().GetProperty(dataPropertyName).GetValue(parent.DataSource, null);
+				boundClass = null;
 			}
 			// An empty prefix shows the explicit title or the object's TitleText.
 			SetTitle(String.Empty, dataSource);
