@@ -178,7 +178,7 @@ namespace Ixdevex.UI.Desktop
 
 		public void SetBindings(IPContainer pc)
 		{
-			if (dataPropertyName != string.Empty && pc != null)
+			if (!string.IsNullOrEmpty(dataPropertyName) && pc != null)
 			{
 				DataBindings.Clear();
 				binding = new Binding("BoundValue", pc.DataSource, dataPropertyName);
@@ -195,7 +195,7 @@ namespace Ixdevex.UI.Desktop
 						{
 							DateTime min = dc.LowDatetime - TimeSpan.FromDays(1);
 							MinDate = min < MinimumDateTime ? MinimumDateTime : min;
-							DateTime max = dc.HighDatetime;
+							DateTime max = dc.HighDatetime < blankToday ? blankToday : dc.HighDatetime;
 							MaxDate = max > MaximumDateTime ? MaximumDateTime : max;
 						}
 					}
