@@ -125,6 +125,8 @@ namespace Ixdevex.UI.Desktop
             }
             else
             {
+                this.classSelectionPanel.Height = originalTopPanelHeight;
+                this.classSelectionPanel.Visible = true;
                 this.classSelectionBox.DataSource = diverseClasses;
                 this.classSelectionBox.SelectedItem = toLookup;
             }
