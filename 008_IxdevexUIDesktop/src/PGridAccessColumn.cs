@@ -100,7 +100,7 @@ namespace Ixdevex.UI.Desktop {
             
             IClassified childObject = (IClassified) columnMember.GetMemberValueFor(rowObject);
             PWindow pWindow = pGrid.FindForm() as PWindow;
-            if (pWindow != null && pWindow.Modal) pWindow.UI.Warn("{0} cannot be shown from a modal window", childObject.TitleText);
+            if (pWindow != null && pWindow.Modal) pWindow.UI.Warn("{0} cannot be shown from a modal window", childObject == null ? dataPropertyName : childObject.TitleText);
             else {
                 ExecutionResultHandler erh = PWindow.FindHandler(this.DataGridView);
                 if (childObject is Persistent) {
