@@ -63,6 +63,7 @@ namespace Ixdevex.UI.Desktop {
         /// </summary>
         /// <param name="pg">The containing PGrid.</param>
         public void SetBindings(PGrid pg) {
+            if (allObjects != null) allObjects.Changed -= addedObjectHandler;
             allObjects = (IIxdevexList) ((BindingSource) pg.DataSource).DataSource;
             columnMember = ((IClassified)allObjects).Class.FindMember(0, DataPropertyName);   // misses if there are multiple static properties or slots of the same name
             columnProperty = columnMember as Property;
