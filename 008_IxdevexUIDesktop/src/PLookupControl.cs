@@ -137,7 +137,7 @@ namespace Ixdevex.UI.Desktop {
             get { return setAutoHeaders; }
             set {
                 setAutoHeaders = value;
-                choiceGrid.ClearHeaders();
+                if (setAutoHeaders || string.IsNullOrEmpty(columnHeaders)) choiceGrid.ClearHeaders();
                 if (setAutoHeaders && manyCollection != null) {
                     ColumnHeaders = null;
                     int pos = 0;
@@ -316,7 +316,7 @@ namespace Ixdevex.UI.Desktop {
                 IndexedList<Ixdevex.Choice> il = choiceGrid.DataSource as IndexedList<Ixdevex.Choice>;
                 if (il != null) {
                     foreach (Ixdevex.Choice c in il) {
-                        if (((Persistent)c).ToReference() == p.ToReference()) {
+                        if (c.Target != null && c.Target.ToReference().Equals(p.ToReference())) {
                             il.Exclude(c, true);
                             break;
                         }
@@ -361,8 +361,8 @@ namespace Ixdevex.UI.Desktop {
                         }
                     } else {
                         multiValueMembers[mVM] = member;
-                        IMultiValue m = (IMultiValue) cb.SelectedValue;
-                        int mOrd = m.Ordinal;
+                        IMultiValue m = cb.SelectedValue as IMultiValue;
+                        int mOrd = m == null ? 0 : m.Ordinal;
                         if (mOrd > 0) {
                             arglist.Add(member);
                             arglist.Add(mOrd);
