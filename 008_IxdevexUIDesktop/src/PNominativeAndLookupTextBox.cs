@@ -71,7 +71,7 @@ namespace Ixdevex.UI.Desktop {
                 UI.Beep();
             else {
                 if (fromWithinSource == null)
-                    fromWithinSource = dataSource.Traverse(Property.FromClauseAccessString) as IClassified;
+                    fromWithinSource = dataSource == null ? null : dataSource.Traverse(Property.FromClauseAccessString) as IClassified;
 
                 if (fromWithinSource == null) {
                     UI.Warn("Could not find the location to look up the {0}.", Property.MemberClass.FriendlyName);
