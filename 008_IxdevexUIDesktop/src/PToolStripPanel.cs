@@ -29,6 +29,8 @@ namespace Ixdevex.UI.Desktop {
         protected override void Dispose(bool disposing) {
             if (disposing) {
                 Application.Idle -= new EventHandler(Application_Idle);
+                if (watchedParent != null) watchedParent.ParentChanged -= ParentsChanged;
+                watchedParent = null;
             }
             base.Dispose(disposing);
         }
@@ -51,7 +53,11 @@ namespace Ixdevex.UI.Desktop {
             }
         }
 
+        private Control watchedParent;
+
         private void ParentsChanged(object sender, EventArgs e) {
+            if (watchedParent != null) watchedParent.ParentChanged -= ParentsChanged;
+            watchedParent = Parent;
             if (Parent != null) {
                 Parent.ParentChanged += ParentsChanged;
                 ApplyLayoutStyle();
@@ -180,7 +186,8 @@ namespace Ixdevex.UI.Desktop {
         }
 
         private void AttachImagesTo(ToolStripItem item) {
-            item.Image = ImageFor(item.Tag);
+            Image image = ImageFor(item.Tag);
+            if (image != null) item.Image = image;
             ToolStripDropDownItem dropDownItem = item as ToolStripDropDownItem;
             if (dropDownItem != null) {
                 foreach (ToolStripItem child in dropDownItem.DropDownItems) AttachImagesTo(child);
