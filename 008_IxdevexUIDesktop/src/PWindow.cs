@@ -48,6 +48,7 @@ namespace Ixdevex.UI.Desktop
             {
                 components.Dispose();
             }
+            if (disposing) Application.Idle -= Application_Idle;
             base.Dispose(disposing);
         }
 
@@ -331,7 +332,7 @@ namespace Ixdevex.UI.Desktop
 			// Temporary control to avoid display flicker
 			//
 			Panel markTemp = new Panel();
-			markTemp.BackColor = (Color)this.layoutStyle.FormTextStyle.BackgroundColour;
+			if (this.layoutStyle != null) markTemp.BackColor = (Color)this.layoutStyle.FormTextStyle.BackgroundColour;
 			markTemp.Dock = DockStyle.Fill;
 			RootHost.Controls.Add(markTemp);
 			markTemp.BringToFront();
@@ -609,7 +610,11 @@ namespace Ixdevex.UI.Desktop
 			siblingHost.Controls.Clear();					// This control would otherwise get recycled
 															// In spite of the next 'Add()' because C#
 															// control Add() preserves the Parent.
+			Control removedSplit = parentHost.Controls.Count == 0
+				? null
+				: parentHost.Controls[0];
 			parentHost.Controls.Clear();
+			if (removedSplit != null) removedSplit.Dispose();
 			parentHost.Controls.Add(siblingContainer);
 			Pane grandParentPane = (Pane)parentPane.Parent;
 			siblingPane.Move("Panes", grandParentPane, "Panes");
