@@ -38,9 +38,10 @@ namespace Ixdevex.UI.Desktop {
 						ExecutionContext.Location);
 
 			simpleMessageLabel.Text = simpleMessage;
-			if (String.IsNullOrEmpty(detailMessage))
+			if (String.IsNullOrEmpty(detailMessage)) {
 				detailButton.Visible = false;
-			else
+				detailMessageLabel.Text = String.Empty;
+			} else
 				detailMessageLabel.Text = detailMessage;
 
 			if (font != null) Font = font;
