@@ -262,8 +262,8 @@ namespace Ixdevex.Util
                 if (used[i])
                 {
                     int origin = GetLocation(entries[i]);
-                    // Advance is the slot index minus the home index.
-                    adv += (i - origin);
+                    // Advance is the forward ring distance from the home index to the slot index.
+                    adv += Distance(origin, i);
                 }
             // Mean advance over all stored items.
             return (double)adv / count;
@@ -276,7 +276,7 @@ namespace Ixdevex.Util
                 {
                     int origin = GetLocation(entries[i]);
                     // Keeps the largest advance seen over stored items.
-                    maxAdv =Math.Max(maxAdv,i-origin); 
+                    maxAdv =Math.Max(maxAdv,Distance(origin, i)); 
                 }
             return maxAdv;
         }
