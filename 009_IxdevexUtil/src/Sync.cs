@@ -68,7 +68,7 @@ namespace Ixdevex.Util {
                 //we haven't been either signal()ed or timedout()
                 state = State.Waiting;
                 bool gotSignal = Monitor.Wait(syncRoot, timeoutMillis);
-                if (!gotSignal) {
+                if (!gotSignal && state != State.Complete) {
                     //we got a timeout before the sync could be signal()ed(),
                     //so let the parent know about the timeout through
                     //the TimedOut property
