@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 
 namespace Ixdevex
 {
@@ -308,7 +309,7 @@ namespace Ixdevex
       string typeName = literalType.Name;
 
       if(literal is string) return('\'' + ((string)literal).Replace("'", "''") + '\'');
-      else if(numericTypes.IndexOf(typeName) >= 0) return(literal.ToString());
+      else if(numericTypes.IndexOf(typeName) >= 0) return(Convert.ToString(literal, CultureInfo.InvariantCulture));
       else if(literal is DateTime) return(string.Format("'{0:yyyy\\-MM\\-dd\\THH\\:mm\\:ss\\.FFF}'", literal));
       else if(literal is Boolean) return(((bool)literal) ? "1" : "0");
       else if(literal is Reference) return(((Reference)literal).ToDatabaseParameter().ToString());
@@ -320,7 +321,7 @@ namespace Ixdevex
     public string LiteralValue(RhsType rhsType, SimpleCondition simpleCondition) {
       switch(rhsType) {
         case RhsType.NullConstant: return(simpleCondition.RhsLongInteger.ToString());
-        case RhsType.RealConstant: return(simpleCondition.RhsDoubleFloat.ToString());
+        case RhsType.RealConstant: return(simpleCondition.RhsDoubleFloat.ToString(CultureInfo.InvariantCulture));
         case RhsType.StringConstant: return('\'' + (simpleCondition.RhsText ?? string.Empty).Replace("'", "''") + '\'');
         case RhsType.DateConstant: return(string.Format("'{0:yyyy\\-MM\\-dd\\THH\\:mm\\:ss\\.FFF}'", simpleCondition.RhsDatetime));
         default: return(string.Empty);
