@@ -9,7 +9,7 @@ using Xunit;
 namespace Ixdevex.Tests
 {
     /// <summary>
-    /// The generator's own screens (004), each opened through the desktop user interface with its
+    /// The generator's own screens (Ixdevex.Desktop), each opened through the desktop user interface with its
     /// layout from the starter data on an object (or collection) of the started domain.
     /// </summary>
     [Collection("Started session")]

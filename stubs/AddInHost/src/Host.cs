@@ -1,6 +1,6 @@
 /*
  * An example host of the add-in (see stubs/README.md): it plays Visual Studio with the stand-in
- * (stubs/VisualStudio). It loads 001 Connect as Visual Studio would: OnConnection with the host's
+ * (stubs/VisualStudio). It loads IxdevexVs Connect as Visual Studio would: OnConnection with the host's
  * DTE2 and the add-in's entry, then the command IxdevexVs.Connect.IxdevexVs through QueryStatus and
  * Exec. Exec starts the generator in an application domain of its own, with the IDE object over the
  * stand-in, and returns at once; its thread is a foreground thread, so the program ends when the

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the EnvDTE automation interfaces of Visual Studio (namespace EnvDTE), written from their
- * callers in 005 IdeVisualStudio and 001 Connect: only the members they call, with the names, parameter
+ * callers in Ixdevex.Ide IdeVisualStudio and IxdevexVs Connect: only the members they call, with the names, parameter
  * types and enum values of the real interfaces. Visual Studio's own objects implement them; here
  * stubs/VisualStudio implements them over solution and project files on disk.
  */

@@ -1,6 +1,6 @@
 /*
- * Stand-in for the EnvDTE80 automation interfaces of Visual Studio, written from their callers in 005
- * IdeVisualStudio and 001 Connect: only the members they call, named as in the real interfaces.
+ * Stand-in for the EnvDTE80 automation interfaces of Visual Studio, written from their callers in Ixdevex.Ide
+ * IdeVisualStudio and IxdevexVs Connect: only the members they call, named as in the real interfaces.
  * stubs/VisualStudio implements them.
  */
 using EnvDTE;

@@ -2,7 +2,7 @@
  * Stand-in for the Extensibility interface that a Visual Studio add-in implements (IDTExtensibility2 and
  * its enums), which no package registry serves. Members, parameters and enum values as the host calls
  * them: the host loads the add-in, calls OnConnection with its DTE2 and the AddIn, and the other methods
- * as it runs and shuts down. Written from 001 Connect; the enum values are the ones a host passes.
+ * as it runs and shuts down. Written from IxdevexVs Connect; the enum values are the ones a host passes.
  */
 using System;
 

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the VSLangProj automation interfaces of Visual Studio (C# and VB projects), written from
- * their callers in 005 IdeVisualStudio: only the members it calls, named and numbered as in the real ones.
+ * their callers in Ixdevex.Ide IdeVisualStudio: only the members it calls, named and numbered as in the real ones.
  * stubs/VisualStudio implements them.
  */
 namespace VSLangProj

@@ -1,5 +1,5 @@
 /*
- * Stand-in for the VSLangProj80 automation interface of Visual Studio, written from its caller 005
+ * Stand-in for the VSLangProj80 automation interface of Visual Studio, written from its caller Ixdevex.Ide
  * IdeVisualStudio: only the member it calls. stubs/VisualStudio implements it.
  */
 namespace VSLangProj80

@@ -1,6 +1,6 @@
 /*
  * Stand-in for Visual Studio 2010 as the host of the add-in (see stubs/README.md): the DTE2 object that
- * the host hands to OnConnection, with the members that 001 Connect and 005 IdeVisualStudio call. It
+ * the host hands to OnConnection, with the members that IxdevexVs Connect and Ixdevex.Ide IdeVisualStudio call. It
  * holds one solution (SolutionOnDisk), runs the commands File.SaveAll and File.OpenFile, keeps the
  * add-in's named commands, and answers the Tools/Options page Environment/ProjectsAndSolution.
  * Everything it hands out is a MarshalByRefObject that lives in the host's application domain, as
