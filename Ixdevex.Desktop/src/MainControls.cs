@@ -84,10 +84,10 @@ namespace Ixdevex.Desktop
 		{
 			// Only the File, View and Add Pane menu items subscribe to this handler, so the cast
 			// holds; wiring any other item type here would throw.
-			ToolStripDropDownItem freeze = (ToolStripMenuItem) sender;
+			ToolStripDropDownItem menuItem = (ToolStripMenuItem) sender;
 			// FindForm can return null or a form that is not a PWindow, and in either case null is
 			// passed.
-			OperationBinder.CheckPresence( freeze.DropDown.Items, this.FindForm() as PWindow );
+			OperationBinder.CheckPresence( menuItem.DropDown.Items, this.FindForm() as PWindow );
 		}
 		#endregion
 

@@ -11,11 +11,11 @@ namespace Ixdevex.Desktop
 		// Event handlers
 		private void txtFriendlyName_Validated(object sender, System.EventArgs e)
 		{
-			string camelCase = Utl.PascalCase(txtFriendlyName.Text);
+			string pascalName = Utl.PascalCase(txtFriendlyName.Text);
 			// txtName is read-only, so users change the name only through the display name;
 			// DataSource must be a Layout or the cast throws.
-			txtName.Text = camelCase;
-			((Layout)DataSource).Name = camelCase;
+			txtName.Text = pascalName;
+			((Layout)DataSource).Name = pascalName;
 
 		}
 

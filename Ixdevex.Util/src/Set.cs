@@ -214,12 +214,12 @@ namespace Ixdevex.Util
             {
                 T item = entries[subsequent];
                 int loc = GetLocation(item); 
-                int holeDist = Distance(loc, subsequent);// how far item is from where it should be
+                int homeDist = Distance(loc, subsequent);// how far item is from where it should be
                 int deleteDist = Distance(hole, subsequent);
                 // An item may fill the hole only if its home slot lies at or before the hole along
                 // the chain, so it stays reachable from home. With capacity 8 and hole 2, an item
                 // at 4 with home 1 gives 3 >= 2 and moves; one with home 3 gives 1 < 2 and stays.
-                if (holeDist >= deleteDist)// item should not have been past hole, move it back
+                if (homeDist >= deleteDist)// item should not have been past hole, move it back
                 {
                     entries[hole] = item;
                     entries[subsequent] = default(T);

@@ -151,7 +151,7 @@ namespace IxdevexVs
 			DeleteFiles(target, v40, "*.olb");
 		}
 
-		private void DeleteFiles(string reference, string source, string filter)
+		private void DeleteFiles(string reference, string dest, string filter)
 		{
 			// The names come from the top-level target folder, so only the files that CopyFiles
 			// copied are removed from the subfolder. File.Delete does nothing for a name that is
@@ -159,7 +159,7 @@ namespace IxdevexVs
 			string[] files = Directory.GetFiles(reference, filter);
 			foreach (string file in files)
 			{
-				string destFile = source + Path.GetFileName(file);
+				string destFile = dest + Path.GetFileName(file);
 				File.Delete(destFile);
 			}
 		}
