@@ -22,10 +22,9 @@ namespace Ixdevex.Desktop {
 
 		public static ExecutionResult ExecuteRunPackage(Execution execution) {
 			var package = execution.Target as Package;
-			var checkVersion = CheckVersion(package);
-			if (checkVersion != null) return new ExecutionResult(ResultAction.Rollback, checkVersion);
-			var packages = execution.TargetCollection;
-			var environment = (Ixdevex.Environment) ((IClassified) packages).Parent;
+			var error = CheckVersion(package);
+			if (error != null) return new ExecutionResult(ResultAction.Rollback, error);
+			var environment = (Ixdevex.Environment) execution.TargetCollection.Parent;
 			return runPackage(package, environment);
 		}
 

@@ -171,8 +171,7 @@ namespace Ixdevex.Ide
 
         public object GetProject(string packageName, string moduleName)
         {
-            bool result = IsSolutionLoaded(packageName);
-            if (!result)
+            if (!IsSolutionLoaded(packageName))
                 throw new IxdevexIdeException("Solution for package is not loaded");
 
             List<Project> projects = new List<Project>();
@@ -202,8 +201,7 @@ namespace Ixdevex.Ide
             Project proj = (Project)project;
             string version = applicationObject.Version;
             EnvDTE.Property prop = proj.Properties.Item("FullPath");
-            string fullPath = (string)prop.Value;
-            return fullPath;
+            return (string)prop.Value;
         }
 
         public string GetOutputFilePath(object project)
@@ -448,8 +446,8 @@ namespace Ixdevex.Ide
         private string GetTemplate(string moduleType, string framework)
         {
             string folder = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-            bool inV4 = System.IO.Path.GetFileName(folder).ToLower().StartsWith("v");
-            if (inV4)
+            bool inVersionFolder = System.IO.Path.GetFileName(folder).ToLower().StartsWith("v");
+            if (inVersionFolder)
                 folder = System.IO.Path.GetDirectoryName(folder);
             return string.Format("{0}\\Templates\\{1}\\Ixdevex {2}\\MyTemplate.vstemplate", folder, framework, moduleType);
         }
@@ -482,8 +480,7 @@ namespace Ixdevex.Ide
             Project proj = project as Project;
             if (proj == null)
                 return null;
-            object result1 = proj.Properties.Item("TargetFramework").Value;
-            int frameworkInt = Convert.ToInt32(result1);
+            int frameworkInt = Convert.ToInt32(proj.Properties.Item("TargetFramework").Value);
             int hi = frameworkInt >> 16;
             int lo = frameworkInt & 65535;
             return "V" + hi + "." + lo;
