@@ -7,7 +7,7 @@ namespace Ixdevex.Controller
 {
     internal class SourceFileGenerator
     {
-        private static readonly FlagSet PropertyFlagMask = (FlagSet)7563;
+        private static readonly FlagSet PropertyFlagMask = (FlagSet)FlagSet.CollectionFlags;
 
         private Package package;
         private TargetLanguage lang;

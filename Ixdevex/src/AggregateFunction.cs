@@ -60,7 +60,7 @@ namespace Ixdevex
         {
             // Ordinals outside 0 to 7 are rejected; e.g. new AggregateFunction(8) throws, and so
             // does the implicit conversion from int, which calls this constructor.
-            if (ordinal < 0 || ordinal > 7) throw new ArgumentOutOfRangeException("ordinal", ordinal, "Invalid value for multi value struct");
+            if (ordinal < 0 || ordinal > TopValue) throw new ArgumentOutOfRangeException("ordinal", ordinal, "Invalid value for multi value struct");
             this.ordinal = ordinal;
         }
         public static implicit operator int(AggregateFunction val)

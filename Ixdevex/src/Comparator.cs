@@ -40,7 +40,7 @@ namespace Ixdevex
 		/// <param name="ordinal">Ordinal value</param>
 		public Comparator(int ordinal)
 		{
-			if(ordinal < 0 || ordinal > 9) throw new ArgumentOutOfRangeException("ordinal", ordinal, "Invalid value for multi value struct");
+			if(ordinal < 0 || ordinal > TopValue) throw new ArgumentOutOfRangeException("ordinal", ordinal, "Invalid value for multi value struct");
 			this.ordinal = ordinal;
 		}
 		/// <summary>
@@ -160,7 +160,7 @@ namespace Ixdevex
 		/// <param name="ordinal">Ordinal value</param>
 		public BorderType(int ordinal)
 		{
-			if(ordinal < 0 || ordinal > 5) throw new ArgumentOutOfRangeException("ordinal", ordinal, "Invalid value for multi value struct");
+			if(ordinal < 0 || ordinal > TopValue) throw new ArgumentOutOfRangeException("ordinal", ordinal, "Invalid value for multi value struct");
 			this.ordinal = ordinal;
 		}
 		/// <summary>

@@ -34,7 +34,7 @@ public struct FlatStyle : IMultiValue
 	/// Rejects any ordinal outside 0..4, so FlatStyle(5), or an int 5 converted implicitly, throws
 	/// ArgumentOutOfRangeException.
 	/// </summary>
-	public FlatStyle(int ordinal) { if (ordinal < 0 || ordinal > 4) throw new ArgumentOutOfRangeException("ordinal", ordinal, "Invalid value for multi value struct"); this.ordinal = ordinal; }
+	public FlatStyle(int ordinal) { if (ordinal < 0 || ordinal > TopValue) throw new ArgumentOutOfRangeException("ordinal", ordinal, "Invalid value for multi value struct"); this.ordinal = ordinal; }
 	public static implicit operator int(FlatStyle val) { return val.ordinal; }
 	public static implicit operator FlatStyle(int ordinal) { return new FlatStyle(ordinal); }
 	public static explicit operator string(FlatStyle val) { return val.ToString(); }
@@ -57,11 +57,11 @@ public struct FlatStyle : IMultiValue
 	/// </summary>
 	public static readonly SourcePair[] sourcePairs = new SourcePair[]
 	{
-		new SourcePair(0, ""),
-		new SourcePair(1, "flat"),
-		new SourcePair(2, "popup"),
-		new SourcePair(3, "standard"),
-		new SourcePair(4, "system"),
+		new SourcePair(_undefined_, ""),
+		new SourcePair(Flat, "flat"),
+		new SourcePair(Popup, "popup"),
+		new SourcePair(Standard, "standard"),
+		new SourcePair(System, "system"),
 	};
 	public class SourcePair : ISourcePair
 	{

@@ -275,7 +275,7 @@ namespace Ixdevex
 			}
 
 			//generate proc text and column names for the remaining choice names.
-			for (int i = fieldNumber; i <= 9; i++)
+			for (int i = fieldNumber; i <= Choice.ValueCount; i++)
 				builder.AddSelectItem(null, "text", Choice.ColumnName(i));
 
 			builder.AddSelectItem(null, "boolean", "choice_selected");

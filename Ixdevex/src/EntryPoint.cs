@@ -370,7 +370,7 @@ namespace Ixdevex {
 			get {
                 // Requires ObjectClass to resolve to an object, since its flag set is read
                 // directly.
-                return ObjectClass.ClassFlagSet.AllSet((FlagSet) 128);
+                return ObjectClass.ClassFlagSet.AllSet((FlagSet) FlagSet.Volatile);
 			}
 		}
 

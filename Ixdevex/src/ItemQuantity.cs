@@ -19,7 +19,7 @@ public struct ItemQuantity : IMultiValue {
   // ====================================================================
   // == Generic informational accessors (dynamic,no external effects) ==
   // ====================================================================
-  public bool IsCollection { get { return ordinal == 3 || ordinal == 4; } }
+  public bool IsCollection { get { return ordinal == Several || ordinal == Many; } }
   
   
   // ===========================================

@@ -248,7 +248,7 @@ namespace Ixdevex
 			string name = (string)((GeneratedToken)tok).Generated;
 
 			FlagSet functionSet = FlagSet.Parse(name);
-			functionSet &= (FlagSet)0x4F7C0080;
+			functionSet &= (FlagSet)FlagSet.ClassCategoryFlags;
 			if (functionSet == 0 && name != "empty") return new ErrorToken(productionToken.Section, "Invalid function for class categories");
 			return new GeneratedToken(productionToken, functionSet);
 		}

@@ -511,7 +511,7 @@ public class Layout : Persistent {
     Property lastProp = memberStack.Peek() as Property;
     // This returns false when the top of the stack is not a Property or when any flag in the mask
     // is clear on it.
-    if( lastProp == null || lastProp.FlagSet.AnyClear( (FlagSet)528 ) ) return false;
+    if( lastProp == null || lastProp.FlagSet.AnyClear( (FlagSet)(FlagSet.Discriminative | FlagSet.HasField) ) ) return false;
 
     ObjectClass lastObjectClass = lastProp.MemberObjectClass;
     Member backwardNavMember = lastProp.FromClauseSourceMember;
@@ -571,7 +571,7 @@ public class Layout : Persistent {
     AddPlacementsFor( Persistent.ItsObjectClass );
     foreach( PersistentClass pc in target.PersistentClasses ){
       ObjectClass oc = pc as ObjectClass;
-      if( oc!=null && oc.ClassFlagSet.AllSet( (FlagSet)0x800000 ) ) AddPlacementsFor(oc);
+      if( oc!=null && oc.ClassFlagSet.AllSet( (FlagSet)FlagSet.Singleton ) ) AddPlacementsFor(oc);
     }
   }
   

@@ -49,7 +49,7 @@ public struct LayoutType : IMultiValue
         case Lookup: // Lookup
             DataClass dc = member.MemberClass as DataClass;
             return 
-                member.FlagSet.AllSet( Control ) &&
+                member.FlagSet.AllSet( FlagSet.Discriminative ) &&
                 dc != null &&
                 dc.BaseDataType.SpLikeParameterPossible();
         }
@@ -97,14 +97,14 @@ public struct LayoutType : IMultiValue
         get { return sourcePairs; }
     }
     public static readonly SourcePair[] sourcePairs = new SourcePair[] { 
-        new SourcePair( 0, "" ),
-        new SourcePair( 1, "main form" ), 
-        new SourcePair( 2, "form" ), 
-        new SourcePair( 4, "grid"  ), 
-        new SourcePair( 8, "lookup"  ), 
-        new SourcePair( 16, "control"  ), 
-        new SourcePair( 32, "built in"  ), 
-        new SourcePair( 64, "tree" ) 
+        new SourcePair( Empty, "" ),
+        new SourcePair( MainForm, "main form" ), 
+        new SourcePair( Form, "form" ), 
+        new SourcePair( Grid, "grid"  ), 
+        new SourcePair( Lookup, "lookup"  ), 
+        new SourcePair( Control, "control"  ), 
+        new SourcePair( BuiltIn, "built in"  ), 
+        new SourcePair( Tree, "tree" ) 
     };
     public LayoutType( int ordinal ) {
         if ( ordinal < 0 || ordinal > TopValue ) 

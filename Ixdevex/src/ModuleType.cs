@@ -84,7 +84,7 @@ namespace Ixdevex
 		public ModuleType( int ordinal )
 		{
 			// For example, 7 is accepted as Other, while 8 or -1 throws.
-			if ( ordinal < 0 || ordinal > 7 ) throw new System.ArgumentOutOfRangeException( "ordinal", ordinal, "Invalid value for multi value struct" );
+			if ( ordinal < 0 || ordinal > TopValue ) throw new System.ArgumentOutOfRangeException( "ordinal", ordinal, "Invalid value for multi value struct" );
 			this.ordinal = ordinal;
 		}
 		public static implicit operator int( ModuleType val ) { return val.ordinal; }

@@ -17,7 +17,7 @@ namespace Ixdevex {
         public bool IsCombinable { get { return false; } }
         public ISourcePair [] SourcePairs { get { return sourcePairs; } }
         public TitleVisibility (int ordinal) {
-            if ((ordinal < 0) || (ordinal > 3))
+            if ((ordinal < 0) || (ordinal > TopValue))
                 throw new ArgumentOutOfRangeException ("ordinal", ordinal, "Invalid value for multi value struct");
             this.ordinal = ordinal;
         }
