@@ -37,13 +37,13 @@ public static class DomainOperations
 		Domain domain = execution.Target as Domain;
 		if (domain == null)
 			return ExecutionResult.NoActionResult;
-		Server db = new Server();
-		Layout lay = db.Class.LayoutForNew();
+		Server server = new Server();
+		Layout lay = server.Class.LayoutForNew();
 		ContainerProperties props = new ContainerProperties("Enter details of new server");
-		if (execution.UI.ShowModalOkCancel (db, lay, props).IsNotPositive)
+		if (execution.UI.ShowModalOkCancel (server, lay, props).IsNotPositive)
 			return ExecutionResult.RollbackResult;
 		
-		domain.Servers.Add (db);
+		domain.Servers.Add (server);
 		Server.InspectStatusNow();
 		return ExecutionResult.CommitResult;
 	}

@@ -54,9 +54,9 @@ namespace Ixdevex.Language
             if (!match.Success)
                 return Section.Empty;
             var group = match.Groups["token"];
-            int endIndex = group.Index;
-            int endLast = endIndex + group.Length - 1;
-            return new Section(endIndex, endLast);
+            int start = group.Index;
+            int end = start + group.Length - 1;
+            return new Section(start, end);
         }
     }
 }

@@ -3,7 +3,7 @@
  * DataSource. Setting DataSource first walks the class graph to find classes that can never lead
  * to a matching class, hides those classes from the tree, and then acts as if the first node had
  * been clicked. Clicking a node either lists its objects directly or, for a list flagged
- * ObjectSelector, swaps in a PDiverseLookup. Chosen objects collect in selectedObjects. In single
+ * MultipleMany, swaps in a PDiverseLookup. Chosen objects collect in selectedObjects. In single
  * mode the list box selection replaces that list, and a pick made in the lookup closes the dialog.
  */
 using System;
@@ -108,9 +108,9 @@ namespace Ixdevex.UI.Desktop
             buttonPanel.Height = selectButton.Height + vSeparation;
             // Centres the buttons vertically: with a separation of 8, the panel is the button
             // height plus 8 and each button sits 4 from the top.
-            int doubledTop = vSeparation / 2;
-            selectButton.Top = doubledTop;
-            removeButton.Top = doubledTop;
+            int top = vSeparation / 2;
+            selectButton.Top = top;
+            removeButton.Top = top;
         }
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -239,7 +239,7 @@ namespace Ixdevex.UI.Desktop
             bool isRequiredClass;
             
             // A list node qualifies when its class satisfies the requirements or it carries the
-            // ObjectSelector flag; any other node leaves the right side unchanged and only updates
+            // MultipleMany flag; any other node leaves the right side unchanged and only updates
             // removeButton.
             if (list != null && (SatisfiesRequirements(data.Class) || list.Flags.AllSet(FlagSet.MultipleMany)))
             {

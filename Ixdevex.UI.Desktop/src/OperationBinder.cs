@@ -152,10 +152,10 @@ namespace Ixdevex.UI.Desktop
         { Persistent persistent = operation.SingletonTarget(window.UI.Session);
           IIxdevexList plist = null;
 
-          IPContainer win = window.ActiveContainer;
-          if (persistent == null && win != null)
-          { persistent = win.ActiveObject;
-            plist = win.ActiveCollection;
+          IPContainer activeContainer = window.ActiveContainer;
+          if (persistent == null && activeContainer != null)
+          { persistent = activeContainer.ActiveObject;
+            plist = activeContainer.ActiveCollection;
           }
 
           try

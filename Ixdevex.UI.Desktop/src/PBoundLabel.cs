@@ -81,9 +81,9 @@ namespace Ixdevex.UI.Desktop {
             LayoutStyle style = LayoutStyle;
             if (style == null) return;
 
-            TextStyle dataStyle = style.FormTextStyle;
-            Font = dataStyle.Font;
-            ForeColor = dataStyle.ForegroundColour;
+            TextStyle formStyle = style.FormTextStyle;
+            Font = formStyle.Font;
+            ForeColor = formStyle.ForegroundColour;
             Margin = DesktopUserInterface.ControlMargin(CaptionPosition._undefined_, style);
         }
 

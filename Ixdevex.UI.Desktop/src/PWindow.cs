@@ -787,11 +787,11 @@ namespace Ixdevex.UI.Desktop
 				//
 				int count = nameToPane.Count;
 				Pane[] testList = new Pane[count];
-				Random sacrifice = new Random();
+				Random random = new Random();
 				foreach (Pane original in nameToPane.Values)
 				{
 					Pane pane = original;
-					int place = sacrifice.Next(count);
+					int place = random.Next(count);
 					while (testList[place] != null) place = (place + 1) % count;
 					testList[place] = pane;
 				}

@@ -84,13 +84,13 @@ namespace Ixdevex
         }
 
         /// <summary>
-        /// Parameters are set again on every pass because SaveObject may write across more than one
-        /// table, with nextTable asking for another pass. A false result from SaveObject stops the
-        /// loop and is returned.
+        /// Parameters are set again on every pass because SaveObject sets retry when an update
+        /// conflict was resolved by keeping this object, which is then saved again. A false result
+        /// from SaveObject stops the loop and is returned.
         /// </summary>
         public override bool SaveToDatabase(Database db__, Reference id__, object context__)
         {
-            bool nextTable;
+            bool retry;
             do
             {
                 db__.SetParameter("id", id__);
@@ -108,9 +108,9 @@ namespace Ixdevex
                 db__.SetParameter("Value7", value7);
                 db__.SetParameter("Value8", value8);
                 db__.SetParameter("Value9", value9);
-                if (!db__.SaveObject(context__, objClass, out nextTable)) return false;
+                if (!db__.SaveObject(context__, objClass, out retry)) return false;
             }
-            while (nextTable);
+            while (retry);
             return true;
         }
 

@@ -177,8 +177,8 @@ public class Layout : Persistent {
   }
 
   public override bool SaveToDatabase( Database db__, Reference id__, object context__ ){
-    bool hasChanged;
-    // SaveObject is repeated for as long as it reports hasChanged. All parameters are bound again
+    bool retry;
+    // SaveObject is repeated for as long as it reports retry. All parameters are bound again
     // on each pass, so a retry sends the current field values. A failed save returns false at
     // once.
     do {
@@ -196,8 +196,8 @@ public class Layout : Persistent {
       db__.SetParameter( "UseForNew", useForNew );
       db__.SetParameter( "DefaultWidth", defaultWidth );
       db__.SetParameter( "DefaultHeight", defaultHeight );
-      if( ! db__.SaveObject( context__, objClass, out hasChanged ) ) return false;
-    } while( hasChanged );
+      if( ! db__.SaveObject( context__, objClass, out retry ) ) return false;
+    } while( retry );
     return true;
   }
 

@@ -884,8 +884,8 @@ namespace Ixdevex {
       bool isCollection = ReadBoolean();
       if (isCollection) {
         Persistent parent = this.ReadIReference().DeReference(null);
-        int heading = this.ReadInt32();
-        return (IClassified)parent.GetMemberValue((int)heading);
+        int slot = this.ReadInt32();
+        return (IClassified)parent.GetMemberValue(slot);
       }
       else {
         bool isRef = ReadBoolean();
@@ -957,10 +957,10 @@ namespace Ixdevex {
     #endregion
 
     public override string ToString() {
-      string byteCount = synchronous ? "Sync" : String.Empty;
+      string sync = synchronous ? "Sync" : String.Empty;
       string r =  isResponse ? "Resp" : String.Empty;
       string s = this.sessionRef == Reference.Empty ? String.Empty : this.sessionRef.ObjectNumber.ToString();
-      return String.Format(" {1,4} {2,4}#{3,-4} S:{4,-4} L:{5,-7}  {0}", this.messageType, byteCount, r, this.requestNumber, s, Length);
+      return String.Format(" {1,4} {2,4}#{3,-4} S:{4,-4} L:{5,-7}  {0}", this.messageType, sync, r, this.requestNumber, s, Length);
     }
 
     #region Compression and cloning

@@ -111,14 +111,14 @@ namespace Ixdevex {
         }
 
        public string CreateTable(string tableName, Reference firstRef, bool includeVersions) {
-            string thirdField= includeVersions ? "`id` BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY, `parent` BIGINT NOT NULL DEFAULT 0, `versionNumber` INT NOT NULL DEFAULT 0" :
+            string columns= includeVersions ? "`id` BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY, `parent` BIGINT NOT NULL DEFAULT 0, `versionNumber` INT NOT NULL DEFAULT 0" :
                 "`id` BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY, `parent` BIGINT NOT NULL DEFAULT 0";
             // Create table and first record, because LAST_INSERT_ID is broken. Need to force to a higher value.
             // Database connection isn't automatically set, so include database name in query.
             return string.Format("CREATE TABLE `{0}` ({1}) ENGINE = InnoDB;\r\n" +
                 "INSERT INTO `{0}` (`id`, `parent`) VALUES (1, 0);\r\nUPDATE `{0}` SET `id` = 0 WHERE `id` = 1;\r\n" +
                 "INSERT INTO `{0}` (`id`, `parent`) VALUES ({2}, 0);\r\n",
-                tableName, thirdField, firstRef.ToDatabaseParameter());
+                tableName, columns, firstRef.ToDatabaseParameter());
         }
 
         public string DropTable(string tableName) {

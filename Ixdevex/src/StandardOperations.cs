@@ -336,10 +336,10 @@ namespace Ixdevex
              || collection.Flags.AnyClear(FlagSet.Ordered))
                 return OperationPresence.Invisible;
 
-            bool assocication = collection.Flags.AllSet(FlagSet.Associated);
+            bool associated = collection.Flags.AllSet(FlagSet.Associated);
             string enabledText = string.Format
                    ("{0} a new {1} to insert here in this collection",
-                     assocication ? "Select" : "Create", collection.Class.FriendlyName);
+                     associated ? "Select" : "Create", collection.Class.FriendlyName);
             return target == null
                  ? OperationPresence.Disabled("Disabled as no object is selected")
                  : OperationPresence.Enabled(enabledText);

@@ -133,14 +133,14 @@ namespace Ixdevex
     {
         internal static void CallInAppDomain(Work<object> work, object parameter)
         {
-            string ads = "WorkerDomain";
-            string ids = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
-            AppDomainSetup ad = new AppDomainSetup();
-            ad.ApplicationBase = ids;
-            AppDomain domain = AppDomain.CreateDomain(ads, null, ad);
+            string domainName = "WorkerDomain";
+            string ixdevexFolder = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
+            AppDomainSetup setup = new AppDomainSetup();
+            setup.ApplicationBase = ixdevexFolder;
+            AppDomain domain = AppDomain.CreateDomain(domainName, null, setup);
 
             WorkStarter ws = new WorkStarter(work, ExecutionContext.DevelopmentEnvironment
-                                           , ids, The.Environment.ToReference(), parameter);
+                                           , ixdevexFolder, The.Environment.ToReference(), parameter);
 
             try
             {
@@ -350,8 +350,8 @@ namespace Ixdevex
                 return nodeMap[ serialisedData.ReadIReference()];  // following reference is into current tree
             else
             {
-                bool isProvisional = serialisedData.ReadBoolean();  // following byte is provisional boolean
-                return isProvisional ? MetaReference.ReadFromMessage(serialisedData).DeReference(null)  // following is meta reference
+                bool isMetaReferable = serialisedData.ReadBoolean();  // following byte tells whether a meta reference follows
+                return isMetaReferable ? MetaReference.ReadFromMessage(serialisedData).DeReference(null)  // following is meta reference
                        : serialisedData.ReadIReference().DeReference(null);                              // following is full reference
             }
         }

@@ -455,9 +455,9 @@ yen|yen";
 			int ord = Convert.ToInt32(enumValue);
 			Type type = enumValue.GetType();
 			string typeName = type.ToString();
-			int typeNameLength = typeName.LastIndexOf(".");
-			if (typeNameLength >= 0 && !fullyQualified)
-				typeName = typeName.Substring(typeNameLength + 1);
+			int lastDot = typeName.LastIndexOf(".");
+			if (lastDot >= 0 && !fullyQualified)
+				typeName = typeName.Substring(lastDot + 1);
 			Array values = Enum.GetValues(type);
 			string text = "";
 			foreach (object v in values)
