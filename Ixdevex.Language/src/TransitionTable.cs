@@ -400,11 +400,10 @@ namespace Ixdevex.Language {
     /// <returns>string block with top three states.</returns>
     private string TopThreeStates() {
       ParseStackItem[] items = parseStack.ToArray();
-      string ret = string.Format("  Stack: [{0}] [{1}] [{2}]",
+      return string.Format("  Stack: [{0}] [{1}] [{2}]",
         items.Length > 0 ? (object) items[0] : null,
         items.Length > 1 ? (object) items[1] : null,
         items.Length > 2 ? (object) items[2] : null);
-      return ret;
     }
 
 

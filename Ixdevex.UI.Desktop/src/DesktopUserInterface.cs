@@ -310,7 +310,7 @@ namespace Ixdevex.UI.Desktop
             modal.StartPosition = FormStartPosition.CenterParent;
             AddWindow(modal, workspace);
             modal.ClientSize = layout.DefaultSize;
-            IPContainer modalContainer = (IPContainer)modal.ContainerWithContent(toShow);
+            IPContainer modalContainer = modal.ContainerWithContent(toShow);
             modalContainer.ApplyProperties(properties);
             
             // Display the window modally    

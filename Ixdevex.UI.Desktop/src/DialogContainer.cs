@@ -89,8 +89,7 @@ namespace Ixdevex.UI.Desktop {
 			base.ApplyLayoutStyle();
 			LayoutStyle ls = this.LayoutStyle;
 			if(ls == null) return;
-			TextStyle backColours = ls.FormTextStyle;
-			BackColor = backColours.BackgroundColour;
+			BackColor = ls.FormTextStyle.BackgroundColour;
 			DesktopUserInterface.ApplyToButtonBase(btnOne, ls);
 			DesktopUserInterface.ApplyToButtonBase(btnTwo, ls);
 			DesktopUserInterface.ApplyToButtonBase(btnThree, ls);

@@ -71,7 +71,7 @@ namespace Ixdevex.UI.Desktop
         public bool ReadOnly
         {
             get { return !this.Enabled; }
-            set { this.Enabled = !(bool)value; }
+            set { this.Enabled = !value; }
         }
 
         [Description(

@@ -286,8 +286,8 @@ namespace Ixdevex.UI.Desktop {
 
 		private void binding_Parse(object sender, ConvertEventArgs e) {
 			string s = e.Value.ToString();
-			System.Reflection.MethodInfo pi = ((PersistentClass)dataClass).TargetType.GetMethod("Parse");
-			e.Value = pi.Invoke(null, new object[] { s });
+			System.Reflection.MethodInfo parseMethod = ((PersistentClass)dataClass).TargetType.GetMethod("Parse");
+			e.Value = parseMethod.Invoke(null, new object[] { s });
 		}
 
 		private void binding_BindingComplete(object sender, BindingCompleteEventArgs e) {
@@ -356,7 +356,7 @@ namespace Ixdevex.UI.Desktop {
         private void IxdevexTextBox_Validating(object sender, CancelEventArgs e) {
             if (dataClass != null && dataClass.ValidationRequired) {
                 object message;
-                if (!((DataClass)dataClass).Validate(Text, out message)) {
+                if (!dataClass.Validate(Text, out message)) {
                     UI.Warn((string)message);
                     e.Cancel = true;
                 }

@@ -70,7 +70,7 @@ namespace Ixdevex
 		/// <summary>
 		/// Convenience: Similar to IComparable.GetHashCode(...)
 		/// </summary>
-		public override int GetHashCode() { return (int)ordinal; }
+		public override int GetHashCode() { return ordinal; }
 		/// <summary>
 		/// Convenience: string equivalent of ordinal value
 		/// </summary>
@@ -190,7 +190,7 @@ namespace Ixdevex
 		/// <summary>
 		/// Convenience: Similar to IComparable.GetHashCode(...)
 		/// </summary>
-		public override int GetHashCode() { return (int)ordinal; }
+		public override int GetHashCode() { return ordinal; }
 		/// <summary>
 		/// Convenience: string equivalent of ordinal value
 		/// </summary>

@@ -489,9 +489,7 @@ namespace Ixdevex {
 
       if( !isValid ) return null;
 
-      Execution execution = new Execution( session, operation, target, targetCollection );
-
-      return execution;
+      return new Execution( session, operation, target, targetCollection );
     }
 
     /// <summary>
@@ -646,7 +644,7 @@ namespace Ixdevex {
 
         DatabaseExceptionArgs databaseExceptionArgs = new DatabaseExceptionArgs( ixdevexDatabaseException );
 
-        DatabaseExceptionOutcome outcome = (DatabaseExceptionOutcome)executionResult.DatabaseExceptionHandler( this, databaseExceptionArgs );
+        DatabaseExceptionOutcome outcome = executionResult.DatabaseExceptionHandler( this, databaseExceptionArgs );
 
         switch( outcome ) {
           case DatabaseExceptionOutcome.Retry: { retryOnDatabaseException = true; break; }

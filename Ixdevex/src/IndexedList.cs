@@ -175,7 +175,7 @@ namespace Ixdevex
 
     #region Change and view notification
 
-    LinkageEventHandler al;
+    LinkageEventHandler changedHandlers;
 
     /// <summary>
     /// Discards any cached in-memory elements of this persistent collection and
@@ -239,19 +239,19 @@ namespace Ixdevex
     /// </summary>
     public event LinkageEventHandler Changed {
       add {
-        LinkageEventHandler prev, local = al;
+        LinkageEventHandler prev, local = changedHandlers;
         do {
           prev = local;
           LinkageEventHandler next = (LinkageEventHandler)Delegate.Combine(prev, value);
-          local = System.Threading.Interlocked.CompareExchange(ref al, next, prev);
+          local = System.Threading.Interlocked.CompareExchange(ref changedHandlers, next, prev);
         } while ((object)local != (object)prev);
       }
       remove {
-        LinkageEventHandler prev, local = al;
+        LinkageEventHandler prev, local = changedHandlers;
         do {
           prev = local;
           LinkageEventHandler next = (LinkageEventHandler)Delegate.Remove(prev, value);
-          local = System.Threading.Interlocked.CompareExchange(ref al, next, prev);
+          local = System.Threading.Interlocked.CompareExchange(ref changedHandlers, next, prev);
         } while ((object)local != (object)prev);
       }
     }
@@ -269,7 +269,7 @@ namespace Ixdevex
     /// <param name="containee">The contained Persistent in the event</param>
     /// <param name="reason">The reason object for the event in the changed collection.</param>
     protected internal void OnChanged(Persistent containee, LinkageEventArgs.EventReason reason) {
-      LinkageEventHandler h = al;
+      LinkageEventHandler h = changedHandlers;
       if (h != null)
         h(this, new LinkageEventArgs(this, containee, reason));
     }
@@ -903,7 +903,7 @@ namespace Ixdevex
       int i;
       for (i = 0; i < list.Count; ++i)
         if (list[i] != null)
-          yield return (T)list[i];
+          yield return list[i];
     }
 
     IEnumerator IEnumerable.GetEnumerator() {

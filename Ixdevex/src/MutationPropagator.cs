@@ -168,10 +168,7 @@ namespace Ixdevex
                     }
                 }
                 foreach (Persistent obj in objectSubscriptions.Values)
-                {
-                    Persistent loser = (Persistent)obj;
-                    loser.Modified -= objectModified;
-                }
+                    obj.Modified -= objectModified;
                 objectSubscriptions.Clear();
                 objectSubscriptions = newObjectSubscriptions;
                 foreach (IIxdevexList list in listSubscriptions)

@@ -1385,8 +1385,7 @@ namespace Ixdevex
 
         internal void EnsureSingletons(Environment environmentToUse)
         {
-            IndexedList<ObjectClass> ics = FindSingletons();
-            foreach (ObjectClass x in ics)
+            foreach (ObjectClass x in FindSingletons())
                 environmentToUse.GetEntryPoint(x, true).GetEntryObject();
         }
 

@@ -238,7 +238,7 @@ namespace Ixdevex
             message__.Append(4, this.maximumSessionCount);
             message__.Append(5, this.target);
             if (topLevel__)
-                message__.Append((int)-1);
+                message__.Append(-1);
         }
 
         /// <summary>

@@ -899,9 +899,9 @@ namespace Ixdevex
 					}
 				}
 				// now, mark it unattached
-				Persistent orphan = Parent;
+				Persistent formerParent = Parent;
 				parent = null;
-				OnDisowned(orphan, list, slot);
+				OnDisowned(formerParent, list, slot);
 			}
 		}
 
@@ -1227,11 +1227,11 @@ namespace Ixdevex
 			if (target is Persistent)
 			{
 				po = target as Persistent;
-				Member mth = associator.Class.FindMember(slot);
-				ObjectClass oc = mth.MemberObjectClass;
+				Member member = associator.Class.FindMember(slot);
+				ObjectClass oc = member.MemberObjectClass;
 				if (oc.ClassFlagSet.AllSet(FlagSet.LogAssociations))
 				{
-					LinkAction.Create(associator, po, mth.Slot, LinkActionType.AddScalarLink);
+					LinkAction.Create(associator, po, member.Slot, LinkActionType.AddScalarLink);
 				}
 			}
 			else
@@ -1434,7 +1434,7 @@ namespace Ixdevex
 				throw new ArgumentException("Type of source object must be same as current");
 
 			SetModified();
-			CopyFrom((Persistent)from, false);
+			CopyFrom(from, false);
 			OnModified();
 		}
 

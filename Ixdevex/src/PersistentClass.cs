@@ -330,7 +330,7 @@ namespace Ixdevex
             message__.Append(1, this.name);
             message__.Append(2, this.friendlyName);
             if (topLevel__)
-                message__.Append((int)-1);
+                message__.Append(-1);
         }
 
         /// <summary>

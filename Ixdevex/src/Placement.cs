@@ -61,11 +61,11 @@ namespace Ixdevex
     {
       this.Member = member;
       // A null member gives an empty title, which leaves the prefix alone as the caption.
-      string p = member == null ? string.Empty : Utl.TitleCase(member.FriendlyName);
+      string title = member == null ? string.Empty : Utl.TitleCase(member.FriendlyName);
       // Trim removes the joining space when either side is empty. Prefix "Invoice" with title
       // "Total" gives "Invoice Total". A null prefix concatenates as empty, so " Total" trims to
       // "Total". A null member gives "Invoice " trimmed to "Invoice".
-      this.Caption = (captionPrefix + " " + p).Trim();
+      this.Caption = (captionPrefix + " " + title).Trim();
       this.Format = format;
     }
 
@@ -387,7 +387,7 @@ namespace Ixdevex
       message__.Append(7, this.subLayout);
       message__.Append(8, this.generatedFormat);
       if (topLevel__)
-        message__.Append((int)-1);
+        message__.Append(-1);
     }
 
     /// <summary>
