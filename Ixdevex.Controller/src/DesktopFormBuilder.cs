@@ -209,8 +209,8 @@ namespace Ixdevex.Controller
 			
 			// Get the format implementations for the current language
 			string	layoutFormatName = layout.LayoutType == LayoutType.Lookup ? "Lookup Layout" : "Form Layout";
-			Format activeGridFormat = The.Domain.Formats[0, layoutFormatName];
-			Implementation layoutImp = activeGridFormat.ImplementationFor(ModuleType.DesktopUi);
+			Format layoutFormat = The.Domain.Formats[0, layoutFormatName];
+			Implementation layoutImp = layoutFormat.ImplementationFor(ModuleType.DesktopUi);
 			ControlProperty.MergeProperties(language, layoutImp.ControlProperties, containerProperties);
 
 			foreach (ControlProperty prop in containerProperties)
@@ -378,8 +378,8 @@ namespace Ixdevex.Controller
 			}
 			
 			// Get the format implementations for the current language
-			Format activeGridFormat = The.Domain.Formats[0, "Tree Layout"];
-			Implementation layoutImp = activeGridFormat.ImplementationFor(ModuleType.DesktopUi);
+			Format layoutFormat = The.Domain.Formats[0, "Tree Layout"];
+			Implementation layoutImp = layoutFormat.ImplementationFor(ModuleType.DesktopUi);
 			ControlProperty.MergeProperties(language, layoutImp.ControlProperties, containerProperties);
 			Format activeCtlFormat = The.Domain.Formats[0, "Tree"];
 			Implementation ctlImp = activeCtlFormat.ImplementationFor(ModuleType.DesktopUi);

@@ -463,14 +463,14 @@ namespace Ixdevex.Language {
         int    endsStateIndex = parseStates.AddIfAbsent(value);
         Couplet couplet = new Couplet(initialStateIndex, inputElement);
 
-        int operatation;
-        if (nextStates.TryGetValue(couplet, out operatation)) {
-          if (operatation != endsStateIndex)
+        int action;
+        if (nextStates.TryGetValue(couplet, out action)) {
+          if (action != endsStateIndex)
             throw new ParserConflictException(
               parser,
               initialStateIndex,
               inputElement,
-              operatation,
+              action,
               endsStateIndex);
         }
         else

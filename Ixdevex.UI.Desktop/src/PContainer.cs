@@ -53,7 +53,7 @@ namespace Ixdevex.UI.Desktop
 		/// style found through PWindow.
 		/// </summary>
 		private LayoutStyle layoutStyle;
-		private ContextMenuStrip titleContentMenu;
+		private ContextMenuStrip titleContextMenu;
 		private bool boundToMasterGrid;
 		private PGrid masterGrid;
 		/// <summary>
@@ -615,7 +615,7 @@ namespace Ixdevex.UI.Desktop
 			TextStyle ts = ls.MenuTextStyle;
 			renderer.MenuStyle = ts;
 			contextMenuStrip.Renderer = renderer;
-			// titleLabel.ContextMenuStrip is the titleContentMenu built in CreateContextMenu.
+			// titleLabel.ContextMenuStrip is the titleContextMenu built in CreateContextMenu.
 			titleLabel.ContextMenuStrip.Renderer = renderer;
 			contextMenuStrip.Font = (Font)ts.Font;
 			titleLabel.ContextMenuStrip.Font = (Font)ts.Font;
@@ -831,9 +831,9 @@ namespace Ixdevex.UI.Desktop
 		private void CreateContextMenu()
 		{
 			// The menu is owned by components, so it is disposed together with the container.
-			titleContentMenu = new ContextMenuStrip(components);
-			titleContentMenu.Renderer = renderer;
-			titleLabel.ContextMenuStrip = titleContentMenu;
+			titleContextMenu = new ContextMenuStrip(components);
+			titleContextMenu.Renderer = renderer;
+			titleLabel.ContextMenuStrip = titleContextMenu;
 			AddMenuItem("Close Pane", String.Empty, new EventHandler(ClosePane_Click));
 			AddMenuItem("Clear Pane", String.Empty, new EventHandler(ClearPane_Click));
 		}
@@ -853,7 +853,7 @@ namespace Ixdevex.UI.Desktop
 			ToolStripMenuItem menu = new ToolStripMenuItem(text, img, handler);
 			menu.Name = Utl.CamelCase(text);
 			menu.ImageTransparentColor = il.TransparentColor;
-			titleContentMenu.Items.Add(menu);
+			titleContextMenu.Items.Add(menu);
 		}
 
 		/// <summary>

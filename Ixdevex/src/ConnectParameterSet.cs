@@ -897,14 +897,13 @@ namespace Ixdevex
 	    private static System.Collections.Generic.List<string> GetKeySet(RegistryKey key, string baseName)
 	    {
 	        System.Collections.Generic.List<string> result = new System.Collections.Generic.List<string>();
-	        int val = 1;
+	        int number = 1;
 	        for (;;)
 	        {
-	            string temp = baseName + val;
-	            string s = (string)key.GetValue(temp, null);
+	            string s = (string)key.GetValue(baseName + number, null);
 	            if (s == null) break;
 	            result.Add(s);
-	            ++val;
+	            ++number;
 	        }
 	        return result;
 	    }

@@ -1434,11 +1434,11 @@ namespace Ixdevex
         internal static PersistentClass FindClassInScope(string suppliedName, List<Package> packages, bool findPlural)
         {
             // first look in packages supplied
-            int slotNum = findPlural ? 2 : 1;
+            int keyNum = findPlural ? 2 : 1;
             PersistentClass pc = null;
             foreach (Package p in packages)
             {
-                pc = p.PersistentClasses[slotNum, suppliedName.Trim()];
+                pc = p.PersistentClasses[keyNum, suppliedName.Trim()];
                 if (pc != null) break;
             }
 
@@ -1458,7 +1458,7 @@ namespace Ixdevex
                 if (found != null)
                 {
                     suppliedName = string.Join(" ", tokenWords, pos, tokenWords.Length - pos);
-                    pc = found.PersistentClasses[slotNum, suppliedName];
+                    pc = found.PersistentClasses[keyNum, suppliedName];
                 }
             }
 

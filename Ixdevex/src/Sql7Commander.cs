@@ -233,7 +233,7 @@ namespace Ixdevex
 
 		private string FieldConstraints(BaseDataType bdt, string tableName, string fieldName)
 		{
-			string noDefault = string.Format(" NOT NULL CONSTRAINT [{0}_{1}_Default] DEFAULT", tableName, fieldName);
+			string defaultClause = string.Format(" NOT NULL CONSTRAINT [{0}_{1}_Default] DEFAULT", tableName, fieldName);
 			switch (bdt)
 			{
 				case BaseDataType.Boolean:
@@ -246,27 +246,27 @@ namespace Ixdevex
 				case BaseDataType.Reference:
 				case BaseDataType.LongInteger:
 				case BaseDataType.Colour:
-					return noDefault + " 0";
+					return defaultClause + " 0";
 
 				case BaseDataType.Float:
 				case BaseDataType.DoubleFloat:
 				case BaseDataType.Decimal:
 				case BaseDataType.CurrencyAmount:
-					return noDefault + " 0.0";
+					return defaultClause + " 0.0";
 
 				case BaseDataType.Datetime:
-					return noDefault + string.Format(" '{0:yyyyMMdd}'", minDateTime);
+					return defaultClause + string.Format(" '{0:yyyyMMdd}'", minDateTime);
 
 				case BaseDataType.Text:
 				case BaseDataType.CoercedText:
 				case BaseDataType.LongText:
 				case BaseDataType.Font:
-					return noDefault + " ''";
+					return defaultClause + " ''";
 
 				case BaseDataType.Binary:
 				case BaseDataType.LongBinary:
 				case BaseDataType.Image:
-					return noDefault + " CAST ('' AS BINARY)";
+					return defaultClause + " CAST ('' AS BINARY)";
 
 				default:
 					throw new ArgumentOutOfRangeException("bdt", bdt, "Unhandled field type");
@@ -538,16 +538,16 @@ namespace Ixdevex
 			else
 				alias = " AS [" + tableAlias + "]";
 			string join = leftJoin ? "LEFT JOIN" : "JOIN";
-			string ftai, fta1;
+			string leftField, rightField;
 			if (joinList.Length == 0)
 				return string.Format("{0}[{1}]{2}{3}", Utl.NewlineIndent, tableName, 
 					alias, lockString);
 			else
 			{
-				ftai = FieldAccess(tableAlias, tableField);
-				fta1 = FieldAccess(subTableName, subTableField);
+				leftField = FieldAccess(tableAlias, tableField);
+				rightField = FieldAccess(subTableName, subTableField);
 				return string.Format("{0}{1}{2} [{3}]{4} ON {5} = {6}", joinList, 
-					Utl.NewlineIndent, join, tableName, alias, ftai, fta1);
+					Utl.NewlineIndent, join, tableName, alias, leftField, rightField);
 			}
 			
 		}
