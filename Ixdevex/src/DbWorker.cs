@@ -68,18 +68,16 @@ namespace Ixdevex
 
         internal void DestroyWorker()
         {
-            DbWorkItem stop = new DbWorkItem(DbWorkItemType.CloseConnection);
             lock (this.workQueue.SyncRoot)
-            {
-                this.workQueue.Enqueue(stop);
-                for (DbWorkItem item = this.workQueue.Dequeue(); item != stop; item = this.workQueue.Dequeue())
+                while (this.workQueue.Count > 0)
+                {
+                    DbWorkItem item = this.workQueue.Dequeue();
                     if (item.Sync != null)
                     {
                         item.Result = new ObjectDisposedException(this.threadName);
                         item.Sync.Signal();
                     }
-                this.workQueue.Clear();  
-            }
+                }
             this.EnqueueAndWait(new DbWorkItem(DbWorkItemType.CloseConnection));
             this.workerThread.Abort();
             this.workerThread = null;
