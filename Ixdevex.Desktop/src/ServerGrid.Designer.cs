@@ -33,7 +33,8 @@ namespace Ixdevex.Desktop
 
         private void ServerGrid_HandleDestroyed(object sender, EventArgs e)
             {
-            // Terminate Server status inspecting
+            // Terminate Server status inspecting, once
+            if (!statusInspectorRunning) return;
             Server.StopStatusInspector();
             statusInspectorRunning = false;
             }
@@ -49,11 +50,7 @@ namespace Ixdevex.Desktop
                 components.Dispose();
                 }
             base.Dispose(disposing);
-            if (disposing && statusInspectorRunning)
-                {
-                Server.StopStatusInspector();
-                statusInspectorRunning = false;
-                }
+            if (disposing) ServerGrid_HandleDestroyed(this, EventArgs.Empty);
             }
 
         #region Component Designer generated code
