@@ -184,9 +184,7 @@ namespace Ixdevex
                 ExecutionResult er = session.EndExecution(ending);    // The execution commit becomes the session commit
                 if (er.IsException)
                 {
-                    session.DiscardSession();
-                    if (session.mutationPropagator != null)
-                        session.mutationPropagator.Dispose();
+                    session.DiscardWithPropagator();
                     return er.DetailMessage;
                 }
             }
@@ -259,9 +257,7 @@ namespace Ixdevex
             {
                 if (UI != null)
                     UI.Exit(terminationReason);
-                DiscardSession();
-                if (mutationPropagator != null)
-                    mutationPropagator.Dispose();
+                DiscardWithPropagator();
                 if (ExecutionContext.IsAddIn)
                 {
                     ObjectCache.ClearExcept(null);
@@ -298,9 +294,14 @@ namespace Ixdevex
                 return;
             ExecutionResult rollback = ExecutionResult.RollbackResult;
             session.EndExecution(execution, ref rollback);
-            session.DiscardSession();
-            if (session.mutationPropagator != null)
-                session.mutationPropagator.Dispose();
+            session.DiscardWithPropagator();
+        }
+
+        private void DiscardWithPropagator()
+        {
+            DiscardSession();
+            if (mutationPropagator != null)
+                mutationPropagator.Dispose();
         }
 
         internal static void RollBackDbTxn()
