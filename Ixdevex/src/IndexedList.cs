@@ -699,7 +699,9 @@ namespace Ixdevex
         if (obj == null)
           throw new ArgumentNullException("obj");
         obj2 = (T)(Object)obj;
-        this.list.Remove(obj2);
+        int index = this.list.IndexOf(obj2);
+        if (this.list.Remove(obj2) && IsOrdered)
+          ReorderFrom(index);
       }
       RemoveFromIndexes(obj2);
       if (raiseChanged)

@@ -922,7 +922,18 @@ namespace Ixdevex {
         return null;
       MemoryStream ms = new MemoryStream(ReadBytes());
       BinaryFormatter ser = new BinaryFormatter();
+      ser.Binder = new ValueTypeBinder();
       return ser.Deserialize(ms);
+    }
+
+    // The bytes come from a peer: only enums, strings and the framework's value types are made from them
+    private class ValueTypeBinder : System.Runtime.Serialization.SerializationBinder {
+      public override Type BindToType(string assemblyName, string typeName) {
+        Type type = Type.GetType(typeName + ", " + assemblyName);
+        if (type == null || !(type.IsEnum || type == typeof(string) || type.IsValueType && type.Assembly == typeof(object).Assembly))
+          throw new IxdevexNetException("Serialised type not allowed: " + typeName);
+        return type;
+      }
     }
 
     internal void Append(Message value) {

@@ -154,7 +154,7 @@ namespace Ixdevex
           return(string.Format(" NOT NULL CONSTRAINT [{0}_{1}_Default] DEFAULT '{2:yyyyMMdd}'", tableName, fieldName, minDateTime));
 
         // Character types cannot be null either
-        case BaseDataType.CoercedText: case BaseDataType.Text:
+        case BaseDataType.CoercedText: case BaseDataType.Text: case BaseDataType.LongText:
           return(string.Format(" NOT NULL CONSTRAINT [{0}_{1}_Default] DEFAULT ''", tableName, fieldName));
         
         case BaseDataType.Binary: case BaseDataType.LongBinary: 

@@ -440,7 +440,7 @@ yen|yen";
 		{
 			int remainder = val % multiple;
 			int result = val - remainder;
-			if (remainder >= multiple / 2)
+			if (remainder * 2 >= multiple)
 				result += multiple;
 			return result;
 		}

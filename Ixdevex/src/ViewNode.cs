@@ -521,7 +521,7 @@ namespace Ixdevex {
 				else if ((relationship == ViewNodeRelationship.ManyToOne && pr == ViewNodeRelationship.OneToMany) 
 					|| (relationship == ViewNodeRelationship.OneToMany && pr == ViewNodeRelationship.ManyToOne)) relationship = ViewNodeRelationship.Unknown;
 			}
-			if (relationship == ViewNodeRelationship.None) {
+			if (relationship == ViewNodeRelationship.None && !object.ReferenceEquals(otherNode.ParentNode, rootNode)) {
 				relationship = otherNode.RelationshipWith(this);
 				if (relationship == ViewNodeRelationship.OneToMany) relationship = ViewNodeRelationship.ManyToOne;
 				else if (relationship == ViewNodeRelationship.ManyToOne) relationship = ViewNodeRelationship.OneToMany;

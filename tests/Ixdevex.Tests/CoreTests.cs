@@ -82,6 +82,9 @@ namespace Ixdevex.Tests
             Assert.Equal("0:b 1:d 2:a 3:c", Captions(layout));
             placements.RemoveAt(0);
             Assert.Equal("0:d 1:a 2:c", Captions(layout));
+            placements.Exclude(placements[0], false);
+            Assert.Equal("0:a 1:c", Captions(layout));
+            Assert.True(placements.Remove(placements[1]));
             Assert.Throws<ArgumentException>(() => placements.MoveUp(new Placement { Order = 1 }));
         }
 
@@ -108,6 +111,30 @@ namespace Ixdevex.Tests
             Assert.All(read.Placements, p => Assert.Same(read, p.ParentLayout));
             Assert.Equal(new[] { false, true }, read.Placements.Select(p => p.ReadOnly));
             Assert.True(read.IsProvisional);
+        }
+
+        [Fact]
+        public void AVariantIsReadBackOnlyAsAValueType()
+        {
+            Message message = new Message(MessageType.ObjectValue);
+            message.AppendVariant(DayOfWeek.Friday);
+            message.AppendVariant(new System.Collections.Generic.List<int> { 1 });
+            message.Readable = true;
+
+            Assert.Equal(DayOfWeek.Friday, message.ReadVariant());
+            Assert.Throws<IxdevexNetException>(() => message.ReadVariant());
+        }
+
+        [Fact]
+        public void TwoViewNodesUnderTheRootAreUnrelated()
+        {
+            ViewClass view = new ViewClass { RootViewNode = new ViewNode(NodeType.Root, Layout.ItsObjectClass) };
+            ViewNode layouts = new ViewNode(NodeType.Parent, Layout.ItsObjectClass);
+            ViewNode placements = new ViewNode(NodeType.Parent, Placement.ItsObjectClass);
+            view.RootViewNode.NextViewNodes.Add(layouts);
+            view.RootViewNode.NextViewNodes.Add(placements);
+
+            Assert.Equal(ViewNodeRelationship.None, layouts.RelationshipWith(placements));
         }
 
         [Fact]
@@ -147,6 +174,12 @@ namespace Ixdevex.Tests
             Assert.Null(Utl.FormatTextOrdinal(100));
             Assert.Equal(0, Utl.ParseTextOrdinal("umpteenth"));
             Assert.Equal(0, Utl.ParseTextOrdinal("twenty"));
+        }
+
+        [Fact]
+        public void NumbersRoundToTheNearestMultiple()
+        {
+            Assert.Equal(new[] { 5, 10, 8 }, new[] { Utl.RoundToMultipleOf(7, 5), Utl.RoundToMultipleOf(8, 5), Utl.RoundToMultipleOf(6, 4) });
         }
     }
 }

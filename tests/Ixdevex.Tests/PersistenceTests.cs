@@ -167,6 +167,13 @@ namespace Ixdevex.Tests
             }
         }
 
+        [Fact]
+        public void OracleDefinesALongTextFieldThatCannotBeNull()
+        {
+            Assert.Equal("[Notes] text NOT NULL CONSTRAINT [Item_Notes_Default] DEFAULT ''",
+                new Oracle10gXeCommander().FieldDefinition(BaseDataType.LongText, "Item", "Notes", 0, 0, 0));
+        }
+
         static object Scalar(string sql)
         {
             using (MySqlConnection connection = new MySqlConnection(PersistenceFixture.ServerConnectString + ";Database=" + PersistenceFixture.DatabaseName))
