@@ -80,9 +80,11 @@ namespace Ixdevex.UI.Desktop
         void selectableObjectsBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             selectedObjects.Clear();
-            // Replaces the single entry; a null is stored when nothing is selected or the item is
-            // not Persistent.
-            selectedObjects.Add(selectableObjectsBox.SelectedItem as Persistent);
+            // Replaces the single entry; the list is left empty when nothing is selected or the
+            // item is not Persistent.
+            Persistent selected = selectableObjectsBox.SelectedItem as Persistent;
+            if (selected != null)
+                selectedObjects.Add(selected);
         }
 
         public override void ApplyLayoutStyle()
@@ -334,12 +336,12 @@ namespace Ixdevex.UI.Desktop
             SetManySelector(false);
             removeButton.Enabled = selectedObjects.Count > 0;
 
-            // Single mode closes the hosting DialogContainer with OK at once; multiple mode
-            // rebinds the list box instead.
+            // Single mode closes the hosting DialogContainer with OK once a pick was added;
+            // multiple mode rebinds the list box instead.
             if (!selectMultiple)
             {
                 DialogContainer form = this.FindForm() as DialogContainer;
-                if (form != null) form.SetDialogResult(form.AcceptButton, ModalResult.Positive);
+                if (form != null && selectedObjects.Count > 0) form.SetDialogResult(form.AcceptButton, ModalResult.Positive);
             }
             else
             {

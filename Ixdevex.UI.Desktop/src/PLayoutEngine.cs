@@ -240,7 +240,7 @@ namespace Ixdevex.UI.Desktop
 						break;
 					case DockStyle.Bottom:
 						if (resizeDocked)
-							control.Height = ylen - newY;
+							control.Height = miny + ylen - newY;
 						control.Width = xlen;
 						control.Top = newY;
 						control.Left = minx;

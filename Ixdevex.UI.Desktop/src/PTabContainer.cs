@@ -17,7 +17,6 @@ namespace Ixdevex.UI.Desktop
 		    glyphSize = closeGlyph.Size;
 
 		    components = new Container();
-		    DrawMode = TabDrawMode.OwnerDrawFixed;
 		    HotTrack = false;
             renderer = new PToolStripRenderer();
 		    CreateContextMenu();
@@ -115,6 +114,8 @@ namespace Ixdevex.UI.Desktop
 
             effectiveStyle = LayoutStyle;
             if (effectiveStyle == null) return;
+            // The tabs are drawn here only in a style; without one the control draws its own
+            DrawMode = TabDrawMode.OwnerDrawFixed;
 
             TextStyle ts = effectiveStyle.FormTextStyle;
             Font = (Font)ts.Font;
@@ -317,7 +318,7 @@ namespace Ixdevex.UI.Desktop
 
 	    protected override void OnDrawItem(DrawItemEventArgs e)
         {
-            if (e.State == DrawItemState.Selected)
+            if ((e.State & DrawItemState.Selected) != 0)
                 DrawAllTabs(e.Index, e.Graphics);
         }
 
@@ -343,7 +344,7 @@ namespace Ixdevex.UI.Desktop
 
         private void DrawTab(int index)
         {
-            if (index >= TabCount || index < 0) return;
+            if (index >= TabCount || index < 0 || effectiveStyle == null) return;
             bool selected = index == SelectedIndex;
             TextStyle style = effectiveStyle.TitleTextStyle;
             Color backgroundColour = BackgroundColour(index);
@@ -378,7 +379,7 @@ namespace Ixdevex.UI.Desktop
         private void DrawCloseGlyph(Graphics graphics, int index, bool highlit)
         {
             Pane pane = ((PTabPage)TabPages[index]).Pane;
-            if (pane != null && pane.Closable)
+            if (pane != null && pane.Closable && effectiveStyle != null)
             {
                 Image glyph = highlit ? closeSelectedGlyph : closeGlyph;
                 Rectangle rect = CloseGlyphRectangle(index);

@@ -397,5 +397,50 @@ namespace Ixdevex.Tests
                 return true;
             });
         }
+
+        [Fact]
+        public void TabsAreDrawnInTheirStyleAndByTheControlWithoutOne()
+        {
+            window.Show(The.Domain.Databases, window.AddTab("content"));
+
+            OnUi(() =>
+            {
+                PTabContainer styled = Descendants(window).OfType<PTabContainer>().Single();
+                System.Drawing.Color background = styled.LayoutStyle.FormTextStyle.BackgroundColour;
+                using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(styled.Width, styled.Height))
+                using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap))
+                {
+                    typeof(PTabContainer).GetMethod("OnDrawItem", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(styled, new object[]
+                        { new DrawItemEventArgs(graphics, styled.Font, styled.GetTabRect(0), 0, DrawItemState.Selected | DrawItemState.Focus) });
+                    Assert.Equal(background.ToArgb(), bitmap.GetPixel(styled.Width - 1, styled.Height - 1).ToArgb());
+                }
+
+                PTabContainer plain = new PTabContainer { UseAppliedStyles = false };
+                plain.TabPages.Add(new PTabPage(new Pane { Name = "plain", PaneType = PaneType.Tab, Closable = true }));
+                styled.Parent.Controls.Add(plain);
+                System.Drawing.Rectangle tab = plain.GetTabRect(0);
+                typeof(PTabContainer).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(plain, new object[]
+                    { new MouseEventArgs(MouseButtons.None, 0, tab.Right - 8, tab.Top + tab.Height / 2, 0) });
+                Assert.Equal(TabDrawMode.Normal, plain.DrawMode);
+                return true;
+            });
+        }
+
+        [Fact]
+        public void ASingleSelectionHoldsNoObjectWhenNothingIsSelected()
+        {
+            OnUi(() =>
+            {
+                ObjectSelectionBox box = new ObjectSelectionBox(Database.ItsObjectClass, false, false);
+                ListBox list = (ListBox)typeof(ObjectSelectionBox).GetField("selectableObjectsBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                window.Controls.Add(box);
+                list.DataSource = The.Domain.Databases;
+                Assert.Same(The.Domain.Databases[0], box.SelectedObjects.Single());
+                list.SelectedIndex = -1;
+                Assert.Empty(box.SelectedObjects);
+                box.Dispose();
+                return true;
+            });
+        }
     }
 }

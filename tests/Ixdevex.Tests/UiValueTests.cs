@@ -88,4 +88,25 @@ namespace Ixdevex.Tests
             Assert.Equal(4, error.Section.Start);
         }
     }
+
+    public class PLayoutEngineTests
+    {
+        [Fact]
+        public void AControlDockedAtTheBottomKeepsToTheBottomBelowOneDockedAtTheTop()
+        {
+            using (Ixdevex.UI.Desktop.PFittedPanel panel = new Ixdevex.UI.Desktop.PFittedPanel { Size = new Size(100, 100) })
+            {
+                Panel top = new Panel { Bounds = new Rectangle(0, 0, 100, 20), Dock = DockStyle.Top };
+                Panel bottom = new Panel { Bounds = new Rectangle(0, 80, 100, 20), Dock = DockStyle.Bottom };
+                panel.SuspendLayout();
+                panel.Controls.Add(top);
+                panel.Controls.Add(bottom);
+                panel.ResumeLayout();
+
+                panel.Height = 200;
+
+                Assert.Equal(panel.ClientRectangle.Bottom, bottom.Bottom);
+            }
+        }
+    }
 }
