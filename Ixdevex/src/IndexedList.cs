@@ -700,8 +700,11 @@ namespace Ixdevex
           throw new ArgumentNullException("obj");
         obj2 = (T)(Object)obj;
         int index = this.list.IndexOf(obj2);
-        if (this.list.Remove(obj2) && IsOrdered)
-          ReorderFrom(index);
+        if (index >= 0) {
+          this.list.RemoveAt(index);
+          if (IsOrdered)
+            ReorderFrom(index);
+        }
       }
       RemoveFromIndexes(obj2);
       if (raiseChanged)
